@@ -1,0 +1,7 @@
+/// <summary>
+/// Holds no behaviour.
+/// </summary>
+public class AutoAudio : UnityEngine.MonoBehaviour
+{
+
+}

@@ -1,0 +1,182 @@
+using UnityEngine;
+/// <summary>
+/// Gold shop for boosters and spare ships. Each handler charges only after CheckGold passes, then
+/// saves the count and refreshes the labels.
+/// </summary>
+public class ItemController : MonoBehaviour
+{
+	public TextMesh power;
+	public TextMesh super;
+	public TextMesh heath;
+	public TextMesh boom;
+	public TextMesh shied;
+	public TextMesh spaceShip2;
+	public TextMesh spaceShip3;
+	public TextMesh spaceShip4;
+	public TextMesh spaceShip5;
+	public TextMesh spaceShip6;
+	public TextMesh spaceShip7;
+	public EventClickButton btnPower;
+	public EventClickButton btnSuper;
+	public EventClickButton btnHeath;
+	public EventClickButton btnBoom;
+	public EventClickButton btnShied;
+	public EventClickButton btnSpaceship2;
+	public EventClickButton btnSpaceship3;
+	public EventClickButton btnSpaceship4;
+	public EventClickButton btnSpaceship5;
+	public EventClickButton btnSpaceship6;
+	public EventClickButton btnSpaceship7;
+	/// <summary>
+	/// These constants are not read; the handlers pass the same amounts as literals, so a price
+	/// change must edit both.
+	/// </summary>
+	private const int goldPower = 1000;
+	private const int goldSuper = 2000;
+	private const int goldHeath = 5000;
+	private const int goldBoom = 4000;
+	private const int goldShied = 3000;
+	private const int goldSpaceship2 = 500;
+	private const int goldSpaceship3 = 1000;
+	private const int goldSpaceship4 = 1500;
+	private const int goldSpaceship5 = 2000;
+	private const int goldSpaceship6 = 3000;
+	private const int goldSpaceship7 = 4000;
+	private void Start()
+	{
+		this.btnPower.OnClickButton += new EventClickButton.ClickButton(this.HandClickPower);
+		this.btnSuper.OnClickButton += new EventClickButton.ClickButton(this.HandClickSuper);
+		this.btnHeath.OnClickButton += new EventClickButton.ClickButton(this.HandClickHeath);
+		this.btnBoom.OnClickButton += new EventClickButton.ClickButton(this.HandClickBoom);
+		this.btnShied.OnClickButton += new EventClickButton.ClickButton(this.HandClickShied);
+		this.btnSpaceship2.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship2);
+		this.btnSpaceship3.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship3);
+		this.btnSpaceship4.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship4);
+		this.btnSpaceship5.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship5);
+		this.btnSpaceship6.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship6);
+		this.btnSpaceship7.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship7);
+		this.UpdateTextItem();
+	}
+	private void UpdateTextItem()
+	{
+		this.power.text = "X" + ItemManager.numPower;
+		this.super.text = "X" + ItemManager.numSuper;
+		this.heath.text = "X" + ItemManager.numLife;
+		this.boom.text = "X" + ItemManager.numBoom;
+		this.shied.text = "X" + ItemManager.numShield;
+		// Ship counts live only in PlayerPrefs under NumSpaceshipN, defaulting to 0.
+		this.spaceShip2.text = "X" + PlayerPrefs.GetInt("NumSpaceship2", 0);
+		this.spaceShip3.text = "X" + PlayerPrefs.GetInt("NumSpaceship3", 0);
+		this.spaceShip4.text = "X" + PlayerPrefs.GetInt("NumSpaceship4", 0);
+		this.spaceShip5.text = "X" + PlayerPrefs.GetInt("NumSpaceship5", 0);
+		this.spaceShip6.text = "X" + PlayerPrefs.GetInt("NumSpaceship6", 0);
+		this.spaceShip7.text = "X" + PlayerPrefs.GetInt("NumSpaceship7", 0);
+	}
+	private void HandClickPower()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(1000))
+		{
+			// The charge comes before the increment, so the gold is taken even if saving the count
+			// fails afterwards.
+			Singleton<GoldInapp>.Instance.UpdateGold(-1000, SpendGold.ItemInGame);
+			ItemManager.numPower++;
+			Singleton<ItemManager>.Instance.UpdateNumPower(false);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickSuper()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(2000))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-2000, SpendGold.ItemInGame);
+			ItemManager.numSuper++;
+			Singleton<ItemManager>.Instance.UpdateNumSuper(false);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickHeath()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(5000))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-5000, SpendGold.ItemInGame);
+			ItemManager.numLife++;
+			Singleton<ItemManager>.Instance.UpdateNumLife(false);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickBoom()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(4000))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-4000, SpendGold.ItemInGame);
+			ItemManager.numBoom++;
+			Singleton<ItemManager>.Instance.UpdateNumBoom(false);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickShied()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(3000))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-3000, SpendGold.ItemInGame);
+			ItemManager.numShield++;
+			Singleton<ItemManager>.Instance.UpdateNumShield(false);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickSpaceship2()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(500))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-500, SpendGold.ItemInGame);
+			// The count is read and written back at once, so two buys in one frame each add 1.
+			PlayerPrefs.SetInt("NumSpaceship2", PlayerPrefs.GetInt("NumSpaceship2", 0) + 1);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickSpaceship3()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(1000))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-1000, SpendGold.ItemInGame);
+			PlayerPrefs.SetInt("NumSpaceship3", PlayerPrefs.GetInt("NumSpaceship3", 0) + 1);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickSpaceship4()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(1500))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-1500, SpendGold.ItemInGame);
+			PlayerPrefs.SetInt("NumSpaceship4", PlayerPrefs.GetInt("NumSpaceship4", 0) + 1);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickSpaceship5()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(2000))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-2000, SpendGold.ItemInGame);
+			PlayerPrefs.SetInt("NumSpaceship5", PlayerPrefs.GetInt("NumSpaceship5", 0) + 1);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickSpaceship6()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(3000))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-3000, SpendGold.ItemInGame);
+			PlayerPrefs.SetInt("NumSpaceship6", PlayerPrefs.GetInt("NumSpaceship6", 0) + 1);
+			this.UpdateTextItem();
+		}
+	}
+	private void HandClickSpaceship7()
+	{
+		if (Singleton<GoldInapp>.Instance.CheckGold(4000))
+		{
+			Singleton<GoldInapp>.Instance.UpdateGold(-4000, SpendGold.ItemInGame);
+			PlayerPrefs.SetInt("NumSpaceship7", PlayerPrefs.GetInt("NumSpaceship7", 0) + 1);
+			this.UpdateTextItem();
+		}
+	}
+}

@@ -1,0 +1,224 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// In-battle bomb and shield boosters, plus placement of their buttons.
+/// </summary>
+public class ItemInGamePlay : Singleton<ItemInGamePlay>
+{
+	public GameObject objBoom;
+	public Image imgBomb;
+	public Image imgShield;
+	public Sprite[] sprBomb;
+	public Sprite[] sprShield;
+	public GameObject objInvisiable;
+	public GameObject objShied;
+	public GameObject objShieldBasic;
+	public GameObject objShieldElemental;
+	private bool checkClick;
+	private bool checkShow;
+	private void Start()
+	{
+		this.ShowItem();
+	}
+	public void BoomClick()
+	{
+		Debug.Log("Bomb");
+		DailyQuestManager.UpdateData(1, TypeDailyQuest.OTHER, 28);
+		PlayerController.Instance.psEBomb.Stop(true);
+		ItemManager.activeBoom = false;
+		AchivermentManager.coutBoosterUse++;
+		Singleton<AchivermentManager>.Instance.UpdateData();
+		ItemManager.isInvi = true;
+		Singleton<SoundManager>.Instance.PlaySoundFx(GAMESTATE.SOUND_BOMB);
+		UIGameplay.instance.mCamera.ShakeCamera();
+		UIRewardAll.instance.Vibrate(1);
+		// Thirty explosions are spread randomly over 1.5 s for effect; the damage is done
+		// separately below.
+		for (int i = 0; i < 30; i++)
+		{
+			base.StartCoroutine(this.CreateBoom(UnityEngine.Random.Range(0f, 1.5f)));
+		}
+		// Only enemies and rocks present at the click are hit; anything spawned later survives.
+		Enemy[] array = UnityEngine.Object.FindObjectsOfType<Enemy>();
+		Stone[] array2 = UnityEngine.Object.FindObjectsOfType<Stone>();
+		for (int j = 0; j < array.Length; j++)
+		{
+			base.StartCoroutine(this.DestroyEnemy(UnityEngine.Random.Range(0f, 1f), array[j]));
+		}
+		for (int k = 0; k < array2.Length; k++)
+		{
+			base.StartCoroutine(this.DestroyStone(UnityEngine.Random.Range(0f, 1f), array2[k]));
+		}
+		this.HiddenItem();
+		this.checkShow = true;
+		base.StartCoroutine(this.EndBoom());
+	}
+	private IEnumerator DestroyEnemy(float delayTime, Enemy ene)
+	{
+		yield return new WaitForSeconds(delayTime);
+		// The boss damage percentage starts at 5. Holding CARD_SHEILD_TIME adds 1 + count, so 2
+		// cards give 8.
+		float bossDamagePercent = 5f;
+		int cardOwned = DecodeData.Get(GAMESTATE.CARD_SHEILD_TIME, 0);
+		if (cardOwned != 0)
+		{
+			bossDamagePercent += (float)(1 + cardOwned);
+		}
+		ene.TakeDamageByLazer(1000f, bossDamagePercent);
+		yield break;
+	}
+	private IEnumerator DestroyStone(float delayTime, Stone ene)
+	{
+		yield return new WaitForSeconds(delayTime);
+		ene.TakeDamageByLaser(1000f);
+		yield break;
+	}
+	private IEnumerator CreateBoom(float delayTime)
+	{
+		yield return new WaitForSeconds(delayTime);
+		PoolUtils.Spawn("Explosion", new Vector3(UnityEngine.Random.Range(-3.4f, 3.4f), UnityEngine.Random.Range(-4f, 6f), 0f), Quaternion.identity);
+		yield break;
+	}
+	private IEnumerator EndBoom()
+	{
+		// Slow motion is restored after 2 s only if the buttons were shown again meanwhile;
+		// HiddenItem clears checkShow.
+		yield return new WaitForSeconds(2f);
+		if (this.checkShow)
+		{
+			Time.timeScale = ItemManager.rate_Slow_Motion;
+		}
+		ItemManager.isInvi = false;
+		this.ShowItem();
+		yield break;
+	}
+	public void InviClick()
+	{
+		Debug.Log("Shield");
+		DailyQuestManager.UpdateData(1, TypeDailyQuest.OTHER, 28);
+		ItemManager.activeInvi = false;
+		AchivermentManager.coutBoosterUse++;
+		Singleton<AchivermentManager>.Instance.UpdateData();
+		this.objShied.SetActive(true);
+		this.SelectShield();
+		ItemManager.isInvi = true;
+		base.StartCoroutine(this.StartInvi());
+		if (MGElementalShield.instance != null && PlayerController.Instance.shieldType != ShieldType.Normal)
+		{
+			MGElementalShield.instance.Activate(true);
+		}
+	}
+	public void SelectShield()
+	{
+		if (PlayerController.Instance.shieldType == ShieldType.Normal)
+		{
+			MGUtils.ActivateOnlyOne(this.objShieldBasic, new GameObject[]
+			{
+				this.objShieldBasic,
+				this.objShieldElemental
+			});
+		}
+		else
+		{
+			MGUtils.ActivateOnlyOne(this.objShieldElemental, new GameObject[]
+			{
+				this.objShieldBasic,
+				this.objShieldElemental
+			});
+		}
+	}
+	public void ShowItem()
+	{
+		this.checkShow = true;
+		if (ItemManager.isInvi)
+		{
+			return;
+		}
+		// The buttons stay hidden while time runs at full speed, so they appear only during slow
+		// motion.
+		if (Time.timeScale == 1f)
+		{
+			return;
+		}
+		int num = 0;
+		if (ItemManager.activeBoom)
+		{
+			this.objBoom.SetActive(true);
+			this.imgBomb.sprite = this.sprBomb[ItemManager.typeActiveBomb];
+			num++;
+		}
+		if (ItemManager.activeInvi)
+		{
+			this.objInvisiable.SetActive(true);
+			MGDebug.Log(DevId.Hiep, "ItemManager.typeActiveInvi:" + ItemManager.typeActiveInvi);
+			this.imgShield.sprite = this.sprShield[ItemManager.typeActiveInvi];
+			num++;
+		}
+		if (num == 0)
+		{
+			return;
+		}
+		// One button is centred and two sit side by side; near either screen edge the button on
+		// that side moves back to centre.
+		if (num == 1)
+		{
+			this.objBoom.transform.localPosition = new Vector3(0f, 150f, 0f);
+			this.objInvisiable.transform.localPosition = new Vector3(0f, 150f, 0f);
+		}
+		else
+		{
+			this.objBoom.transform.localPosition = new Vector3(-150f, 150f, 0f);
+			this.objInvisiable.transform.localPosition = new Vector3(150f, 150f, 0f);
+		}
+		if (base.transform.parent.position.x <= -2.1f)
+		{
+			this.objBoom.transform.localPosition = new Vector3(0f, 150f, 0f);
+		}
+		if (base.transform.parent.position.x >= 2.1f)
+		{
+			this.objInvisiable.transform.localPosition = new Vector3(0f, 150f, 0f);
+		}
+	}
+	public void HiddenItem()
+	{
+		this.checkShow = false;
+		this.objBoom.SetActive(false);
+		this.objInvisiable.SetActive(false);
+	}
+	private IEnumerator StartInvi()
+	{
+		// The shield lasts 10 s plus 2 s per card, so 3 cards give 16 s, and the countdown display
+		// shows the same time.
+		float invisibleTime = 10f;
+		int cardOwned = DecodeData.Get(GAMESTATE.CARD_SHEILD_TIME, 0);
+		if (cardOwned != 0)
+		{
+			invisibleTime += (float)(cardOwned * 2);
+			DownTimeShield downTimeShied = base.gameObject.GetComponentInChildren<DownTimeShield>();
+			if (downTimeShied != null)
+			{
+				downTimeShied.timeShield = invisibleTime;
+			}
+		}
+		yield return new WaitForSeconds(invisibleTime);
+		ItemManager.isInvi = false;
+		this.objShied.SetActive(false);
+		if (this.checkShow)
+		{
+			Time.timeScale = ItemManager.rate_Slow_Motion;
+		}
+		yield break;
+	}
+	/// <summary>
+	/// Clears the invincibility flag so a disabled booster cannot leave the player invulnerable.
+	/// </summary>
+	private void OnDisable()
+	{
+		if (ItemManager.isInvi)
+		{
+			ItemManager.isInvi = false;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing; it behaves exactly as MGEffectAttacher.
+/// </summary>
+public class MGElementalBullet : MGEffectAttacher
+{
+}

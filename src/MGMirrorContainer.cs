@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//holds all the mirrored objects
+public class MGMirrorContainer : MonoBehaviour
+{
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class RollObject : MonoBehaviour {
+    public float speedRoll;
+    bool roll;
+    Vector3 tmp;
+
+    Transform mTransform;
+
+	void Awake () {
+        mTransform = transform;
+	}
+
+    /// <summary>
+    /// Rolling restarts from the current local rotation each time the object is enabled.
+    /// </summary>
+    void OnEnable()
+    {
+        roll = true;
+        tmp = transform.localRotation.eulerAngles;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        if (roll)
+        {
+            // speedRoll is in degrees per second around the local z axis.
+            tmp.z += Time.deltaTime * speedRoll;
+            mTransform.localRotation = Quaternion.Euler(tmp);
+        }
+	}
+}

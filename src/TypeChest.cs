@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// NormalChest is 0, the default value.
+/// </summary>
+public enum TypeChest
+{
+    NormalChest,
+    EpicChest 
+}

@@ -1,0 +1,162 @@
+using TordeFen;
+using System;
+using System.Collections.Generic;
+using Global.Config;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Popup that asks to buy an item, or reports a shortfall of gold, crystals, tickets or pieces.
+/// </summary>
+public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
+{
+    public Text txtContent;
+    public Text txtGold;
+    public Text txtValueItem;
+    public Image imgItem;
+    public GameObject txtBuyNow;
+    public Button btnBuy;
+    public Image iconBuy;
+    public Sprite sprCrystal;
+    public List<Sprite> listSprItem;
+    public List<Sprite> listSprBomb;
+    public List<Sprite> listSprShield;
+    public List<Sprite> listSprEnough;
+    System.Action YesAction;
+    System.Action NoAction;
+    /// <summary>
+    /// Show 
+    /// </summary>
+    /// <param name="gold">The required Gold to buy Item</param>
+    /// <param name="OnYesAction">If player agree to buy this item</param>
+    /// <param name="OnNoAction">If player don't agree buy this item</param>
+    public void Show(int item, int gold, System.Action OnYesAction, System.Action OnNoAction = null, int typeBomb = 0, int typeShield = 0)
+    {
+        this.YesAction = OnYesAction;
+        this.NoAction = OnNoAction;
+        // The bomb and shield sprites, when given, replace the item sprite; shield wins if both
+        // are set.
+        this.imgItem.sprite = listSprItem[item];
+
+        if (typeBomb != 0)
+        {
+            this.imgItem.sprite = listSprBomb[typeBomb];
+        }
+
+        if(typeShield != 0)
+        {
+            this.imgItem.sprite = listSprShield[typeShield];
+        }
+
+        imgItem.SetNativeSize();
+
+        this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_do_you_buy_item);
+
+        txtGold.text = gold.ToString("n0");
+
+        this.Show();
+    }
+
+    public void ShowEnough(TypeEnough typeEnough, int valueItem, int crystal, System.Action OnYesAction)
+    {
+        this.YesAction = OnYesAction;
+        // listSprEnough must be ordered to match the TypeEnough values.
+        this.imgItem.sprite = listSprEnough[(int)typeEnough];
+        imgItem.SetNativeSize();
+
+        if (typeEnough == TypeEnough.CRYSTAL)
+        {
+            this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_not_enough_crystal);
+            // Crystal, ticket and piece shortfalls show the count with a buy-now label instead of
+            // a price.
+            this.txtValueItem.text = "x" + valueItem;
+            iconBuy.gameObject.SetActive(false);
+            txtGold.gameObject.SetActive(false);
+            txtBuyNow.SetActive(true);
+        }
+        else if (typeEnough == TypeEnough.TICKET)
+        {
+            this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_not_enough_drone_ticket_unlock);
+            this.txtValueItem.text = "x" + valueItem;
+            iconBuy.gameObject.SetActive(false);
+            txtGold.gameObject.SetActive(false);
+            txtBuyNow.SetActive(true);
+        }
+        else if(typeEnough == TypeEnough.PIECE)
+        {
+            this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_not_enough_legend_piece_upgrade);
+            this.txtValueItem.text = "x" + valueItem;
+            iconBuy.gameObject.SetActive(false);
+            txtGold.gameObject.SetActive(false);
+            txtBuyNow.SetActive(true);
+        }
+        else
+        {
+            this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_not_enough_gold);
+            // The gold case shows the missing gold and the crystal price to cover it.
+            this.txtValueItem.text = valueItem.ToString("n0");
+            iconBuy.gameObject.SetActive(true);
+            this.iconBuy.sprite = sprCrystal;
+            txtBuyNow.SetActive(false);
+            txtGold.gameObject.SetActive(true);
+            txtGold.text = "x" + crystal;
+        }
+       
+
+        this.Show();
+    }
+
+    public void CallShowGoldEnough(int goldCost)
+    {
+        int goldNotEnough = goldCost - DecodeData.Get(GAMESTATE.GOLD);
+        // Buy stays disabled when the crystals can't cover the gold cost.
+        if (Singleton<GoldInapp>.Instance.CheckCrystal(Singleton<ItemManager>.Instance.GetCrystalFromGold(goldCost)))
+        {
+            btnBuy.interactable = true;
+
+        }
+        else
+        {
+            btnBuy.interactable = false;
+        }
+        ShowEnough(TypeEnough.GOLD, goldNotEnough, Singleton<ItemManager>.Instance.GetCrystalFromGold(goldCost), () =>
+        {
+
+            // Converts crystals to gold: the crystal price is for the whole cost, but only the
+            // missing gold is added.
+            Singleton<GoldInapp>.Instance.UpdateCrystal(-Singleton<ItemManager>.Instance.GetCrystalFromGold(goldCost), SpendCrystal.NotEnoughGold);
+
+            Singleton<GoldInapp>.Instance.UpdateGold(goldNotEnough, CollectGold.NotEnoughGold);
+            UIRewardAll.instance.ShowGold(goldNotEnough, false);
+
+        });
+    }
+
+    /// <summary>
+    /// NoAction may be null; it runs after the popup hides.
+    /// </summary>
+    public void OnClickNo()
+    {
+        Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
+        Hide(() =>
+        {
+            if (this.NoAction != null)
+            {
+                this.NoAction();
+            }
+        });
+    }
+
+    public void OnClickYes()
+    {
+        Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
+        Hide(() =>
+        {
+            if (YesAction != null)
+            {
+                YesAction();
+            }
+        });
+    }
+
+}

@@ -1,0 +1,423 @@
+using System.Collections.Generic;
+using BraroTo.Data;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// Profile popup for another player or for the local player, chosen by the isUser flag of Show.
+/// </summary>
+public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
+{
+    public GameObject wingHalloween;
+    public Image avatarClan;
+    public Button clickAvatarClan;
+    public Text nameClan;
+
+    public Image imgAvatar;
+    public Text txtName;
+    public Text txtEndless;
+    public Text txtStar;
+    public Image imgSpaceship;
+    public Text txtLimit;
+    public Text txtPower;
+    public Text txtCombat;
+    public Text txtPvpPoint;
+    public Text txtLevel;
+    public Image imgVip;
+    public Sprite[] sprVip;
+    public Text txtRankGlobal;
+    public Text txtRankCountry;
+    public Text txtWinRate;
+    public Button btnClose;
+    public List<GameObject> listSpaceshipObject;
+    public Button btnAccount;
+    public Button btnShare;
+    public Button btnMail;
+    public Button btnHistoryPvP;
+    [Header("Card")]
+    public List<Image> borderCard;
+    public List<Image> iconCard;
+    public List<Sprite> activeIconCard;
+    public List<Sprite> typeCard;
+    [Header("Space")]
+    public List<Image> spaceShip;
+    public List<SkinSpaceShip> skinSpaceShip;
+    public List<GameObject> fxSkinShip;
+    [Header("Miniship")]
+    public List<Image> miniShip;
+    private Sprite defaultAvatar;
+    [Header("Subscription")]
+    public Button subGold;
+    public Button subCrystal;
+    public Button subLegendary;
+
+    private User user = new User();
+    /// <summary>
+    /// Base power per main-ship index; Show adds user.g to startPower[user.h], so h must stay
+    /// within 0..9.
+    /// </summary>
+    private int[] startPower = new int[] { 10, 11, 11, 12, 12, 13, 14, 15, 16, 17 };
+    
+    void Start()
+    {
+        btnClose.onClick.AddListener(() => ClickClose());
+        btnAccount.onClick.AddListener(() => ClickAccount());
+        btnShare.onClick.AddListener(() => ShareFacebook());
+        clickAvatarClan.onClick.AddListener(ClickAvatarClan);
+        btnHistoryPvP.onClick.AddListener(ShowHistoryPvP);
+        btnMail.onClick.AddListener(Mail);
+        // Captured before any avatar is assigned so ResetNameAndAvatar can restore the
+        // placeholder.
+        defaultAvatar = imgAvatar.sprite;
+    }
+
+    void Mail()
+    {
+        Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
+
+        // Sending mail needs a local user id; without one the name input popup opens instead.
+        if (!string.IsNullOrEmpty(GAMESTATE.user_id))
+        {
+            TordeFen.SingletonPopup<PopupSentMail>.Instance.Show(user.n,user.k);
+        }
+        else
+        {
+            TordeFen.SingletonPopup<UIInputName>.Instance.Show();
+        }
+    }
+
+
+    void ShowHistoryPvP()
+    {
+        Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
+        TordeFen.SingletonPopup<UIWating>.Instance.Show();
+        DungRequestBehaviour.mReadUserPvPHistory.Request(user.k, CallBackShowHistory, CallBackShowHistory);
+    }
+
+    void CallBackShowHistory(string result)
+    {
+        TordeFen.SingletonPopup<UIWating>.Instance.Hide(TSingleton<Localization.LocalizationManager>.Instance.GetLocalizedValue("res_stt02"));
+    }
+    void CallBackShowHistory(List<BraroTo.Data.PvPUserHistory> result)
+    {
+        Debug.Log(result.Count);
+        TordeFen.SingletonPopup<UIWating>.Instance.Hide(() =>
+        {
+            TordeFen.SingletonPopup<UiUserPvPHistory>.Instance.Show(result, this.user);
+        });
+    }
+    void ClickAvatarClan()
+    {
+        Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
+        TordeFen.SingletonPopup<UIWating>.Instance.Show();
+        DungRequestBehaviour.mReadFullClanInfor.Request(user.k,0, CallbackShowData, CallBackError);
+       
+    }
+    void CallbackShowData(Clan.ReadFullClanInfoResponse data)
+    {
+        TordeFen.SingletonPopup<UIWating>.Instance.Hide(() =>
+        {
+            TordeFen.SingletonPopup<UIClanInfor>.Instance.ShowInfor(data);
+        });
+    }
+    
+
+    void CallBackError(bool result)
+    {
+        TordeFen.SingletonPopup<UIWating>.Instance.Hide();
+    }
+
+    void ClickLogin()
+    {
+        Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
+
+        SingletonGame<FBManager>.Instance.OnLoginClick((bool callback) =>
+        {
+            txtName.text = GAMESTATE.name;
+            Singleton<FBAvatarDownloader>.Instance.DownloadAvatar(imgAvatar, GAMESTATE.user_id);
+            Singleton<FBAvatarDownloader>.Instance.DownloadAvatar(Singleton<HomeController>.Instance.imgAvatar, GAMESTATE.user_id);
+            btnShare.gameObject.SetActive(true);
+        });
+    }
+    public void ResetNameAndAvatar()
+    {
+        if (txtName != null)
+        {
+            txtName.text = GAMESTATE.name;
+        }
+        if (imgAvatar != null)
+        {
+            imgAvatar.sprite = defaultAvatar;
+        }
+        if(Singleton<HomeController>.Instance.imgAvatar != null)
+        {
+            Singleton<HomeController>.Instance.imgAvatar.sprite = defaultAvatar;
+        }
+    }
+    public void ClickAccount()
+    {
+        TordeFen.SingletonPopup<DialogAccount>.Instance.Show();
+    }
+    void ShareFacebook()
+    {
+        Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
+        Singleton<Share>.Instance.ShareScreenshotWithText(" Hey, This is my game progress in Alien Shooter "+ "\n" + "http://game-news.example/progress.html");
+    }
+
+    void ClickClose()
+    {
+        Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
+        Hide();
+    }
+
+    public void Show(User user, Sprite avatar, bool isUser, string rankGlobal = "--", string rankCountry = "--")
+    {
+        this.user = user;
+        imgAvatar.sprite = avatar;
+        string nameUser = user.n;
+        // Names are cut to 16 characters to fit the label; a null name is passed through to the
+        // label as is.
+        if (user.n != null && user.n.Length>16)
+        {
+            nameUser = user.n.Substring(0, 16);
+        }
+        txtName.text = nameUser;
+
+        txtEndless.text = user.b.ToString("n0");
+        txtLevel.text = "Lv <color=Yellow>" + user.c.ToString() + "</color>";
+        txtStar.text = user.d.ToString();
+        // Indices below 2 are raised to 2 before indexing listSpaceshipObject and startPower. This
+        // writes back into the passed User object.
+        if(user.h <2)
+        {
+            user.h = 2;
+        }
+        // Objects enabled by earlier calls are not disabled here.
+        listSpaceshipObject[user.h].SetActive(true);
+        // Example: f = 5 shows a limit of 15.
+        txtLimit.text = (user.f + 10).ToString();
+        txtPower.text = (user.g + startPower[user.h]).ToString();
+        
+        txtCombat.text = user.e.ToString("n0");
+        txtPvpPoint.text = user.pvpPoint.ToString("n0");
+        HandleListSpaceSHip(user.listSpaceShip, ref spaceShip);
+        HandleListMiniship(user.listMiniShip, ref miniShip);
+        HandleListCard(user.listCard, ref borderCard, ref iconCard);
+        // vip indexes sprVip directly, so it must be within the array bounds.
+        imgVip.sprite = sprVip[user.vip];
+        // Only txtRankCountry is checked; txtRankGlobal is assumed to exist whenever it does.
+        if (txtRankCountry != null)
+        {
+            txtRankCountry.text = rankCountry;
+            txtRankGlobal.text = rankGlobal;
+        }
+        if (!string.IsNullOrEmpty(user.clanName))
+        {
+            avatarClan.sprite = Singleton<GAMESTATE>.Instance.GetAvatarClan(user.clanAvatar, user.clanAvatarVip);
+            nameClan.text = user.clanName;
+            avatarClan.gameObject.SetActive(true);
+        }else
+        {
+            avatarClan.gameObject.SetActive(false);
+        }
+        // A win rate of zero hides the PvP history button and shows "--".
+        if(user.winRate != 0)
+        {
+            btnHistoryPvP.gameObject.SetActive(true);
+            txtWinRate.text = user.winRate.ToString() + "%";
+        }
+        else
+        {
+            btnHistoryPvP.gameObject.SetActive(false);
+            txtWinRate.text = "--";
+        }
+        
+        // For the local player the stored ranks replace the passed ones.
+        if (isUser)
+        {
+            if (txtRankCountry != null)
+            {
+                txtRankCountry.text = GAMESTATE.rankCountry;
+                txtRankGlobal.text = GAMESTATE.rankGlobal;
+            }
+            btnMail.gameObject.SetActive(false);
+            btnAccount.gameObject.SetActive(true);
+            // check sub store
+            // check gold sub
+            if (PlayerPrefs.GetInt("Golden_Subscription", 0) == 1 && DecodeData.Get("NewGoldSub", 0) == 1)
+            {
+                subGold.gameObject.SetActive(true);
+                // AddListener runs on every Show of the local profile, so listeners accumulate and
+                // one click can open the benefit popup several times.
+                subGold.onClick.AddListener(()=>
+                {
+                    TordeFen.SingletonPopup<UiSubscriptionBenefit>.Instance.Show(SubscriptionState.GoldenSubscription);
+                });
+            }
+            if (PlayerPrefs.GetInt("Crystal_Subcription", 0) == 1 && DecodeData.Get("NewCrystalSub", 0) == 1)
+            {
+                subCrystal.gameObject.SetActive(true);
+                subCrystal.onClick.AddListener(() =>
+                {
+                    TordeFen.SingletonPopup<UiSubscriptionBenefit>.Instance.Show(SubscriptionState.CrystalSubcription);
+                });
+            }
+            if (PlayerPrefs.GetInt("Legendary_Subscription", 0) == 1 && DecodeData.Get("NewLegendarySub", 0) == 1)
+            {
+                subLegendary.gameObject.SetActive(true);
+                subLegendary.onClick.AddListener(() =>
+                {
+                    TordeFen.SingletonPopup<UiSubscriptionBenefit>.Instance.Show(SubscriptionState.LegendarySubscription);
+                });
+            }
+        }
+        else
+        {
+            btnShare.gameObject.SetActive(false);
+            btnMail.gameObject.SetActive(true);
+            btnAccount.gameObject.SetActive(false);
+        }
+        Show();
+    }
+    /// <summary>
+    /// Each decimal digit of the packed value is one drone slot, most significant first; a non-zero
+    /// digit marks the slot as owned by turning its icon white. Slots are never set back, so
+    /// earlier colours persist.
+    /// </summary>
+    void HandleListMiniship(int listMiniShip, ref List<Image> _MiniShip)
+    {
+        int div = 10000000;
+        int index;
+        // Values below 1111112 are scaled by ten so a shorter number is read as eight digits.
+        // Example: 1011011 becomes 10110110, lighting slots 0, 2, 3, 5 and 6.
+        if (listMiniShip < 1111112)
+        {
+            index = listMiniShip * 10;
+        }else
+        {
+            index = listMiniShip;
+        }
+
+        if (index == 0)
+        {
+            return;
+        }
+        // Starting from div = 10^7, only eight digits are read, so MAX_DRONE above 8 makes div
+        // zero and divides by zero.
+        for (int i = 0; i < SyncDataUtil.MAX_DRONE; i++)
+        {
+            int modType = index / div;
+            if (modType != 0)
+            {
+                _MiniShip[i].color = Color.white;
+            }
+            index = index % div;
+            div = div / 10;
+        }
+    }
+    /// <summary>
+    /// Ten decimal digits, most significant first, give each card's tier: 1 to 4 pick
+    /// typeCard[tier-1] and the lit icon; 0 or any other digit leaves the slot untouched. Example:
+    /// 2000000001 sets card 1 to tier 2 and card 10 to tier 1.
+    /// </summary>
+    void HandleListCard(long _listCard, ref List<Image> _border, ref List<Image> _iconCard)
+    {
+        long div = 1000000000;
+        long index = _listCard;
+        if (index == 0)
+        {
+            return;
+        }
+        for (int i = 1; i <= 10; i++)
+        {
+            long modType = index / div;
+            if (modType >= 1 && modType <= 4)
+            {
+                switch (modType - 1)
+                {
+                    case 0:
+                        _border[i - 1].sprite = typeCard[0];
+                        _iconCard[i - 1].sprite = activeIconCard[i - 1];
+                        break;
+                    case 1:
+                        _border[i - 1].sprite = typeCard[1];
+                        _iconCard[i - 1].sprite = activeIconCard[i - 1];
+
+                        break;
+                    case 2:
+                        _border[i - 1].sprite = typeCard[2];
+                        _iconCard[i - 1].sprite = activeIconCard[i - 1];
+
+                        break;
+                    case 3:
+                        _border[i - 1].sprite = typeCard[3];
+                        _iconCard[i - 1].sprite = activeIconCard[i - 1];
+
+                        break;
+                }
+            }
+            index = index % div;
+            div = div / 10;
+        }
+    }
+    /// <summary>
+    /// Ten decimal digits, most significant first, give each ship's skin: 0 not owned (black), 1
+    /// default, 2 to 4 Skin1 to Skin3. Example: 1200000004 shows ship 1 default, ship 2 Skin1, ship
+    /// 10 Skin3 with its effect hidden.
+    /// </summary>
+    void HandleListSpaceSHip(long listSpaceShip, ref List<Image> _listSpaceShip)
+    {
+        long div = 1000000000;
+        long index = listSpaceShip;
+        // A zero value returns before the loop, so skins and effects from a previous profile stay
+        // visible.
+        if (index == 0)
+        {
+            return;
+        }
+        for (int i = 1; i <= 10; i++)
+        {
+            long modType = index / div;
+            fxSkinShip[i - 1].SetActive(false);
+            if(modType >= 0 && modType <= 4)
+            {
+                switch (modType)
+                {
+                    case 0:
+                        _listSpaceShip[i - 1].color = Color.black;
+                        break;
+                    case 1:
+                        _listSpaceShip[i - 1].color = Color.white;
+                        _listSpaceShip[i - 1].sprite = skinSpaceShip[i - 1].defaultSkin;
+                        break;
+                    case 2:
+                        _listSpaceShip[i - 1].color = Color.white;
+                        _listSpaceShip[i - 1].sprite = skinSpaceShip[i - 1].Skin1;
+
+                        break;
+                    case 3:
+                        _listSpaceShip[i - 1].color = Color.white;
+                        _listSpaceShip[i - 1].sprite = skinSpaceShip[i - 1].Skin2;
+                        // The effect shows only for ships 4 to 10 on Skin2, and only for ships 1
+                        // to 3 on Skin3.
+                        if(i >=4 && i <=10)
+                        {
+                            fxSkinShip[i - 1].SetActive(true);
+                        }
+                        break;
+                    case 4:
+                        _listSpaceShip[i - 1].color = Color.white;
+                        _listSpaceShip[i - 1].sprite = skinSpaceShip[i - 1].Skin3;
+                        if (i <= 3)
+                        {
+                            fxSkinShip[i - 1].SetActive(true);
+                        }
+                        break;
+                }
+            }
+            index = index % div;
+            div = div / 10;
+        }
+    }
+}
