@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Security.Cryptography;
-using DG.Tweening;
-using MiniJSON;
 
 /// <summary>
 /// Has no members.

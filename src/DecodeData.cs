@@ -1,5 +1,4 @@
 using System;
-using Global.Config;
 using UnityEngine;
 using UnityEngine.UI;
 

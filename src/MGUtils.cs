@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class MGUtils
+{
+    public static bool isOnEditor
+    {
+        get { return Application.isEditor; }
+    }
+}

@@ -1,0 +1,71 @@
+// Stand-in for the Unity engine (UnityEngine.SceneManagement): loading a scene makes it the active
+// one and destroys the objects not kept by DontDestroyOnLoad. Scenes hold nothing here: the host
+// builds what a scene would hold.
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        public string name;
+        public int buildIndex;
+
+        public bool isLoaded
+        {
+            get { return name != null; }
+        }
+    }
+
+    public static class SceneManager
+    {
+        static Scene active = new Scene { name = "Start", buildIndex = 0 };
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+        public static Scene GetActiveScene()
+        {
+            return active;
+        }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        {
+            Host.pending.Add(() => Open(sceneName, mode));
+        }
+
+        public static void LoadScene(int sceneBuildIndex)
+        {
+            LoadScene("Scene" + sceneBuildIndex);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        {
+            var op = new AsyncOperation();
+            Action poll = null;
+            poll = () =>
+            {
+                op.progress = 0.9f;
+                if (!op.allowSceneActivation)
+                {
+                    Host.pending.Add(poll);
+                    return;
+                }
+                Open(sceneName, mode);
+                op.Finish();
+            };
+            Host.pending.Add(poll);
+            return op;
+        }
+
+        static void Open(string sceneName, LoadSceneMode mode)
+        {
+            if (mode == LoadSceneMode.Single)
+                foreach (GameObject go in GameObject.all.ToArray())
+                    if (go.transform.parent == null && !go.keptOnLoad) Object.DestroyImmediate(go);
+            active = new Scene { name = sceneName, buildIndex = active.buildIndex + 1 };
+            Time.timeSinceLevelLoad = 0;
+            sceneLoaded?.Invoke(active, mode);
+        }
+    }
+}

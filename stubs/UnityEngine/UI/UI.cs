@@ -1,0 +1,250 @@
+// Stand-in for the Unity engine's UI (UnityEngine.UI, EventSystems, Events): components keep their
+// state and draw nothing; the host calls pointer events and button clicks.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+    public class UnityEventBase
+    {
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call)
+        {
+            listeners.Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            listeners.Remove(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction a in listeners.ToArray()) a();
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            listeners.Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            listeners.Remove(call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0);
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class UIBehaviour : MonoBehaviour
+    {
+    }
+
+    public class BaseEventData
+    {
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public Vector2 position, delta;
+        public GameObject pointerPress;
+
+        public PointerEventData(EventSystem eventSystem)
+        {
+        }
+    }
+
+    public class EventSystem : UIBehaviour
+    {
+        public static EventSystem current;
+    }
+
+    public interface IEventSystemHandler
+    {
+    }
+
+    public interface IPointerEnterHandler : IEventSystemHandler
+    {
+        void OnPointerEnter(PointerEventData eventData);
+    }
+
+    public interface IPointerExitHandler : IEventSystemHandler
+    {
+        void OnPointerExit(PointerEventData eventData);
+    }
+
+    public interface IPointerDownHandler : IEventSystemHandler
+    {
+        void OnPointerDown(PointerEventData eventData);
+    }
+
+    public interface IPointerUpHandler : IEventSystemHandler
+    {
+        void OnPointerUp(PointerEventData eventData);
+    }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : UIBehaviour
+    {
+        public Color color = Color.white;
+        public bool raycastTarget = true;
+        public Material material;
+
+        public RectTransform rectTransform
+        {
+            get { return (RectTransform)transform; }
+        }
+
+        public virtual void SetNativeSize()
+        {
+        }
+    }
+
+    public class MaskableGraphic : Graphic
+    {
+    }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+    public class Text : MaskableGraphic
+    {
+        public string text = "";
+        public int fontSize = 14;
+        public Font font;
+        public TextAnchor alignment;
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+
+        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+
+        public Sprite sprite;
+        public Sprite overrideSprite;
+        public Type type;
+        public FillMethod fillMethod;
+        public bool preserveAspect, fillClockwise = true;
+        float fill = 1;
+
+        public float fillAmount
+        {
+            get { return fill; }
+            set { fill = Mathf.Clamp01(value); }
+        }
+
+        internal override void CopyStateTo(Component other)
+        {
+            ((Image)other).fill = fill;
+        }
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        public Texture texture;
+    }
+
+    public class Selectable : UIBehaviour
+    {
+        public bool interactable = true;
+        public Graphic targetGraphic;
+
+        public Image image
+        {
+            get { return targetGraphic as Image ?? GetComponent<Image>(); }
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (isActiveAndEnabled && interactable) onClick.Invoke();
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
+        public class OnChangeEvent : UnityEvent<string>
+        {
+        }
+
+        public int characterLimit;
+        public Text textComponent;
+        public SubmitEvent onEndEdit = new SubmitEvent();
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+        string value = "";
+
+        public string text
+        {
+            get { return value; }
+            set
+            {
+                this.value = value ?? "";
+                onValueChanged.Invoke(this.value);
+            }
+        }
+    }
+
+    public class LayoutGroup : UIBehaviour
+    {
+    }
+
+    public class GridLayoutGroup : LayoutGroup
+    {
+        public Vector2 cellSize = new Vector2(100, 100);
+        public Vector2 spacing;
+        public int constraintCount;
+    }
+}
