@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Firebase;
 using Firebase.RemoteConfig;
 using Firebase.Unity.Editor;
+using FB_Prirobex;
 using UnityEngine;
 
 /// <summary>

@@ -28,4 +28,5 @@ public class GAMESTATE
     public const string POWER_UP_SHIP = "PowerUpShipDD";
     public const string PVP_POINT = "RankPointDD";
     public const string LEVEL_BOSS = "LevelBossSeeDD";
+    public const string LEVEL = "LevelDD";
 }

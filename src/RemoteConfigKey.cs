@@ -1,5 +1,7 @@
 using UnityEngine;
 
+namespace FB_Prirobex;
+
 /// <summary>
 /// Each member's name, as the string ToString returns, is the key looked up in Firebase Remote
 /// Config, so renaming a member, misspelling included, points it at a different key.

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// The reward screen: the result of a reward and the subscription reward panel.
+/// </summary>
+public class UIRewardAll : MonoBehaviour
+{
+    public static UIRewardAll instance;
+
+    public GameObject uiRewardResult;
+    public GameObject uiRewardSubscription;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public void ShowRewardSubscription()
+    {
+        gameObject.SetActive(true);
+        uiRewardSubscription.SetActive(true);
+    }
+}
