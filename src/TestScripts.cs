@@ -12,7 +12,7 @@ using UnityEngine.Networking;
 /// </summary>
 public class TestScripts :Singleton<TestScripts>
 {
-    private Action<MemoryStream> Res;
+    public Action<MemoryStream> Res;
     public void Request(BraroTo.Message.BaseRequest req, BraroTo.Message.BaseResponse res, BraroTo.Message.AbiRequestType type)
     {
         var abiServerUrl = "http://game-server.example/api1/as/pack";

@@ -13,6 +13,11 @@ public class WaitScene : Singleton<WaitScene>
         if (loading != null) loading.SetActive(true);
     }
 
+    public void HideLoading()
+    {
+        if (loading != null) loading.SetActive(false);
+    }
+
     public void LoadScene(string sceneName)
     {
         ShowLoading();

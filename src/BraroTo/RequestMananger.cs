@@ -1,9 +1,8 @@
 using System;
 using BraroTo.Data;
 using BraroTo.Message;
-using Newtonsoft.Json;
 using UnityEngine;
-using UnityEngine.Networking;
+using TordeFen;
 
 namespace BraroTo {
     /// <summary>

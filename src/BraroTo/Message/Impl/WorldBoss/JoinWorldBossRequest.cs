@@ -1,0 +1,9 @@
+namespace BraroTo.Message.Impl.WorldBoss
+{
+    public class JoinWorldBossRequest : BaseRequest
+    {
+        public JoinWorldBossRequest() : base(AbiRequestType.JOIN_WORLD_BOSS)
+        {
+        }
+    }
+}

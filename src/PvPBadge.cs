@@ -1,0 +1,12 @@
+/// <summary>
+/// PvP badge tiers; None before the first badge.
+/// </summary>
+public enum PvPBadge
+{
+    None,
+    Bronze,
+    Silver,
+    Gold,
+    Platinum,
+    Diamond
+}
