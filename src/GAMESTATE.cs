@@ -5,6 +5,7 @@
 public class GAMESTATE
 {
     public static bool isUseDataDecode;
+    public static bool isPvP;
 
     public const string GOLD = "GoldDD";
     public const string CRYSTAl = "TotalCrystalDD";
@@ -28,4 +29,7 @@ public class GAMESTATE
     public const string POWER_UP_SHIP = "PowerUpShipDD";
     public const string PVP_POINT = "RankPointDD";
     public const string LEVEL_BOSS = "LevelBossSeeDD";
+    public const string LEVEL = "LevelDD";
+    public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
+    public const string SOUND_EXPLOSE1 = "Explose1";
 }

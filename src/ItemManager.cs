@@ -7,4 +7,27 @@ public class ItemManager : MonoBehaviour
 {
     public static bool isDrag;
     public static bool isBottom;
+
+    public static int startShip, shipTryNow, miniShipTryNow, levelSpecial, levelDroneSpecial, numPower, numSuper;
+    public static int pvpRandomShip = -1;
+    public static int indexSkinSpaceship1, indexSkinSpaceship2, indexSkinSpaceship3, indexSkinSpaceship4, indexSkinSpaceship5;
+    public static int indexSkinSpaceship6, indexSkinSpaceship7, indexSkinSpaceship8, indexSkinSpaceship9, indexSkinSpaceship10;
+    public static bool life, isInvi, activeInvi, powerUp, superPower;
+    public static bool isSpecialMode, isSpecialSkin, isSpecialDrone, isPvpFullSkill;
+
+    /// <summary>
+    /// A PvP battle on a randomly given ship (pvpRandomShip) rather than the player's own.
+    /// </summary>
+    public static bool IsPVPRandomShip()
+    {
+        return pvpRandomShip >= 0;
+    }
+
+    /// <summary>
+    /// The super wing the player has chosen, counted from 1.
+    /// </summary>
+    public int GetSuperWingUsing()
+    {
+        return PlayerPrefs.GetInt("SuperWingUsing", 1);
+    }
 }

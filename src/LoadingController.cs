@@ -1,8 +1,6 @@
-using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using MSplash;
 
 /// <summary>
 /// Fills a loading bar image and opens the scene picked by the first set mode flag.

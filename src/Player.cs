@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DG.Tweening;
-using Kyub.Performance;
-using MEC;
 
 public class Player : MonoBehaviour
 {

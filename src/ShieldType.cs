@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Basic is 0 and so is also the default value.
+/// Normal is 0 and so is also the default value.
 /// </summary>
 public enum ShieldType
 {
-    Basic,
+    Normal,
     Ice,
     Fire
 }

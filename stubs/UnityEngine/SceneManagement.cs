@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.SceneManagement): loading a scene makes it the active
-// one and destroys the objects not kept by DontDestroyOnLoad. Scenes hold nothing here: the host
-// builds what a scene would hold.
+// one and destroys the objects not kept by DontDestroyOnLoad. An async load takes 0.9 s to reach
+// progress 0.9; once activated it is done, and the scene opens at the end of the next frame.
+// Scenes hold nothing here: the host builds what a scene would hold.
 using System;
 using UnityEngine.Events;
 
@@ -45,14 +46,14 @@ namespace UnityEngine.SceneManagement
             Action poll = null;
             poll = () =>
             {
-                op.progress = 0.9f;
-                if (!op.allowSceneActivation)
+                op.progress = Mathf.Min(0.9f, op.progress + Time.unscaledDeltaTime);
+                if (op.progress < 0.9f || !op.allowSceneActivation)
                 {
                     Host.pending.Add(poll);
                     return;
                 }
-                Open(sceneName, mode);
                 op.Finish();
+                Host.pending.Add(() => Open(sceneName, mode));
             };
             Host.pending.Add(poll);
             return op;

@@ -1,0 +1,6 @@
+/// <summary>
+/// Facebook login and events; the player stays logged out until a login.
+/// </summary>
+public class FBManager : SingletonGame<FBManager>
+{
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Country flags of the players.
+/// </summary>
+public class FlagManager : TSingleton<FlagManager>
+{
+    /// <summary>
+    /// Looks the player's country up at the country-by-IP address; none is saved on a first run,
+    /// and no such service is reachable in this build.
+    /// </summary>
+    public void LoadData(string url)
+    {
+    }
+}

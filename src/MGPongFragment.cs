@@ -1,0 +1,7 @@
+/// <summary>
+/// A piece of the pong ball.
+/// </summary>
+[System.Serializable]
+public class MGPongFragment
+{
+}

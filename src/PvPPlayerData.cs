@@ -1,0 +1,7 @@
+/// <summary>
+/// A PvP player's state sent to the other players.
+/// </summary>
+public class PvPPlayerData
+{
+    public int life;
+}

@@ -1,0 +1,35 @@
+using Localization;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LocalizationTests : EngineTest
+    {
+        static Text Label(string key, string replace = null, string replace2 = null)
+        {
+            Text text = Make<Text>(key);
+            text.text = "keep";
+            var localized = text.gameObject.AddComponent<LocalizedText>();
+            localized.key = key;
+            localized.replaceValue = replace;
+            localized.replaceValue2 = replace2;
+            return text;
+        }
+
+        [Fact]
+        public void ShowsTheTranslationFollowsTheLanguageAndKeepsAMissingKey()
+        {
+            Text mission = Label("txt_mission", "2", "5");
+            Text missing = Label("no_such_key");
+            Host.Step();
+            Assert.Equal("Mission 2/5", mission.text);
+            Assert.Equal("keep", missing.text);
+
+            LocalizationManager.Instance.language = "vi";
+            Assert.Equal("Nhiệm vụ 2/5", mission.text);
+            Assert.Equal("keep", missing.text);
+        }
+    }
+}
