@@ -1,5 +1,5 @@
 /// <summary>
-/// PvP badge tiers; None before the first badge.
+/// PvP rank badges, lowest first; None before the first badge.
 /// </summary>
 public enum PvPBadge
 {

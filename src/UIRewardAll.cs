@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The reward screen: the result of a reward and the subscription reward panel.
+/// The reward screen: the result of a reward and the subscription reward panel; it also vibrates
+/// the phone for game events.
 /// </summary>
 public class UIRewardAll : MonoBehaviour
 {
@@ -19,5 +20,11 @@ public class UIRewardAll : MonoBehaviour
     {
         gameObject.SetActive(true);
         uiRewardSubscription.SetActive(true);
+    }
+
+    public void Vibrate(int times)
+    {
+        for (int i = 0; i < times; i++)
+            Handheld.Vibrate();
     }
 }

@@ -176,7 +176,7 @@ namespace Game.Tests
         {
             var home = Make<ButtonHomeController>();
             home.StartGame();
-            Host.Step();
+            Host.Run(1);
             Assert.Equal("ChoseLevel", SceneManager.GetActiveScene().name);
             Assert.True(home == null);
         }
