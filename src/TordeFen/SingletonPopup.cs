@@ -9,31 +9,9 @@ namespace TordeFen
     /// A popup that one instance serves: Show opens it on top of the popup stack, Hide closes it
     /// and then runs the callbacks given.
     /// </summary>
-    public class SingletonPopup<T> : MonoBehaviour where T : MonoBehaviour
+    public class SingletonPopup<T> : SingletonGame<T> where T : MonoBehaviour
     {
-        protected static T _instance;
         Action onHidden;
-
-        public static T Instance
-        {
-            get
-            {
-                if (_instance == null)
-                {
-                    _instance = FindObjectOfType<T>();
-                    if (_instance == null)
-                    {
-                        _instance = new GameObject(typeof(T).Name).AddComponent<T>();
-                    }
-                }
-                return _instance;
-            }
-        }
-
-        protected virtual void Awake()
-        {
-            _instance = this as T;
-        }
 
         public virtual void Show(Action onShown = null, bool onStack = true, Action onHidden = null)
         {
