@@ -25,4 +25,24 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.SetUserProperty("predict_user", isSpendUser ? "spend" : "not_spend");
     }
+
+    public void VideoPopupShow(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_show", new Parameter("placement", placement));
+    }
+
+    public void VideoPopupClick(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_click", new Parameter("placement", placement));
+    }
+
+    public void VideoWatched(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_watched", new Parameter("placement", placement));
+    }
+
+    public void UnlockCard(int typeCard, string idCard)
+    {
+        FirebaseAnalytics.LogEvent("unlock_card", new Parameter("card", idCard), new Parameter("type", typeCard.ToString()));
+    }
 }

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Newtonsoft.Json;
+using FB_Prirobex;
 
 /// <summary>
 /// Owns the three subscription packs. Each reward array is indexed by the tier read from the

@@ -14,4 +14,6 @@ public class DailyQuestManager : MonoBehaviour
             return;
         PlayerPrefs.SetInt("DailyValue" + type, PlayerPrefs.GetInt("DailyValue" + type, 0) + value);
     }
+
+    public static bool isGoVideo;
 }

@@ -119,7 +119,7 @@ public class DialogInapp : SingletonPopup<DialogInapp>
 
 		// Each subscription pack appears when it was shown before or after enough play days (1, 3
 		// and 5), and only while that subscription is inactive.
-		if (ClientSubscriptionManager.showSubscription != ESubscriptionShow.None)
+		if (ClientSubscriptionManager.showSubscription != SubscriptionState.Nothing)
 		{
 			if (PlayerPrefs.GetInt("FirstShow" + SubscriptionState.GoldenSubscription.ToString()) == 1
                 || Singleton<ItemManager>.Instance.GetDayTotalPlay() >= 1)

@@ -32,4 +32,8 @@ public class GAMESTATE
     public const string LEVEL = "LevelDD";
     public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
     public const string SOUND_EXPLOSE1 = "Explose1";
+    public const string SOUND_CLICK = "Click";
+    public const string SOUND_DAILY_START = "DailyStart";
+    public const string SOUND_DAILYTASK_START = "DailyTaskStart";
+    public const string SOUND_CLICK_GETCOINDAILY = "ClickGetCoinDaily";
 }

@@ -57,4 +57,125 @@ public class ItemManager : MonoBehaviour
     {
         return PlayerPrefs.GetInt("SuperWingUsing", 1);
     }
+
+    public static ItemManager Instance
+    {
+        get { return Singleton<ItemManager>.Instance; }
+    }
+
+    public static int numLife, numBoom, numShield, vip, tournamentLeague, idPackSub;
+    public static int on_off_gold_pack, position_subscription_shop, packBestSaling, firstCrystalPrice;
+    public static bool isIphoneX, isIpad, isOneTimeOffer, isHome, isShowDailyQuest, isAnimGoldReceive;
+    public static bool isClickTabBestSale, isDialogInappShow, isSubcriptionShow, isPVPInappShow;
+
+    public void UpdateNumPower(bool isSync)
+    {
+        PlayerPrefs.SetInt("NumPower", numPower);
+    }
+
+    public void UpdateNumSuper(bool isSync)
+    {
+        PlayerPrefs.SetInt("NumSuper", numSuper);
+    }
+
+    public void UpdateNumLife(bool isSync)
+    {
+        PlayerPrefs.SetInt("NumLife", numLife);
+    }
+
+    public void UpdateNumBoom(bool isSync)
+    {
+        PlayerPrefs.SetInt("NumBoom", numBoom);
+    }
+
+    public void UpdateNumShield(bool isSync)
+    {
+        PlayerPrefs.SetInt("NumShield", numShield);
+    }
+
+    public void AddEpicChest(int count)
+    {
+        PlayerPrefs.SetInt("EpicChest", PlayerPrefs.GetInt("EpicChest", 0) + count);
+    }
+
+    public void AddNormalChest(int count)
+    {
+        PlayerPrefs.SetInt("NormalChest", PlayerPrefs.GetInt("NormalChest", 0) + count);
+    }
+
+    /// <summary>
+    /// The number of days the game was played on, today included.
+    /// </summary>
+    public int GetDayTotalPlay()
+    {
+        string today = TimeFromToGoogle.Instance.Now().ToString("yyyyMMdd");
+        if (PlayerPrefs.GetString("LastDayPlay", string.Empty) != today)
+        {
+            PlayerPrefs.SetString("LastDayPlay", today);
+            PlayerPrefs.SetInt("DayTotalPlay", PlayerPrefs.GetInt("DayTotalPlay", 0) + 1);
+        }
+        return PlayerPrefs.GetInt("DayTotalPlay", 0);
+    }
+
+    public void SetCountClickVideoReward()
+    {
+        PlayerPrefs.SetInt("CountClickVideoReward", PlayerPrefs.GetInt("CountClickVideoReward", 0) + 1);
+    }
+
+    public void SetDailyVideoWatched(int count)
+    {
+        PlayerPrefs.SetInt("DailyVideoWatched", PlayerPrefs.GetInt("DailyVideoWatched", 0) + count);
+    }
+
+    /// <summary>
+    /// The player's in-app group: the number of store purchases made, up to 4.
+    /// </summary>
+    public int GetGroupUserInapp()
+    {
+        return Mathf.Min(PlayerPrefs.GetInt("CountInapp", 0), 4);
+    }
+
+    /// <summary>
+    /// 1 once the one-time offer of the crystal pack has been bought.
+    /// </summary>
+    public int GetOneTimeOffer(int pack)
+    {
+        return PlayerPrefs.GetInt("OneTimeOffer" + pack, 0);
+    }
+
+    public void SetOneTimeOffer(int pack)
+    {
+        PlayerPrefs.SetInt("OneTimeOffer" + pack, 1);
+    }
+
+    public int GetCountShowSub(int idPack)
+    {
+        return PlayerPrefs.GetInt("CountShowSub" + idPack, 0);
+    }
+
+    public void SetCountShowSub(int idPack, int count)
+    {
+        PlayerPrefs.SetInt("CountShowSub" + idPack, count);
+    }
+
+    /// <summary>
+    /// Crystals worth the gold: one crystal per 100 gold, rounded up.
+    /// </summary>
+    public int GetCrystalFromGold(int gold)
+    {
+        return (gold + 99) / 100;
+    }
+
+    /// <summary>
+    /// The stars won over all campaign levels (saved per level under PASS_CAMPAIGN).
+    /// </summary>
+    public int GetAllCurrentStar()
+    {
+        int star = 0;
+        for (int i = 1; i <= SyncDataUtil.MAX_LEVEL; i++)
+        {
+            star += DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + i, 0);
+        }
+        return star;
+    }
 }

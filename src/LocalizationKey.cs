@@ -4,4 +4,16 @@
 public static class LocalizationKey
 {
     public const string msg_video_invalid = "msg_video_invalid";
+    public const string msg_check_internet = "msg_check_internet";
+    public const string msg_payment_fail = "msg_payment_fail";
+    public const string msg_need_x_vip_point_for_vip = "msg_need_x_vip_point_for_vip";
+    public const string msg_get_gold_in_game = "msg_get_gold_in_game";
+    public const string msg_require = "msg_require";
+    public const string popup_require = "popup_require";
+    public const string msg_not_enough_gold = "msg_not_enough_gold";
+    public const string msg_not_enough_crystal = "msg_not_enough_crystal";
+    public const string txt_not_enough_drone_ticket_unlock = "txt_not_enough_drone_ticket_unlock";
+    public const string txt_not_enough_legend_piece_upgrade = "txt_not_enough_legend_piece_upgrade";
+    public const string txt_do_you_buy_item = "txt_do_you_buy_item";
+    public const string txt_next_pvp_match = "txt_next_pvp_match";
 }

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System;
-using TSingleton;
 using Localization;
 using UnityEngine;
 using UnityEngine.UI;
 using TordeFen;
 using System.Security.Cryptography;
-using WingFunX;
 using BraroTo;
 
 /// <summary>

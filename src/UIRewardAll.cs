@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The reward screen: the result of a reward and the subscription reward panel; it also vibrates
@@ -26,5 +27,32 @@ public class UIRewardAll : MonoBehaviour
     {
         for (int i = 0; i < times; i++)
             Handheld.Vibrate();
+    }
+
+    public Image[] imgItems = new Image[0];
+    public Text[] txtItems = new Text[0];
+    public Sprite[] sprItems = new Sprite[0];
+
+    /// <summary>
+    /// Shows the result panel with each reward: the sprite of its item index and its amount.
+    /// </summary>
+    public void ShowItem(int[] indexItems, int[] amounts, bool isX2, bool isVideo)
+    {
+        gameObject.SetActive(true);
+        uiRewardResult.SetActive(true);
+        for (int i = 0; i < imgItems.Length; i++)
+        {
+            imgItems[i].gameObject.SetActive(i < amounts.Length);
+            if (i < amounts.Length)
+            {
+                imgItems[i].sprite = sprItems[indexItems[i]];
+                txtItems[i].text = "x" + amounts[i].ToString("n0");
+            }
+        }
+    }
+
+    public void ShowGold(int gold, bool isX2)
+    {
+        ShowItem(new[] { 1 }, new[] { gold }, isX2, false);
     }
 }

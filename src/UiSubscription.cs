@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using FB_Prirobex;
 using UnityEngine.UI;
 
 /// <summary>
@@ -251,9 +252,9 @@ public class UiSubscription : TordeFen.SingletonPopup<UiSubscription>
         {
             InitLegendary();
         }
-        else if (typeSub == SubscriptionState.NONE)
+        else if (typeSub == SubscriptionState.Nothing)
         {
-            // For NONE the method returns before the buy button is wired and before the popup is
+            // For Nothing the method returns before the buy button is wired and before the popup is
             // shown. Any other unlisted state also skips the Init methods but still reaches
             // InitIapButton with the previous sku.
             return;

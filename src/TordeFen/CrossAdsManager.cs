@@ -89,5 +89,12 @@ namespace TordeFen
             PreloadNexInterAdItemList(false);
             if (onInterAdClosed != null) onInterAdClosed();
         }
+
+        public GameObject floatAdView;
+
+        public void HideFloatAds()
+        {
+            if (floatAdView != null) floatAdView.SetActive(false);
+        }
     }
 }

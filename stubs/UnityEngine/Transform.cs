@@ -265,6 +265,18 @@ namespace UnityEngine
             get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
         }
 
+        /// The lower left corner relative to the lower left anchor; setting it moves that corner only.
+        public Vector2 offsetMin
+        {
+            get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); }
+            set
+            {
+                Vector2 offset = value - offsetMin;
+                sizeDelta -= offset;
+                anchoredPosition += Vector2.Scale(offset, Vector2.one - pivot);
+            }
+        }
+
         internal override void CopyStateTo(Component other)
         {
             var rt = (RectTransform)other;

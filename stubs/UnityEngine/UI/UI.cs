@@ -239,6 +239,7 @@ namespace UnityEngine.UI
 
     public class LayoutGroup : UIBehaviour
     {
+        public RectOffset padding = new RectOffset();
     }
 
     public class GridLayoutGroup : LayoutGroup

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle screen's interface; instance is the one open, if any.
+/// </summary>
+public class UIGameplay : MonoBehaviour
+{
+    public static UIGameplay instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}
