@@ -25,4 +25,24 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.SetUserProperty("predict_user", isSpendUser ? "spend" : "not_spend");
     }
+
+    public void PlayEvent(int level)
+    {
+        FirebaseAnalytics.LogEvent("play_event", new Parameter("level", level.ToString()));
+    }
+
+    public void CollectAwardEvent(int task)
+    {
+        FirebaseAnalytics.LogEvent("collect_award_event", new Parameter("task", task.ToString()));
+    }
+
+    public void VideoPopupClick(string place)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_click", new Parameter("place", place));
+    }
+
+    public void VideoWatched(string place)
+    {
+        FirebaseAnalytics.LogEvent("video_watched", new Parameter("place", place));
+    }
 }

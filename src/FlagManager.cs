@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Country flags of the players.
 /// </summary>
@@ -9,5 +11,14 @@ public class FlagManager : TSingleton<FlagManager>
     /// </summary>
     public void LoadData(string url)
     {
+    }
+    public Sprite[] flags = new Sprite[0];
+
+    /// <summary>
+    /// The flag sprite named after the country code, or null for an unknown country.
+    /// </summary>
+    public Sprite GetCountryFlag(string idCountry)
+    {
+        return System.Array.Find(flags, f => f.name == idCountry);
     }
 }

@@ -1,8 +1,11 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
 /// Saved-value keys and game-wide state. Each encoded key is its old plain key plus two
 /// characters, which DecodeData's plain mode drops.
 /// </summary>
-public class GAMESTATE
+public class GAMESTATE : MonoBehaviour
 {
     public static bool isUseDataDecode;
     public static bool isPvP;
@@ -32,4 +35,37 @@ public class GAMESTATE
     public const string LEVEL = "LevelDD";
     public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
     public const string SOUND_EXPLOSE1 = "Explose1";
+
+    public const string ITEM_SHIELD_ICE = "ItemShieldIceDD";
+    public const string ITEM_SHIELD_FIRE = "ItemShieldFireDD";
+
+    public const string SOUND_CLICK = "Click";
+    public const string SOUND_DAILYTASK_START = "DailyTaskStart";
+    public const string SOUND_CLICK_GETCOINDAILY = "GetCoinDaily";
+
+    public static string name;
+    public static string user_id;
+    public static string rankGlobal = "--";
+    public static string rankCountry = "--";
+
+    /// <summary>
+    /// The running event: its name keys the saved event coins and level; rank and CheckClamGive
+    /// (0 no gift, 1 gift waiting, 2 claimed) come from the award check when it ends.
+    /// </summary>
+    public static string nameEvent = "";
+    public static bool GetEvent;
+    public static int rank;
+    public static int CheckClamGive;
+    public static GetAwardEventResponse awardevent;
+    public static List<TopEventRecord> EV = new List<TopEventRecord>();
+    public static List<UserEndless> ENDLESS = new List<UserEndless>();
+
+    public Sprite[] avatarClan = new Sprite[0];
+    public Sprite[] avatarClanVip = new Sprite[0];
+
+    public Sprite GetAvatarClan(int avatar, bool vip)
+    {
+        Sprite[] avatars = vip ? avatarClanVip : avatarClan;
+        return avatar >= 0 && avatar < avatars.Length ? avatars[avatar] : null;
+    }
 }

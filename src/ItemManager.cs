@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -56,5 +57,50 @@ public class ItemManager : MonoBehaviour
     public int GetSuperWingUsing()
     {
         return PlayerPrefs.GetInt("SuperWingUsing", 1);
+    }
+
+    public static bool isQuestAvaiable, isTryNowEvent, activeBoom, allowClickShop = true;
+    public static int typeActiveBomb, typeActiveInvi, numBoom, numShield, numLife;
+
+    /// <summary>
+    /// A time saved with DateTime.ToBinary under key, or defaultValue when none is saved.
+    /// </summary>
+    public DateTime ReadTimestamp(string key, DateTime defaultValue)
+    {
+        long binary = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
+        return binary == 0 ? defaultValue : DateTime.FromBinary(binary);
+    }
+
+    public void SetDailyVideoWatched(int count)
+    {
+        PlayerPrefs.SetInt("DailyVideoWatched", PlayerPrefs.GetInt("DailyVideoWatched", 0) + count);
+    }
+
+    public void UpdateNumPower(bool sync)
+    {
+        PlayerPrefs.SetInt("NumPower", numPower);
+    }
+
+    public void UpdateNumBoom(bool sync)
+    {
+        PlayerPrefs.SetInt("NumBoom", numBoom);
+    }
+
+    public void UpdateNumShield(bool sync)
+    {
+        PlayerPrefs.SetInt("NumShield", numShield);
+    }
+
+    public void UpdateNumLife(bool sync)
+    {
+        PlayerPrefs.SetInt("NumLife", numLife);
+    }
+
+    /// <summary>
+    /// Moves the boss levels seen, saved plainly by older versions, to the encoded key.
+    /// </summary>
+    public void UpdateValueBoss()
+    {
+        DecodeData.Set(GAMESTATE.LEVEL_BOSS, Mathf.Max(DecodeData.Get(GAMESTATE.LEVEL_BOSS, 0), PlayerPrefs.GetInt("LevelBossSee", 0)));
     }
 }

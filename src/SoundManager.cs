@@ -23,4 +23,34 @@ public class SoundManager : Singleton<SoundManager>
         if (Context.soundSetting == 0 && clip != null)
             GetComponent<AudioSource>().PlayOneShot(clip);
     }
+
+    public AudioClip menuMusic;
+
+    /// <summary>
+    /// A UI sound by clip name; a looping one keeps playing on the source.
+    /// </summary>
+    public void PlaySoundUI(string clipName, bool loop = false)
+    {
+        if (!loop)
+        {
+            PlaySoundFx(clipName);
+            return;
+        }
+        AudioSource source = GetComponent<AudioSource>();
+        source.clip = System.Array.Find(clips, c => c.name == clipName);
+        source.loop = true;
+        if (Context.soundSetting == 0 && source.clip != null)
+            source.Play();
+    }
+
+    public void PlayMenuMusicBg()
+    {
+        AudioSource source = GetComponent<AudioSource>();
+        if (source.clip == menuMusic && source.isPlaying)
+            return;
+        source.clip = menuMusic;
+        source.loop = true;
+        if (Context.musicSetting == 0 && menuMusic != null)
+            source.Play();
+    }
 }

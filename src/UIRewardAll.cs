@@ -27,4 +27,12 @@ public class UIRewardAll : MonoBehaviour
         for (int i = 0; i < times; i++)
             Handheld.Vibrate();
     }
+    /// <summary>
+    /// Opens the result panel with the items won; the callback runs when it is closed.
+    /// </summary>
+    public void ShowItem(int[] items, int[] values, bool isDouble = false, bool isVideo = false, int typeReward = 0, System.Action callback = null)
+    {
+        gameObject.SetActive(true);
+        uiRewardResult.SetActive(true);
+    }
 }

@@ -89,5 +89,16 @@ namespace TordeFen
             PreloadNexInterAdItemList(false);
             if (onInterAdClosed != null) onInterAdClosed();
         }
-    }
+    
+
+        public GameObject floatAdView;
+
+        public void HideFloatAds()
+        {
+            if (floatAdView != null)
+            {
+                floatAdView.SetActive(false);
+            }
+        }
+}
 }

@@ -24,6 +24,8 @@ namespace DG.Tweening
         internal Action<float> update;
         internal TweenCallback onComplete;
         internal bool active = true, started;
+        internal int loops = 1, loopsDone;
+        internal LoopType loopType;
 
         internal float Eased(float p)
         {
@@ -193,8 +195,14 @@ namespace DG.Tweening
                 }
                 else t.elapsed += dt;
                 float p = t.duration > 0 ? Mathf.Min(t.elapsed / t.duration, 1) : 1;
-                t.update(t.Eased(p));
+                bool back = t.loopType == LoopType.Yoyo && t.loopsDone % 2 == 1;
+                t.update(t.Eased(back ? 1 - p : p));
                 if (p < 1) continue;
+                if (t.loops < 0 || ++t.loopsDone < t.loops)
+                {
+                    t.elapsed = 0;
+                    continue;
+                }
                 t.active = false;
                 if (t.onComplete != null) t.onComplete();
             }

@@ -31,6 +31,11 @@ namespace Firebase.Analytics
             lock (events) events.Add((name, parameters));
         }
 
+        public static void LogEvent(string name, string parameterName, int parameterValue)
+        {
+            LogEvent(name, new Parameter(parameterName, parameterValue.ToString()));
+        }
+
         public static void SetUserProperty(string name, string property)
         {
             lock (userProperties) userProperties[name] = property;
