@@ -45,4 +45,14 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.LogEvent("unlock_card", new Parameter("card", idCard), new Parameter("type", typeCard.ToString()));
     }
+
+    public void PlayEvent(int level)
+    {
+        FirebaseAnalytics.LogEvent("play_event", new Parameter("level", level.ToString()));
+    }
+
+    public void CollectAwardEvent(int task)
+    {
+        FirebaseAnalytics.LogEvent("collect_award_event", new Parameter("task", task.ToString()));
+    }
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -122,6 +123,18 @@ public class ItemManager : MonoBehaviour
         PlayerPrefs.SetInt("CountClickVideoReward", PlayerPrefs.GetInt("CountClickVideoReward", 0) + 1);
     }
 
+    public static bool isQuestAvaiable, isTryNowEvent, activeBoom, allowClickShop = true;
+    public static int typeActiveBomb, typeActiveInvi;
+
+    /// <summary>
+    /// A time saved with DateTime.ToBinary under key, or defaultValue when none is saved.
+    /// </summary>
+    public DateTime ReadTimestamp(string key, DateTime defaultValue)
+    {
+        long binary = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
+        return binary == 0 ? defaultValue : DateTime.FromBinary(binary);
+    }
+
     public void SetDailyVideoWatched(int count)
     {
         PlayerPrefs.SetInt("DailyVideoWatched", PlayerPrefs.GetInt("DailyVideoWatched", 0) + count);
@@ -177,5 +190,13 @@ public class ItemManager : MonoBehaviour
             star += DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + i, 0);
         }
         return star;
+    }
+
+    /// <summary>
+    /// Moves the boss levels seen, saved plainly by older versions, to the encoded key.
+    /// </summary>
+    public void UpdateValueBoss()
+    {
+        DecodeData.Set(GAMESTATE.LEVEL_BOSS, Mathf.Max(DecodeData.Get(GAMESTATE.LEVEL_BOSS, 0), PlayerPrefs.GetInt("LevelBossSee", 0)));
     }
 }

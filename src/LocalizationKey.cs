@@ -16,4 +16,8 @@ public static class LocalizationKey
     public const string txt_not_enough_legend_piece_upgrade = "txt_not_enough_legend_piece_upgrade";
     public const string txt_do_you_buy_item = "txt_do_you_buy_item";
     public const string txt_next_pvp_match = "txt_next_pvp_match";
+    public const string btn_done = "btn_done";
+    public const string msg_pass_x_lv_campaign_first = "msg_pass_x_lv_campaign_first";
+    public const string msg_your_name_must_enter_first = "msg_your_name_must_enter_first";
+    public const string msg_name_have_at_least_4 = "msg_name_have_at_least_4";
 }

@@ -36,7 +36,7 @@ public class UIRewardAll : MonoBehaviour
     /// <summary>
     /// Shows the result panel with each reward: the sprite of its item index and its amount.
     /// </summary>
-    public void ShowItem(int[] indexItems, int[] amounts, bool isX2, bool isVideo)
+    public void ShowItem(int[] indexItems, int[] amounts, bool isX2 = false, bool isVideo = false, int typeReward = 0, System.Action callback = null)
     {
         gameObject.SetActive(true);
         uiRewardResult.SetActive(true);
