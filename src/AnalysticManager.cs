@@ -25,4 +25,14 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.SetUserProperty("predict_user", isSpendUser ? "spend" : "not_spend");
     }
+
+    public void PlayMode(ModePlay mode)
+    {
+        FirebaseAnalytics.LogEvent("play_mode", new Parameter("mode", mode.ToString()));
+    }
+
+    public void PlayArena()
+    {
+        FirebaseAnalytics.LogEvent("play_arena");
+    }
 }

@@ -32,4 +32,10 @@ public class GAMESTATE
     public const string LEVEL = "LevelDD";
     public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
     public const string SOUND_EXPLOSE1 = "Explose1";
+
+    public const string SOUND_CLICK = "Click";
+    public const string MUSIC_ARENA = "Arena";
+    public const string CLAIM_STAGE_PVP_REWARD = "ClaimStagePvPRewardDD";
+
+    public static string user_id;
 }

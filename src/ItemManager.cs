@@ -1,3 +1,5 @@
+using System;
+using Firebase.Analytics;
 using UnityEngine;
 
 /// <summary>
@@ -56,5 +58,75 @@ public class ItemManager : MonoBehaviour
     public int GetSuperWingUsing()
     {
         return PlayerPrefs.GetInt("SuperWingUsing", 1);
+    }
+
+    public static int numBoom, numShield, numLife, combatPower;
+    public static bool isIpad;
+    public static PvPMode pvpMode;
+
+    public static DateTime ConvertTimestampToUTCtime(long timestampMs)
+    {
+        return DateTimeOffset.FromUnixTimeMilliseconds(timestampMs).UtcDateTime;
+    }
+
+    public void UpdateNumPower()
+    {
+        PlayerPrefs.SetInt("NumPower", numPower);
+    }
+
+    public void UpdateNumSuper()
+    {
+        PlayerPrefs.SetInt("NumSuper", numSuper);
+    }
+
+    public void UpdateNumShield()
+    {
+        PlayerPrefs.SetInt("NumShield", numShield);
+    }
+
+    public void UpdateNumBoom()
+    {
+        PlayerPrefs.SetInt("NumBoom", numBoom);
+    }
+
+    public void UpdateNumLife()
+    {
+        PlayerPrefs.SetInt("NumLife", numLife);
+    }
+
+    public void AddNormalChest(int number, CollectChest from)
+    {
+        AddChest("NormalChest", number, from);
+    }
+
+    public void AddEpicChest(int number, CollectChest from)
+    {
+        AddChest("EpicChest", number, from);
+    }
+
+    void AddChest(string key, int number, CollectChest from)
+    {
+        PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + number);
+        FirebaseAnalytics.LogEvent("collect_chest", new Parameter(from.ToString(), number.ToString()));
+    }
+
+    public void AddPiece(int number)
+    {
+        PlayerPrefs.SetInt("Piece", PlayerPrefs.GetInt("Piece", 0) + number);
+    }
+
+    public void SetTicketMiniship(int number)
+    {
+        PlayerPrefs.SetInt("TicketMiniship", PlayerPrefs.GetInt("TicketMiniship", 0) + number);
+    }
+
+    public void SetSuperWing(int index, int value)
+    {
+        PlayerPrefs.SetInt("SuperWing" + index, value);
+    }
+
+    public void SetSuperWingUsing(int index)
+    {
+        PlayerPrefs.SetInt("SuperWingUsing", index);
     }
 }

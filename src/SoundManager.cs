@@ -23,4 +23,21 @@ public class SoundManager : Singleton<SoundManager>
         if (Context.soundSetting == 0 && clip != null)
             GetComponent<AudioSource>().PlayOneShot(clip);
     }
+
+    AudioSource music;
+
+    public void PlaySoundUI(string clipName)
+    {
+        PlaySoundFx(clipName);
+    }
+
+    public void PlayMusic(string clipName, bool loop)
+    {
+        if (music == null)
+            music = gameObject.AddComponent<AudioSource>();
+        music.clip = System.Array.Find(clips, c => c.name == clipName);
+        music.loop = loop;
+        if (Context.musicSetting == 0 && music.clip != null)
+            music.Play();
+    }
 }

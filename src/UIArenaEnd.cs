@@ -59,4 +59,10 @@ public class UIArenaEnd : MonoBehaviour
         // The 2-second delay keeps the loading screen up before the reload.
         Invoke("ReloadArena", 2);
     }
+
+    private void ReloadArena()
+    {
+        Singleton<WaitScene>.Instance.LoadScene("ArenaHome");
+        Singleton<WaitScene>.Instance.HideLoading();
+    }
 }

@@ -3,10 +3,8 @@ using BraroTo.Data;
 using UnityEngine;
 using UnityEngine.UI;
 using BraroTo;
-using TSingleton;
 using TordeFen;
 using WingFunX;
-using UnityEngine.Purchasing;
 
 /// <summary>
 /// Popup showing the player's PvP points, rank progress bar, reward countdown and combat league,

@@ -27,4 +27,23 @@ public class UIRewardAll : MonoBehaviour
         for (int i = 0; i < times; i++)
             Handheld.Vibrate();
     }
+
+    /// <summary>
+    /// Opens the result panel with the rewards won: items[i] is a TypeRewardAll, values[i] its amount.
+    /// </summary>
+    public void ShowItem(int[] items, int[] values)
+    {
+        gameObject.SetActive(true);
+        uiRewardResult.SetActive(true);
+    }
+
+    public void ShowGold(int gold)
+    {
+        ShowItem(new int[] { (int)TypeRewardAll.GOLD }, new int[] { gold });
+    }
+
+    public void ShowCrystal(int crystal)
+    {
+        ShowItem(new int[] { (int)TypeRewardAll.CRYSTAL }, new int[] { crystal });
+    }
 }

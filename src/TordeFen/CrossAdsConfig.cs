@@ -13,5 +13,6 @@ namespace TordeFen
         public int maxDelayCountToEnableShowAd = 3;
         public int syncSaveGameDurcation;
         public List<string> interAds = new List<string>();
+        public float[] combatPowerPvPRanges = { 2000, 5000, 10000, 20000 };
     }
 }

@@ -273,5 +273,16 @@ namespace UnityEngine
             rt.anchorMax = anchorMax;
             rt.pivot = pivot;
         }
+
+        public Vector2 offsetMin
+        {
+            get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); }
+            set
+            {
+                Vector2 offset = value - offsetMin;
+                sizeDelta -= offset;
+                anchoredPosition += Vector2.Scale(offset, Vector2.one - pivot);
+            }
+        }
     }
 }

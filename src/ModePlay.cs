@@ -1,0 +1,7 @@
+/// <summary>
+/// The game modes reported to analytics when a play starts.
+/// </summary>
+public enum ModePlay
+{
+    PvPArena
+}

@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The game's clock in UTC: the time when it was made, moved on by the real time passed since, so
+/// that changing the device clock later does not move it.
+/// </summary>
+public class TimeFromToGoogle : Singleton<TimeFromToGoogle>
+{
+    DateTime start = DateTime.UtcNow;
+    float startAt = Time.realtimeSinceStartup;
+
+    public DateTime TimeGoogle()
+    {
+        return start.AddSeconds(Time.realtimeSinceStartup - startAt);
+    }
+}
