@@ -68,4 +68,7 @@ public class GAMESTATE : MonoBehaviour
         Sprite[] avatars = vip ? avatarClanVip : avatarClan;
         return avatar >= 0 && avatar < avatars.Length ? avatars[avatar] : null;
     }
+
+    public const string MUSIC_ARENA = "Arena";
+    public const string CLAIM_STAGE_PVP_REWARD = "ClaimStagePvPRewardDD";
 }

@@ -7,5 +7,6 @@ public enum IapStatus
     BestSale,
     Subscription,
     PVPSale,
-    Card
+    Card,
+    Event
 }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Firebase.Analytics;
 
 /// <summary>
 /// Keeps the player's items and control settings.
@@ -69,27 +70,27 @@ public class ItemManager : MonoBehaviour
     public static bool isIphoneX, isIpad, isOneTimeOffer, isHome, isShowDailyQuest, isAnimGoldReceive;
     public static bool isClickTabBestSale, isDialogInappShow, isSubcriptionShow, isPVPInappShow;
 
-    public void UpdateNumPower(bool isSync)
+    public void UpdateNumPower(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumPower", numPower);
     }
 
-    public void UpdateNumSuper(bool isSync)
+    public void UpdateNumSuper(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumSuper", numSuper);
     }
 
-    public void UpdateNumLife(bool isSync)
+    public void UpdateNumLife(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumLife", numLife);
     }
 
-    public void UpdateNumBoom(bool isSync)
+    public void UpdateNumBoom(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumBoom", numBoom);
     }
 
-    public void UpdateNumShield(bool isSync)
+    public void UpdateNumShield(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumShield", numShield);
     }
@@ -198,5 +199,49 @@ public class ItemManager : MonoBehaviour
     public void UpdateValueBoss()
     {
         DecodeData.Set(GAMESTATE.LEVEL_BOSS, Mathf.Max(DecodeData.Get(GAMESTATE.LEVEL_BOSS, 0), PlayerPrefs.GetInt("LevelBossSee", 0)));
+    }
+
+    public static int combatPower;
+    public static PvPMode pvpMode;
+
+    public static DateTime ConvertTimestampToUTCtime(long timestampMs)
+    {
+        return DateTimeOffset.FromUnixTimeMilliseconds(timestampMs).UtcDateTime;
+    }
+
+    public void AddNormalChest(int number, CollectChest from)
+    {
+        AddChest("NormalChest", number, from);
+    }
+
+    public void AddEpicChest(int number, CollectChest from)
+    {
+        AddChest("EpicChest", number, from);
+    }
+
+    void AddChest(string key, int number, CollectChest from)
+    {
+        PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + number);
+        FirebaseAnalytics.LogEvent("collect_chest", new Parameter(from.ToString(), number.ToString()));
+    }
+
+    public void AddPiece(int number)
+    {
+        PlayerPrefs.SetInt("Piece", PlayerPrefs.GetInt("Piece", 0) + number);
+    }
+
+    public void SetTicketMiniship(int number)
+    {
+        PlayerPrefs.SetInt("TicketMiniship", PlayerPrefs.GetInt("TicketMiniship", 0) + number);
+    }
+
+    public void SetSuperWing(int index, int value)
+    {
+        PlayerPrefs.SetInt("SuperWing" + index, value);
+    }
+
+    public void SetSuperWingUsing(int index)
+    {
+        PlayerPrefs.SetInt("SuperWingUsing", index);
     }
 }

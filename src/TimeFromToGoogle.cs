@@ -14,4 +14,9 @@ public class TimeFromToGoogle : Singleton<TimeFromToGoogle>
     {
         return start.AddSeconds(Time.realtimeSinceStartup - startAt);
     }
+
+    public DateTime TimeGoogle()
+    {
+        return start.AddSeconds(Time.realtimeSinceStartup - startAt);
+    }
 }

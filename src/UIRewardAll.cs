@@ -51,8 +51,13 @@ public class UIRewardAll : MonoBehaviour
         }
     }
 
-    public void ShowGold(int gold, bool isX2)
+    public void ShowGold(int gold, bool isX2 = false)
     {
         ShowItem(new[] { 1 }, new[] { gold }, isX2, false);
+    }
+
+    public void ShowCrystal(int crystal)
+    {
+        ShowItem(new int[] { (int)TypeRewardAll.CRYSTAL }, new int[] { crystal });
     }
 }

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Edges of a stretched RectTransform, as offsets from its anchors.
+/// Edges of a stretched RectTransform.
 /// </summary>
-public static class RectTransformExtensions
+public static class RectTransformExtension
 {
     public static float GetBottom(this RectTransform rt)
     {
