@@ -15,6 +15,8 @@ public class AchivermentManager : MonoBehaviour
     void Start()
     {
         coutBoosterUse = PlayerPrefs.GetInt("coutBoosterUse", 0);
+        timesKillboss = PlayerPrefs.GetInt("timesKillboss", 0);
+        coutChickenKill = PlayerPrefs.GetInt("coutChickenKill", 0);
         achievements = WeekyQuestManager.loadData("01 QuarelixJson/Achievement");
         if (LoadDoneEvent != null)
             LoadDoneEvent();
@@ -23,5 +25,9 @@ public class AchivermentManager : MonoBehaviour
     public void UpdateData()
     {
         PlayerPrefs.SetInt("coutBoosterUse", coutBoosterUse);
+        PlayerPrefs.SetInt("timesKillboss", timesKillboss);
+        PlayerPrefs.SetInt("coutChickenKill", coutChickenKill);
     }
+
+    public static int timesKillboss, coutChickenKill;
 }

@@ -25,4 +25,9 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.SetUserProperty("predict_user", isSpendUser ? "spend" : "not_spend");
     }
+
+    public void SetGameStateProperties(int state)
+    {
+        FirebaseAnalytics.SetUserProperty("game_state", state.ToString());
+    }
 }

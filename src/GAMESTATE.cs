@@ -32,4 +32,24 @@ public class GAMESTATE
     public const string LEVEL = "LevelDD";
     public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
     public const string SOUND_EXPLOSE1 = "Explose1";
+
+    public static BossWorldInfo bossWorld = new BossWorldInfo();
+    public static System.Collections.Generic.Dictionary<int, UnityEngine.Vector3> listSwappEne = new System.Collections.Generic.Dictionary<int, UnityEngine.Vector3>();
+    public const string SOUND_BOMB = "Bomb";
+    public const string SOUND_TELEPORT = "Teleport";
+    public const string SOUND_ENEMY_DIE = "EnemyDie";
+    public const string SOUND_DANGER = "Danger";
+
+    /// <summary>
+    /// The running event; its level and coins are saved under keys ending in its name.
+    /// </summary>
+    public static string nameEvent = "";
+
+    /// <summary>
+    /// The battle states under the name some scripts use; NONE is before any state is set.
+    /// </summary>
+    public static class GAMEPLAY
+    {
+        public const GameManager.State NONE = GameManager.State.None;
+    }
 }

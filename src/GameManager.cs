@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,7 +15,8 @@ public class GameManager : SingletonGame<GameManager>
         WinMulti,
         LoseMulti,
         Win4Pvp,
-        Lose4PvP
+        Lose4PvP,
+        None
     }
 
     public static int levelScene;
@@ -52,5 +54,47 @@ public class GameManager : SingletonGame<GameManager>
     public void SuperSlowAll(float time)
     {
         superSlowEnd = Time.time + time;
+    }
+
+    public static List<Enemy> aliveEnemies = new List<Enemy>();
+    public static int difficultLevelCampaign;
+    public static float timeGameOver;
+    public bool pvpTeam, isTournament, isBossWorld, isClanBoss, bossWorld;
+
+    /// <summary>
+    /// A dropped drone blocks the next drone drop until ReCheckDropMini's time has passed.
+    /// </summary>
+    public bool isDropMini;
+
+    public void ReCheckDropMini()
+    {
+        CancelInvoke("AllowDropMini");
+        Invoke("AllowDropMini", 30f);
+    }
+
+    void AllowDropMini()
+    {
+        isDropMini = false;
+    }
+
+    /// <summary>
+    /// A killed boss gives the player a crystal.
+    /// </summary>
+    public void DropCrystal()
+    {
+        DecodeData.Set(GAMESTATE.CRYSTAl, DecodeData.Get(GAMESTATE.CRYSTAl, 0) + 1);
+    }
+
+    /// <summary>
+    /// Campaign levels played above the easiest difficulty schedule extra power drops.
+    /// </summary>
+    public bool IsAffectDiffiult()
+    {
+        return isCampaign && difficultLevelCampaign > 0;
+    }
+
+    public int GetLevelBullPlayer()
+    {
+        return PlayerController.Instance.levelBull;
     }
 }

@@ -57,4 +57,27 @@ public class ItemManager : MonoBehaviour
     {
         return PlayerPrefs.GetInt("SuperWingUsing", 1);
     }
+
+    public static ItemManager Instance
+    {
+        get { return Singleton<ItemManager>.Instance; }
+    }
+
+    public static bool activeBoom, isQuestAvaiable, checkDrop;
+    public static int typeActiveBomb, typeActiveInvi, droneSpecialMode, countAvaiableMini, enemyDeathCount, spawBonusIndex;
+    public static float rate_Slow_Motion = 0.3f, dropRateQuest, totalDameInTurn;
+    public static CPRange activeTourCP = CPRange.Range_1;
+
+    /// <summary>
+    /// The lucky items collected so far, kept in the saved values.
+    /// </summary>
+    public int GetCollectLucky()
+    {
+        return PlayerPrefs.GetInt("CollectLucky", 0);
+    }
+
+    public void SetCollectLucky(int count)
+    {
+        PlayerPrefs.SetInt("CollectLucky", GetCollectLucky() + count);
+    }
 }

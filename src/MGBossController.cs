@@ -32,4 +32,28 @@ public class MGBossController : MonoBehaviour
     {
         shield.SetActive(isOn);
     }
+
+    public float hp;
+    public bool canTakeDamage = true, actionsEnabled = true;
+    float maxHp;
+
+    public void SetHP_BossWorld(float currHp, float startHp)
+    {
+        hp = currHp;
+        maxHp = startHp;
+        DistributeHealth();
+    }
+
+    /// <summary>
+    /// Shares the boss's hp (and max hp, when set) evenly among its enemy parts.
+    /// </summary>
+    public void DistributeHealth()
+    {
+        Enemy[] parts = GetComponentsInChildren<Enemy>();
+        foreach (Enemy part in parts)
+        {
+            part.hp = hp / parts.Length;
+            part.maxHp = (maxHp > 0 ? maxHp : hp) / parts.Length;
+        }
+    }
 }

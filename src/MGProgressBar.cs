@@ -24,4 +24,10 @@ public class MGProgressBar : MonoBehaviour
         }
         fill.fillAmount = to;
     }
+
+    public float progress
+    {
+        get { return fill.fillAmount; }
+        set { fill.fillAmount = value; }
+    }
 }

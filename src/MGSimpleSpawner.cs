@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MoreMountains.CorgiEngine;
 using UnityEngine;
 /// <summary>
 /// Spawns pooled enemies and tracks them, so alive counts and cleanup cover every ship it produced.

@@ -43,4 +43,10 @@ public static class MGUtils
         T c = go.GetComponent<T>();
         return c != null ? c : go.AddComponent<T>();
     }
+
+    public static void ActivateOnlyOne(GameObject active, GameObject[] all)
+    {
+        foreach (GameObject go in all)
+            go.SetActive(go == active);
+    }
 }

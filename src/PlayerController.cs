@@ -47,4 +47,30 @@ public class PlayerController : SingletonGame<PlayerController>
     {
         isFireSheildStart = false;
     }
+
+    public ParticleSystem psEBomb;
+    public float[] valueShip = new float[10];
+    public bool isFrozen;
+    public float timeFrozen = 2f;
+
+    public Transform TransformPref
+    {
+        get { return transform; }
+    }
+
+    /// <summary>
+    /// The frozen ship cannot move until timeFrozen has passed.
+    /// </summary>
+    public void StartCooldownFrozen()
+    {
+        canMove = false;
+        Invoke("EndFrozen", timeFrozen);
+    }
+
+    void EndFrozen()
+    {
+        isFrozen = false;
+        canMove = true;
+        BreakFrozen();
+    }
 }

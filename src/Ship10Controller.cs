@@ -27,4 +27,28 @@ public class Ship10Controller : MonoBehaviour
     {
         skill.SetActive(true);
     }
+
+    /// <summary>
+    /// The protect balls still circling; each one an enemy touches is used up.
+    /// </summary>
+    public int countBall;
+    public GameObject[] balls = new GameObject[0];
+
+    /// <summary>
+    /// With every ball used up, the balls come back after ballCooldown seconds.
+    /// </summary>
+    public float ballCooldown = 10f;
+
+    public void CheckBallState()
+    {
+        if (countBall <= 0)
+            Invoke("RefillBalls", ballCooldown);
+    }
+
+    void RefillBalls()
+    {
+        foreach (GameObject ball in balls)
+            ball.SetActive(true);
+        countBall = balls.Length;
+    }
 }

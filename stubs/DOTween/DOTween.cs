@@ -13,7 +13,7 @@ namespace DG.Tweening
 
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum Ease { Linear, OutQuad, OutCubic, OutQuint, OutSine, OutElastic }
+    public enum Ease { Linear, OutQuad, OutCubic, OutQuint, OutSine, OutElastic, InQuad, InQuint, InOutQuad }
 
     public class Tween
     {
@@ -23,7 +23,11 @@ namespace DG.Tweening
         internal Action begin;
         internal Action<float> update;
         internal TweenCallback onComplete;
-        internal bool active = true, started;
+        internal bool active = true, started, paused;
+        internal object target;
+        internal int loops = 1, completedLoops;
+        internal LoopType loopType;
+        internal TweenCallback onStepComplete;
 
         internal float Eased(float p)
         {
@@ -34,6 +38,9 @@ namespace DG.Tweening
                 case Ease.OutQuint: return 1 - Mathf.Pow(1 - p, 5);
                 case Ease.OutSine: return Mathf.Sin(p * Mathf.PI / 2);
                 case Ease.OutElastic: return p <= 0 || p >= 1 ? p : Mathf.Pow(2, -10 * p) * Mathf.Sin((p * 10 - 0.75f) * (2 * Mathf.PI / 3)) + 1;
+                case Ease.InQuad: return p * p;
+                case Ease.InQuint: return p * p * p * p * p;
+                case Ease.InOutQuad: return p < 0.5f ? 2 * p * p : 1 - 2 * (1 - p) * (1 - p);
                 default: return 1 - (1 - p) * (1 - p);
             }
         }
@@ -106,29 +113,29 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return DOTween.To(new Tweener(), () => target.position, v => target.position = v, endValue, duration);
+            return DOTween.To(new Tweener { target = target }, () => target.position, v => target.position = v, endValue, duration);
         }
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
-            return DOTween.To(() => target.position.x, x => target.position = new Vector3(x, target.position.y, target.position.z), endValue, duration);
+            return MoreTweens.On(DOTween.To(() => target.position.x, x => target.position = new Vector3(x, target.position.y, target.position.z), endValue, duration), target);
         }
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
-            return DOTween.To(() => target.position.y, y => target.position = new Vector3(target.position.x, y, target.position.z), endValue, duration);
+            return MoreTweens.On(DOTween.To(() => target.position.y, y => target.position = new Vector3(target.position.x, y, target.position.z), endValue, duration), target);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTween.To(new Tweener(), () => target.localPosition, v => target.localPosition = v, endValue, duration);
+            return DOTween.To(new Tweener { target = target }, () => target.localPosition, v => target.localPosition = v, endValue, duration);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
-            return DOTween.To(new Tweener(), () => target.localScale, v => target.localScale = v, Vector3.one * endValue, duration);
+            return DOTween.To(new Tweener { target = target }, () => target.localScale, v => target.localScale = v, Vector3.one * endValue, duration);
         }
 
         /// Moves to endValue while hopping numJumps times, jumpPower high.
@@ -137,6 +144,7 @@ namespace DG.Tweening
             Vector3 from = Vector3.zero;
             return TweenDriver.Add(new Sequence
             {
+                target = target,
                 duration = duration,
                 begin = () => from = target.position,
                 update = p => target.position = from + (endValue - from) * p + Vector3.up * jumpPower * Mathf.Abs(Mathf.Sin(Mathf.PI * numJumps * p))
@@ -149,6 +157,7 @@ namespace DG.Tweening
             Vector3 from = Vector3.zero;
             return TweenDriver.Add(new Tweener
             {
+                target = target,
                 duration = duration,
                 begin = () => from = target.position,
                 update = p => target.position = from + (p < 1 ? UnityEngine.Random.insideUnitSphere * strength * (1 - p) : Vector3.zero)
@@ -160,7 +169,7 @@ namespace DG.Tweening
     class TweenDriver : MonoBehaviour
     {
         static TweenDriver driver;
-        static readonly List<Tween> tweens = new List<Tween>();
+        internal static readonly List<Tween> tweens = new List<Tween>();
 
         internal static T Add<T>(T tween) where T : Tween
         {
@@ -179,7 +188,7 @@ namespace DG.Tweening
         {
             foreach (Tween t in tweens.ToArray())
             {
-                if (!t.active) continue;
+                if (!t.active || t.paused) continue;
                 float dt = Time.deltaTime * t.timeScale;
                 if (t.delay > 0)
                 {
@@ -193,8 +202,15 @@ namespace DG.Tweening
                 }
                 else t.elapsed += dt;
                 float p = t.duration > 0 ? Mathf.Min(t.elapsed / t.duration, 1) : 1;
-                t.update(t.Eased(p));
+                t.update(t.Eased(t.loopType == LoopType.Yoyo && t.completedLoops % 2 == 1 ? 1 - p : p));
                 if (p < 1) continue;
+                t.completedLoops++;
+                if (t.onStepComplete != null) t.onStepComplete();
+                if (t.loops < 0 || t.completedLoops < t.loops)
+                {
+                    t.elapsed = 0;
+                    continue;
+                }
                 t.active = false;
                 if (t.onComplete != null) t.onComplete();
             }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The lucky item a lucky enemy drops.
+/// </summary>
+public class ItemLuckyController : MonoBehaviour
+{
+}
