@@ -51,7 +51,7 @@ public static class PoolUtils
     public static Transform Spawn(Transform prefab, Vector3 position, Quaternion rotation)
     {
         PrefabPool pool;
-        if (!pools.TryGetValue(prefab.name, out pool) || pool.prefab != prefab.gameObject)
+        if (!pools.TryGetValue(prefab.gameObject.name, out pool) || pool.prefab != prefab.gameObject)
         {
             pool = new PrefabPool { prefab = prefab.gameObject };
             pool.inspectorInstanceConstructor();

@@ -41,9 +41,11 @@ namespace UnityEngine
         internal static readonly List<Action> pending = new List<Action>();
 
         public static bool throwExceptions = true;
+        internal static bool inFrame;
 
         public static void Step(float dt = 0.02f)
         {
+            inFrame = true;
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
@@ -70,6 +72,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in live)
                 if (mb.live) mb.Call("LateUpdate");
             RunRoutines(true);
+            inFrame = false;
             Action[] actions = pending.ToArray();
             pending.Clear();
             foreach (Action a in actions) a();
@@ -92,8 +95,10 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            inFrame = true;
             foreach (GameObject go in GameObject.all.ToArray())
                 if (go.transform.parent == null) Object.DestroyImmediate(go);
+            inFrame = false;
             GameObject.all.Clear();
             routines.Clear();
             timers.Clear();

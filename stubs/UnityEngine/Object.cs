@@ -61,9 +61,11 @@ namespace UnityEngine
             return name + " (" + GetType().Name + ")";
         }
 
+        /// As in the engine, an object destroyed during a frame goes at the end of that frame.
         public static void Destroy(Object obj)
         {
-            DestroyImmediate(obj);
+            if (Host.inFrame) Host.pending.Add(() => DestroyImmediate(obj));
+            else DestroyImmediate(obj);
         }
 
         public static void Destroy(Object obj, float t)
