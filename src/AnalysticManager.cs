@@ -65,4 +65,9 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.LogEvent("play_arena");
     }
+
+    public void SetGameStateProperties(int state)
+    {
+        FirebaseAnalytics.SetUserProperty("game_state", state.ToString());
+    }
 }

@@ -71,4 +71,19 @@ public class GAMESTATE : MonoBehaviour
 
     public const string MUSIC_ARENA = "Arena";
     public const string CLAIM_STAGE_PVP_REWARD = "ClaimStagePvPRewardDD";
+
+    public static BossWorldInfo bossWorld = new BossWorldInfo();
+    public static System.Collections.Generic.Dictionary<int, UnityEngine.Vector3> listSwappEne = new System.Collections.Generic.Dictionary<int, UnityEngine.Vector3>();
+    public const string SOUND_BOMB = "Bomb";
+    public const string SOUND_TELEPORT = "Teleport";
+    public const string SOUND_ENEMY_DIE = "EnemyDie";
+    public const string SOUND_DANGER = "Danger";
+
+    /// <summary>
+    /// The battle states under the name some scripts use; NONE is before any state is set.
+    /// </summary>
+    public static class GAMEPLAY
+    {
+        public const GameManager.State NONE = GameManager.State.None;
+    }
 }

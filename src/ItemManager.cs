@@ -244,4 +244,22 @@ public class ItemManager : MonoBehaviour
     {
         PlayerPrefs.SetInt("SuperWingUsing", index);
     }
+
+    public static bool checkDrop;
+    public static int droneSpecialMode, countAvaiableMini, enemyDeathCount, spawBonusIndex;
+    public static float rate_Slow_Motion = 0.3f, dropRateQuest, totalDameInTurn;
+    public static CPRange activeTourCP = CPRange.Range_1;
+
+    /// <summary>
+    /// The lucky items collected so far, kept in the saved values.
+    /// </summary>
+    public int GetCollectLucky()
+    {
+        return PlayerPrefs.GetInt("CollectLucky", 0);
+    }
+
+    public void SetCollectLucky(int count)
+    {
+        PlayerPrefs.SetInt("CollectLucky", GetCollectLucky() + count);
+    }
 }

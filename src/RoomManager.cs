@@ -19,4 +19,11 @@ public class RoomManager
         }
         return true;
     }
+
+    public static float impactHPOnWinPercentage;
+
+    public static CPRange CalcCPRange()
+    {
+        return ItemManager.activeTourCP;
+    }
 }

@@ -11,4 +11,8 @@ public class UIGameplay : MonoBehaviour
     {
         instance = this;
     }
+
+    public CameraFollow mCamera;
+    public GameObject dialogSaveMe;
+    public ScoreController scoreController;
 }
