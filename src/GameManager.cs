@@ -53,4 +53,8 @@ public class GameManager : SingletonGame<GameManager>
     {
         superSlowEnd = Time.time + time;
     }
+
+    public virtual void Start()
+    {
+    }
 }

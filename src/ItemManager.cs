@@ -57,4 +57,9 @@ public class ItemManager : MonoBehaviour
     {
         return PlayerPrefs.GetInt("SuperWingUsing", 1);
     }
+
+    public static System.DateTime ConvertTimestampToUTCtime(long timestampMs)
+    {
+        return System.DateTimeOffset.FromUnixTimeMilliseconds(timestampMs).UtcDateTime;
+    }
 }

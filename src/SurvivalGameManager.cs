@@ -11,4 +11,17 @@ public class SurvivalGameManager : GameManager
         SingletonGame<LevelManager>.Instance.StartEndless();
 
     }
+
+    // The first outcome stands: pings that go on after a loss do not turn it into a win.
+    public void ShowWinSurvival()
+    {
+        if (state == State.Playing)
+            state = State.WinMulti;
+    }
+
+    public void ShowLoseSurvival()
+    {
+        if (state == State.Playing)
+            state = State.LoseMulti;
+    }
 }

@@ -1,7 +1,10 @@
 // Stand-in for the game server's PvP survival calls. Traffic stores a player's points and answers the
 // range they fall in; join puts the player in a waiting room of that range (a full room starts);
 // pushes keep each player's wave and death and hand out the traps others set in the room; leave takes
-// the player out.
+// the player out. The leading wave among the living is the wave to reach (restrictWave): whoever is
+// still below it when its round time (restrictTime) has passed is out, and a started room where one
+// or none is left alive is finished. The active players read are the living ones of unfinished rooms,
+// scored by their wave.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +15,9 @@ namespace GameServer
 {
     public sealed partial class Server
     {
-        const int RangeWidth = 100, RoomSize = 10, StartDelayMs = 5000;
+        const int RangeWidth = 100;
+        /// Host side: players that fill a room, wait before a full room plays, time to reach a new leading wave.
+        public int roomSize = 10, startDelayMs = 5000, roundMs = 30000;
 
         readonly bool survivalEnabled = true;
         readonly DateTime survivalEnd = DateTime.UtcNow.AddHours(2), nextSurvival = DateTime.UtcNow.AddDays(1);
@@ -55,10 +60,10 @@ namespace GameServer
                     room = OpenRoom(r.rangeId);
                     room.users.Add(new PvPSurvivalUser { id = r.id, name = r.name });
                     room.alive = room.users.Count;
-                    if (room.users.Count == RoomSize)
+                    if (room.users.Count == roomSize)
                     {
                         room.roomStatus = RoomStatus.PLAYING;
-                        room.beginTime = NowMs() + StartDelayMs;
+                        room.beginTime = NowMs() + startDelayMs;
                     }
                 }
                 return new JoinPvPSurvivalResponse { room = room, point = point };
@@ -68,11 +73,17 @@ namespace GameServer
                 PvPSurvivalRoom room = Room(r.roomId);
                 PvPSurvivalUser user = room == null || r.data == null ? null : room.users.Find(u => u.id == r.data.id);
                 if (user == null) return new PushDataPvPSurvivalResponse { status = DataInvalid };
+                if (room.restrictTime > 0 && NowMs() >= room.restrictTime)
+                    room.users.ForEach(u => u.dead = u.dead || u.wave < room.restrictWave);
                 user.wave = r.data.wave;
                 user.dead = user.dead || r.data.dead;
-                List<PvPSurvivalUser> living = room.users.Where(u => !u.dead).ToList();
-                room.alive = living.Count;
-                room.restrictWave = living.Count == 0 ? 0 : living.Min(u => u.wave);
+                int leading = room.users.Where(u => !u.dead).Select(u => u.wave).DefaultIfEmpty(0).Max();
+                if (leading > room.restrictWave)
+                {
+                    room.restrictWave = leading;
+                    room.restrictTime = NowMs() + roundMs;
+                }
+                CountAlive(room);
                 PlacedTrap next = traps.Find(t => t.roomId == room.roomId && t.trap.id != user.id && !t.deliveredTo.Contains(user.id));
                 if (next != null) next.deliveredTo.Add(user.id);
                 return new PushDataPvPSurvivalResponse { room = room, trap = next == null ? null : next.trap };
@@ -89,7 +100,7 @@ namespace GameServer
                 PvPSurvivalRoom room = Room(r.roomId);
                 if (room == null || room.users.RemoveAll(u => u.id == r.id) == 0)
                     return new LeavePvPSurvivalResponse { status = DataInvalid };
-                room.alive = room.users.Count(u => !u.dead);
+                CountAlive(room);
                 if (room.users.Count == 0)
                 {
                     rooms.Remove(room.roomId);
@@ -97,6 +108,18 @@ namespace GameServer
                 }
                 return new LeavePvPSurvivalResponse();
             });
+            On<ReadUserActiveRequest>(ClanRequestType.READ_CLAN_BOSS_USER_ACTIVE, r => new ReadUserActiveResponse
+            {
+                users = rooms.Values.Where(room => room.roomStatus != RoomStatus.FINISHED).SelectMany(room => room.users)
+                    .Where(u => !u.dead).Select(u => new TopClanBossRecord { userId = u.id, name = u.name, score = u.wave }).ToList()
+            });
+        }
+
+        static void CountAlive(PvPSurvivalRoom room)
+        {
+            room.alive = room.users.Count(u => !u.dead);
+            if (room.roomStatus == RoomStatus.PLAYING && room.alive <= 1)
+                room.roomStatus = RoomStatus.FINISHED;
         }
 
         static int RangeOf(int point)
@@ -113,7 +136,7 @@ namespace GameServer
 
         PvPSurvivalRoom RoomOf(string userId)
         {
-            return rooms.Values.FirstOrDefault(room => room.users.Exists(u => u.id == userId));
+            return rooms.Values.FirstOrDefault(room => room.roomStatus != RoomStatus.FINISHED && room.users.Exists(u => u.id == userId));
         }
 
         PvPSurvivalRoom OpenRoom(int rangeId)

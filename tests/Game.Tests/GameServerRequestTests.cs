@@ -67,7 +67,7 @@ namespace Game.Tests
 
             Assert.Null(Call<TrapPvPSurvivalResponse>((ok, err) => trap.Send(new PvPSurvivalTrap { id = "b", name = "Bo", trapId = 4 }, ok, err)).error);
             var pinged = Call<PushDataPvPSurvivalResponse>((ok, err) => push.Send(new PvPSurvivalUser { id = "a", wave = 3 }, roomId, ok, err)).reply;
-            Assert.Equal((2, 0, 4), (pinged.room.alive, pinged.room.restrictWave, pinged.trap.trapId));
+            Assert.Equal((2, 3, 4), (pinged.room.alive, pinged.room.restrictWave, pinged.trap.trapId));
             Assert.Null(Call<PushDataPvPSurvivalResponse>((ok, err) => push.Send(new PvPSurvivalUser { id = "a", wave = 4 }, roomId, ok, err)).reply.trap);
             pinged = Call<PushDataPvPSurvivalResponse>((ok, err) => push.Send(new PvPSurvivalUser { id = "b", wave = 2, dead = true }, roomId, ok, err)).reply;
             Assert.Equal((1, 4), (pinged.room.alive, pinged.room.restrictWave));
