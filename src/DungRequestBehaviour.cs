@@ -13,6 +13,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static ProfileBehaviour mProfileBehaviour;
     public static ReadUserPvPHistoryBehaviour mReadUserPvPHistory;
     public static Clan.ReadFullClanInfoBehaviour mReadFullClanInfor;
+    public static ReadUserActiveBehaviour mReadUserActive;
 
     protected override void Awake()
     {
@@ -24,6 +25,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mProfileBehaviour = gameObject.AddComponent<ProfileBehaviour>();
         mReadUserPvPHistory = gameObject.AddComponent<ReadUserPvPHistoryBehaviour>();
         mReadFullClanInfor = gameObject.AddComponent<Clan.ReadFullClanInfoBehaviour>();
+        mReadUserActive = gameObject.AddComponent<ReadUserActiveBehaviour>();
     }
 
     public User ConvertToUser(UserScore score)

@@ -97,4 +97,8 @@ public class GameManager : SingletonGame<GameManager>
     {
         return PlayerController.Instance.levelBull;
     }
+
+    public virtual void Start()
+    {
+    }
 }

@@ -9,4 +9,13 @@ public class LevelManager : SingletonGame<LevelManager>
     {
         return wave;
     }
+
+    /// <summary>
+    /// Starts a game whose waves never end.
+    /// </summary>
+    public void StartEndless()
+    {
+        GameManager.Instance.endless = true;
+        GameManager.state = GameManager.State.Playing;
+    }
 }
