@@ -25,4 +25,24 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.SetUserProperty("predict_user", isSpendUser ? "spend" : "not_spend");
     }
+
+    public void DailyTaskDone(int questId)
+    {
+        FirebaseAnalytics.LogEvent("daily_task_done", new Parameter("quest", questId.ToString()));
+    }
+
+    public void VideoWatched(string place)
+    {
+        FirebaseAnalytics.LogEvent("video_watched", new Parameter("place", place));
+    }
+
+    public void ClaimVideoRewardDaily(int index)
+    {
+        FirebaseAnalytics.LogEvent("claim_video_reward_daily", new Parameter("index", index.ToString()));
+    }
+
+    public void Achievement(string id, int level)
+    {
+        FirebaseAnalytics.LogEvent("achievement", new Parameter("id", id), new Parameter("level", level.ToString()));
+    }
 }

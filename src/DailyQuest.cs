@@ -1,9 +1,11 @@
 /// <summary>
-/// One daily quest of the table: its localization key, the count it requires and the screen it goes to.
+/// One daily quest of the table: its localization key, the count it requires, the screen it goes to
+/// and its TypeDailyQuest.
 /// </summary>
 public class DailyQuest
 {
     public string name;
     public int require;
     public int go;
+    public int type;
 }

@@ -32,4 +32,16 @@ public class GAMESTATE
     public const string LEVEL = "LevelDD";
     public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
     public const string SOUND_EXPLOSE1 = "Explose1";
+    public const string SOUND_CLICK = "Click";
+    public const string SOUND_CLICK_GETCOINDAILY = "GetCoinDaily";
+    /// <summary>
+    /// Daily quest row state per row number 1 to 6: 0 go, 1 claim, 2 done.
+    /// </summary>
+    public const string PREF_CLAIM_ITEM_QUEST = "ClaimItemQuest";
+    /// <summary>
+    /// Daily milestone reward claimed (1) per step 1, 3 and 5.
+    /// </summary>
+    public const string PREF_CLAIM_DAILY_QUEST = "ClaimDailyQuest";
+    public static string user_id;
+    public static string name;
 }

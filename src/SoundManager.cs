@@ -23,4 +23,21 @@ public class SoundManager : Singleton<SoundManager>
         if (Context.soundSetting == 0 && clip != null)
             GetComponent<AudioSource>().PlayOneShot(clip);
     }
+
+    /// <summary>
+    /// A UI sound by clip name; loop keeps it playing on this object's source until another loop starts.
+    /// </summary>
+    public void PlaySoundUI(string clipName, bool loop = false)
+    {
+        if (!loop)
+        {
+            PlaySoundFx(clipName);
+            return;
+        }
+        AudioSource source = GetComponent<AudioSource>();
+        source.clip = System.Array.Find(clips, c => c.name == clipName);
+        source.loop = true;
+        if (Context.soundSetting == 0 && source.clip != null)
+            source.Play();
+    }
 }

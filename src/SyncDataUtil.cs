@@ -5,4 +5,5 @@ public static class SyncDataUtil
 {
     public const int MAX_LEVEL = 120;
     public const int MAX_DRONE = 8;
+    public const int MAX_ACHIVEMENT = 11;
 }

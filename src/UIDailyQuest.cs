@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Newtonsoft.Json;
 using Localization;
 using TordeFen;
 

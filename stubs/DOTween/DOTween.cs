@@ -24,6 +24,15 @@ namespace DG.Tweening
         internal Action<float> update;
         internal TweenCallback onComplete;
         internal bool active = true, started;
+        internal object target;
+        internal int loops = 1, loop;
+        internal LoopType loopType;
+
+        internal float Value(float p)
+        {
+            float e = Eased(p);
+            return loopType == LoopType.Yoyo && loop % 2 == 1 ? 1 - e : e;
+        }
 
         internal float Eased(float p)
         {
@@ -128,7 +137,7 @@ namespace DG.Tweening
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
-            return DOTween.To(new Tweener(), () => target.localScale, v => target.localScale = v, Vector3.one * endValue, duration);
+            return DOTween.To(new Tweener { target = target }, () => target.localScale, v => target.localScale = v, Vector3.one * endValue, duration);
         }
 
         /// Moves to endValue while hopping numJumps times, jumpPower high.
@@ -175,6 +184,27 @@ namespace DG.Tweening
             return tween;
         }
 
+        internal static int Kill(object target, bool complete)
+        {
+            int killed = 0;
+            foreach (Tween t in tweens.ToArray())
+            {
+                if (!t.active || t.target != target) continue;
+                killed++;
+                t.active = false;
+                if (!complete) continue;
+                if (!t.started)
+                {
+                    t.started = true;
+                    t.begin();
+                }
+                if (t.loops > 0) t.loop = t.loops - 1;
+                t.update(t.Value(1));
+                if (t.onComplete != null) t.onComplete();
+            }
+            return killed;
+        }
+
         void Update()
         {
             foreach (Tween t in tweens.ToArray())
@@ -193,8 +223,13 @@ namespace DG.Tweening
                 }
                 else t.elapsed += dt;
                 float p = t.duration > 0 ? Mathf.Min(t.elapsed / t.duration, 1) : 1;
-                t.update(t.Eased(p));
+                t.update(t.Value(p));
                 if (p < 1) continue;
+                if (t.loops < 0 || ++t.loop < t.loops)
+                {
+                    t.elapsed = 0;
+                    continue;
+                }
                 t.active = false;
                 if (t.onComplete != null) t.onComplete();
             }

@@ -61,6 +61,7 @@ namespace GameServer
             AddPvP();
             AddSurvival();
             AddWorldBoss();
+            AddInbox();
         }
 
         public void Dispose()

@@ -1,0 +1,9 @@
+/// <summary>
+/// Where clan points the player contributes come from.
+/// </summary>
+public enum ClanPointSupply
+{
+    DailyQuest,
+    WeeklyQuest,
+    BossWorld
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Where chests the player receives come from, for analytics.
+/// </summary>
+public enum CollectChest
+{
+    DailyQuest,
+    PVPReward
+}

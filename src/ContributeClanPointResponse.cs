@@ -1,0 +1,5 @@
+using Clan;
+
+public class ContributeClanPointResponse : ClanBaseResponse
+{
+}

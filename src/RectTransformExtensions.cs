@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Edge offsets of a RectTransform stretched between its anchors.
+/// </summary>
+public static class RectTransformExtensions
+{
+    public static float GetBottom(this RectTransform rt)
+    {
+        return rt.offsetMin.y;
+    }
+
+    public static void SetBottom(this RectTransform rt, float bottom)
+    {
+        rt.offsetMin = new Vector2(rt.offsetMin.x, bottom);
+    }
+}

@@ -1,0 +1,74 @@
+using System.Linq;
+using Clan;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class InboxTests : ServerTest
+    {
+        static Inbox Mail(string to, string title, long time)
+        {
+            return new Inbox { ibId = title, senderName = "Admin", receiverId = to, title = title, createdTime = time };
+        }
+
+        static PopupBoxInbox Popup()
+        {
+            var popup = Host.Wire(Make<PopupBoxInbox>());
+            popup.btnUser.gameObject.AddComponent<UnityEngine.UI.Image>();
+            popup.btnSystem.gameObject.AddComponent<UnityEngine.UI.Image>();
+            popup.listMessage = Enumerable.Range(0, 3).Select(i =>
+            {
+                var row = Host.Wire(Make<OverViewMessage>("message" + i));
+                row.transform.SetParent(popup.transform);
+                return row;
+            }).ToList();
+            return popup;
+        }
+
+        [Fact]
+        public void EachTabListsItsKindOfMailAndAnEmptyListShowsTheEmptyPanel()
+        {
+            server.mail.AddRange(new[] { Mail("u1", "older", 1000), Mail("u1", "newer", 2000), Mail(null, "maintenance", 1500), Mail("u2", "other", 3000) });
+            GAMESTATE.user_id = "u1";
+            Make<DungRequestBehaviour>();
+            PopupBoxInbox popup = Popup();
+
+            popup.Show(2, 1);
+            Assert.True(popup.notiGlobal.activeSelf);
+            Assert.True(Wait(() => popup.listMessage[0].gameObject.activeSelf));
+            Assert.Equal(new[] { "newer", "older" }, popup.listMessage.Take(2).Select(m => m.txtTitle.text));
+            Assert.False(popup.listMessage[2].gameObject.activeSelf);
+            Assert.False(popup.emptyMail.activeSelf);
+            Assert.Equal(popup.active, popup.btnUser.image.sprite);
+
+            popup.btnSystem.onClick.Invoke();
+            Assert.False(popup.notiGlobal.activeSelf);
+            Assert.True(Wait(() => popup.listMessage[0].gameObject.activeSelf));
+            Assert.Equal("maintenance", popup.listMessage[0].txtTitle.text);
+            Assert.False(popup.listMessage[1].gameObject.activeSelf);
+
+            server.mail.RemoveAll(m => m.receiverId == "u1");
+            popup.btnUser.onClick.Invoke();
+            Assert.True(Wait(() => popup.emptyMail.activeSelf));
+            Assert.All(popup.listMessage, m => Assert.False(m.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void AFailedFetchShowsTheEmptyPanelAndTheError()
+        {
+            GAMESTATE.user_id = null;
+            Make<DungRequestBehaviour>();
+            var dialog = Host.Wire(Make<DialogConfirm>());
+            dialog.gameObject.SetActive(false);
+            PopupBoxInbox popup = Popup();
+
+            // Without a user id the server refuses the user's mail.
+            popup.Show(0, 0);
+            Assert.True(Wait(() => dialog.gameObject.activeSelf));
+            Assert.Equal("Error", dialog.txtMessage.text);
+            Assert.True(popup.emptyMail.activeSelf);
+            Assert.False(UIWating.Instance.gameObject.activeSelf);
+        }
+    }
+}
