@@ -89,7 +89,7 @@ public class UIPVPSale : SingletonPopup<UIPVPSale>
             txtCost.text = Singleton<InAppManager>.Instance.GetPrice(skuCurrent);
         }
         txtNumMatch.text = LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_next_pvp_match, numMatch[currentPack - 1]);
-        Show(null);
+        base.Show(null);
     }
 
     public void ClickBuy()
