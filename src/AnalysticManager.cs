@@ -31,11 +31,6 @@ public class AnalysticManager : MonoBehaviour
         FirebaseAnalytics.LogEvent("daily_task_done", new Parameter("quest", questId.ToString()));
     }
 
-    public void VideoWatched(string place)
-    {
-        FirebaseAnalytics.LogEvent("video_watched", new Parameter("place", place));
-    }
-
     public void ClaimVideoRewardDaily(int index)
     {
         FirebaseAnalytics.LogEvent("claim_video_reward_daily", new Parameter("index", index.ToString()));
@@ -44,5 +39,25 @@ public class AnalysticManager : MonoBehaviour
     public void Achievement(string id, int level)
     {
         FirebaseAnalytics.LogEvent("achievement", new Parameter("id", id), new Parameter("level", level.ToString()));
+    }
+
+    public void VideoPopupShow(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_show", new Parameter("placement", placement));
+    }
+
+    public void VideoPopupClick(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_click", new Parameter("placement", placement));
+    }
+
+    public void VideoWatched(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_watched", new Parameter("placement", placement));
+    }
+
+    public void UnlockCard(int typeCard, string idCard)
+    {
+        FirebaseAnalytics.LogEvent("unlock_card", new Parameter("card", idCard), new Parameter("type", typeCard.ToString()));
     }
 }

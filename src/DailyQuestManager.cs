@@ -58,7 +58,7 @@ public class DailyQuestManager : MonoBehaviour
     }
 
     /// <summary>
-    /// On the first check of a new day: counts the day, clears the video track and the milestone
+    /// On the first check of a new day: clears the video track and the milestone
     /// claims, and picks a new quest of each type at random, at zero and on go.
     /// </summary>
     public void CheckTimePlay()
@@ -67,7 +67,6 @@ public class DailyQuestManager : MonoBehaviour
         if (PlayerPrefs.GetString("DailyQuestDay", "") == today)
             return;
         PlayerPrefs.SetString("DailyQuestDay", today);
-        PlayerPrefs.SetInt("DayTotalPlay", PlayerPrefs.GetInt("DayTotalPlay", 0) + 1);
         PlayerPrefs.SetInt("DailyVideoWatched", 0);
         for (int i = 0; i < 3; i++)
             Singleton<ItemManager>.Instance.SetDailyVideoClaimed(i, 0);

@@ -33,7 +33,9 @@ public class GAMESTATE
     public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
     public const string SOUND_EXPLOSE1 = "Explose1";
     public const string SOUND_CLICK = "Click";
-    public const string SOUND_CLICK_GETCOINDAILY = "GetCoinDaily";
+    public const string SOUND_DAILY_START = "DailyStart";
+    public const string SOUND_DAILYTASK_START = "DailyTaskStart";
+    public const string SOUND_CLICK_GETCOINDAILY = "ClickGetCoinDaily";
     /// <summary>
     /// Daily quest row state per row number 1 to 6: 0 go, 1 claim, 2 done.
     /// </summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Edge offsets of a RectTransform stretched between its anchors.
+/// Edges of a stretched RectTransform, as offsets from its anchors.
 /// </summary>
 public static class RectTransformExtensions
 {

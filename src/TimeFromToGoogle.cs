@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// The clock the game's timers and daily resets read.
+/// The game's clock for cooldowns and subscriptions.
 /// </summary>
 public class TimeFromToGoogle : Singleton<TimeFromToGoogle>
 {

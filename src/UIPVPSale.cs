@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using System;
-using TSingleton;
 using Localization;
 using UnityEngine;
 using UnityEngine.UI;
 using TordeFen;
 using System.Security.Cryptography;
-using WingFunX;
 using BraroTo;
 
 /// <summary>
@@ -91,7 +89,7 @@ public class UIPVPSale : SingletonPopup<UIPVPSale>
             txtCost.text = Singleton<InAppManager>.Instance.GetPrice(skuCurrent);
         }
         txtNumMatch.text = LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_next_pvp_match, numMatch[currentPack - 1]);
-        Show(null);
+        base.Show(null);
     }
 
     public void ClickBuy()

@@ -1,8 +1,7 @@
 using Firebase.Analytics;
 using System.Collections;
-using System.Linq;
-using UnityEngine.UI;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The reward screen: the result of a reward and the subscription reward panel; it also vibrates
@@ -32,10 +31,38 @@ public class UIRewardAll : MonoBehaviour
             Handheld.Vibrate();
     }
 
-    public Image imgReward;
-    public Text txtReward;
-    public Sprite sprGold, sprCrystal;
+    public Image[] imgItems = new Image[0];
+    public Text[] txtItems = new Text[0];
     public Sprite[] sprItems = new Sprite[0];
+
+    /// <summary>
+    /// Shows the result panel with each reward: the sprite of its item index and its amount.
+    /// </summary>
+    public void ShowItem(int[] indexItems, int[] amounts, bool isX2, bool isVideo)
+    {
+        gameObject.SetActive(true);
+        uiRewardResult.SetActive(true);
+        for (int i = 0; i < imgItems.Length; i++)
+        {
+            imgItems[i].gameObject.SetActive(i < amounts.Length);
+            if (i < amounts.Length)
+            {
+                imgItems[i].sprite = sprItems[indexItems[i]];
+                txtItems[i].text = "x" + amounts[i].ToString("n0");
+            }
+        }
+    }
+
+    public void ShowGold(int gold, bool isX2)
+    {
+        ShowItem(new[] { 1 }, new[] { gold }, isX2, false);
+    }
+
+    public void ShowCrystal(int crystal, bool isX2)
+    {
+        ShowItem(new[] { 2 }, new[] { crystal }, isX2, false);
+    }
+
     public GameObject uiVideoX2;
     public Button btnVideoX2;
     IEnumerator videoX2Reward;
@@ -47,36 +74,6 @@ public class UIRewardAll : MonoBehaviour
             uiVideoX2.SetActive(false);
             Singleton<IronSourceManager>.Instance.ShowVideoAds(videoX2Reward);
         });
-    }
-
-    public void ShowGold(int value, bool playSound)
-    {
-        ShowReward(sprGold, value.ToString("n0"), playSound);
-    }
-
-    public void ShowCrystal(int value, bool playSound)
-    {
-        ShowReward(sprCrystal, "x" + value, playSound);
-    }
-
-    /// <summary>
-    /// kinds[i] is the item kind shown with amount values[i]; the first kind gives the icon.
-    /// </summary>
-    public void ShowItem(int[] kinds, int[] values, bool playSound, bool vibrate)
-    {
-        ShowReward(kinds[0] < sprItems.Length ? sprItems[kinds[0]] : null, string.Join(" ", values.Select(v => "x" + v)), playSound);
-        if (vibrate)
-            Vibrate(1);
-    }
-
-    void ShowReward(Sprite icon, string text, bool playSound)
-    {
-        gameObject.SetActive(true);
-        uiRewardResult.SetActive(true);
-        imgReward.sprite = icon;
-        txtReward.text = text;
-        if (playSound)
-            SoundManager.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK_GETCOINDAILY);
     }
 
     /// <summary>

@@ -260,7 +260,12 @@ namespace UnityEngine
             set { localPosition = value; }
         }
 
-        /// Lower-left corner relative to the anchors; setting it moves that corner only, as in the engine.
+        public Rect rect
+        {
+            get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
+        }
+
+        /// The lower left corner relative to the lower left anchor; setting it moves that corner only.
         public Vector2 offsetMin
         {
             get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); }
@@ -270,11 +275,6 @@ namespace UnityEngine
                 sizeDelta -= offset;
                 anchoredPosition += Vector2.Scale(offset, Vector2.one - pivot);
             }
-        }
-
-        public Rect rect
-        {
-            get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
         }
 
         internal override void CopyStateTo(Component other)
