@@ -221,4 +221,6 @@ public class ItemManager : MonoBehaviour
         long temp = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
         return temp == 0 ? defaultValue : DateTime.FromBinary(temp);
     }
+
+    public static bool allowClickShop = true;
 }

@@ -19,4 +19,6 @@ public static class LocalizationKey
     public const string txt_not_enough_legend_piece_upgrade = "txt_not_enough_legend_piece_upgrade";
     public const string txt_do_you_buy_item = "txt_do_you_buy_item";
     public const string txt_next_pvp_match = "txt_next_pvp_match";
+    public const string msg_name_have_at_least_4 = "msg_name_have_at_least_4";
+    public const string msg_your_name_must_enter_first = "msg_your_name_must_enter_first";
 }
