@@ -27,6 +27,40 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MailHomeShowsTheUnreadCountTheServerHoldsAndOpensTheInbox()
+        {
+            server.mail.AddRange(new[] { Mail("u1", "a", 1), Mail("u1", "b", 2), Mail(null, "c", 3), Mail("u2", "d", 4) });
+            server.mail[1].read = true;
+            GAMESTATE.user_id = "u1";
+            Make<DungRequestBehaviour>();
+            PopupBoxInbox popup = Popup();
+            popup.gameObject.SetActive(false);
+            var mailHome = Host.Wire(Make<MailHome>());
+
+            Assert.True(Wait(() => mailHome.countMailUnRead.text == "2"));
+            Assert.True(mailHome.ojNoti.activeSelf);
+            mailHome.btnOpenMail.onClick.Invoke();
+            Assert.True(popup.gameObject.activeSelf);
+            Assert.True(popup.notiGlobal.activeSelf);
+            Assert.Equal(typeIb.User, popup.crTypeIb);
+
+            // The count is asked again every 30 seconds; 100 unread mails show as 99+.
+            server.mail.AddRange(Enumerable.Range(0, 99).Select(i => Mail(null, "news", i)));
+            Host.Run(31);
+            Assert.True(Wait(() => mailHome.countMailUnRead.text == "99+"));
+            server.mail.Clear();
+            Host.Run(31);
+            Assert.True(Wait(() => !mailHome.ojNoti.activeSelf));
+
+            // Without a user id the player is asked for a name first.
+            var inputName = Host.Wire(Make<UIInputName>());
+            inputName.gameObject.SetActive(false);
+            GAMESTATE.user_id = null;
+            mailHome.btnOpenMail.onClick.Invoke();
+            Assert.True(inputName.gameObject.activeSelf);
+        }
+
+        [Fact]
         public void EachTabListsItsKindOfMailAndAnEmptyListShowsTheEmptyPanel()
         {
             server.mail.AddRange(new[] { Mail("u1", "older", 1000), Mail("u1", "newer", 2000), Mail(null, "maintenance", 1500), Mail("u2", "other", 3000) });
