@@ -14,6 +14,11 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static ReadUserPvPHistoryBehaviour mReadUserPvPHistory;
     public static Clan.ReadFullClanInfoBehaviour mReadFullClanInfor;
     public static ReadUserActiveBehaviour mReadUserActive;
+    public static CountUnreadInboxBehaviour mCountUnreadInbox;
+    public static FetchGlobalInboxBehaviour mFetchGlobalInbox;
+    public static FetchReceivedInboxBehaviour mFetchReceivedInbox;
+
+    ContributeClanPointBehaviour mContributeClanPoint;
 
     protected override void Awake()
     {
@@ -26,6 +31,10 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mReadUserPvPHistory = gameObject.AddComponent<ReadUserPvPHistoryBehaviour>();
         mReadFullClanInfor = gameObject.AddComponent<Clan.ReadFullClanInfoBehaviour>();
         mReadUserActive = gameObject.AddComponent<ReadUserActiveBehaviour>();
+        mCountUnreadInbox = gameObject.AddComponent<CountUnreadInboxBehaviour>();
+        mFetchGlobalInbox = gameObject.AddComponent<FetchGlobalInboxBehaviour>();
+        mFetchReceivedInbox = gameObject.AddComponent<FetchReceivedInboxBehaviour>();
+        mContributeClanPoint = gameObject.AddComponent<ContributeClanPointBehaviour>();
     }
 
     public User ConvertToUser(UserScore score)
@@ -50,5 +59,22 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         user.clanAvatarVip = score.clanAvatarVip;
         user.winRate = score.winRate;
         return user;
+    }
+
+    /// <summary>
+    /// Only a player with a user id can be in a clan, so without one nothing is sent.
+    /// </summary>
+    public void ContributeClanPoint(ClanPointSupply supply, int point)
+    {
+        if (!string.IsNullOrEmpty(GAMESTATE.user_id))
+            mContributeClanPoint.Request(supply, point);
+    }
+
+    /// <summary>
+    /// Opens the clan screen for the current user.
+    /// </summary>
+    public void InitClan()
+    {
+        Singleton<WaitScene>.Instance.LoadScene("Clan");
     }
 }

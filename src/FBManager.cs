@@ -7,11 +7,6 @@ using UnityEngine;
 /// </summary>
 public class FBManager : SingletonGame<FBManager>
 {
-    public void PutEventFB(string eventName, float value, Dictionary<string, object> parameters)
-    {
-        FB.LogAppEvent(eventName, value, parameters);
-    }
-
     /// <summary>
     /// Logs in to Facebook; a login takes the account's id as the player's id. The callback tells
     /// whether the player is logged in.
@@ -27,5 +22,10 @@ public class FBManager : SingletonGame<FBManager>
             }
             callback(FB.IsLoggedIn);
         });
+    }
+
+    public void PutEventFB(string eventName, float value, Dictionary<string, object> parameters)
+    {
+        FB.LogAppEvent(eventName, value, parameters);
     }
 }

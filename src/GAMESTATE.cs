@@ -86,4 +86,13 @@ public class GAMESTATE : MonoBehaviour
     {
         public const GameManager.State NONE = GameManager.State.None;
     }
+
+    /// <summary>
+    /// Daily quest row state per row number 1 to 6: 0 go, 1 claim, 2 done.
+    /// </summary>
+    public const string PREF_CLAIM_ITEM_QUEST = "ClaimItemQuest";
+    /// <summary>
+    /// Daily milestone reward claimed (1) per step 1, 3 and 5.
+    /// </summary>
+    public const string PREF_CLAIM_DAILY_QUEST = "ClaimDailyQuest";
 }

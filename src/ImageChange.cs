@@ -25,4 +25,9 @@ public class ImageChange : MonoBehaviour
         foreach (ImageChange ic in GetComponentsInChildren<ImageChange>(true))
             ic.ChangeImage(index);
     }
+
+    public void ChangeImageUI(int index)
+    {
+        GetComponent<Image>().sprite = sprites[index];
+    }
 }

@@ -262,4 +262,30 @@ public class ItemManager : MonoBehaviour
     {
         PlayerPrefs.SetInt("CollectLucky", GetCollectLucky() + count);
     }
+
+    public int secFreeSpin;
+
+    /// <summary>
+    /// Remote config values, at their defaults until the config is applied.
+    /// </summary>
+    public static string daily_quest_reward = "1000,1,11", daily_video_reward = "1000,2000,1", daily_video_number_stage = "1,5,10";
+    public static int rate_DailyTask_X2Reward = 50, on_off_DailyTask_X2Reward_Task3, on_off_DailyTask_X2Reward_Task5;
+
+    /// <summary>
+    /// Rewarded videos watched today; DailyQuestManager clears it on a new day.
+    /// </summary>
+    public int GetDailyVideoWatched()
+    {
+        return PlayerPrefs.GetInt("DailyVideoWatched", 0);
+    }
+
+    public int GetDailyVideoClaimed(int index)
+    {
+        return PlayerPrefs.GetInt("DailyVideoClaimed" + index, 0);
+    }
+
+    public void SetDailyVideoClaimed(int index, int value)
+    {
+        PlayerPrefs.SetInt("DailyVideoClaimed" + index, value);
+    }
 }

@@ -22,4 +22,7 @@ public static class LocalizationKey
     public const string msg_name_have_at_least_4 = "msg_name_have_at_least_4";
 
     public const string text_noti_play_pvp1_first = "text_noti_play_pvp1_first";
+
+    public const string msg_go = "msg_go";
+    public const string btn_claim = "btn_claim";
 }

@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Firebase.Analytics;
+using System.Collections;
 
 /// <summary>
 /// The reward screen: the result of a reward and the subscription reward panel; it also vibrates
@@ -56,8 +58,34 @@ public class UIRewardAll : MonoBehaviour
         ShowItem(new[] { 1 }, new[] { gold }, isX2, false);
     }
 
-    public void ShowCrystal(int crystal)
+    public void ShowCrystal(int crystal, bool isX2 = false)
     {
         ShowItem(new int[] { (int)TypeRewardAll.CRYSTAL }, new int[] { crystal });
+    }
+
+    public GameObject uiVideoX2;
+    public Button btnVideoX2;
+    IEnumerator videoX2Reward;
+
+    void Start()
+    {
+        btnVideoX2.onClick.AddListener(() =>
+        {
+            uiVideoX2.SetActive(false);
+            Singleton<IronSourceManager>.Instance.ShowVideoAds(videoX2Reward);
+        });
+    }
+
+    /// <summary>
+    /// Offers a rewarded video that doubles a reward; watched to the end, it runs reward.
+    /// </summary>
+    public void ShowVideoX2(IEnumerator reward, string place, bool playSound)
+    {
+        videoX2Reward = reward;
+        FirebaseAnalytics.LogEvent("video_x2_offer", new Parameter("place", place));
+        gameObject.SetActive(true);
+        uiVideoX2.SetActive(true);
+        if (playSound)
+            SoundManager.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK_GETCOINDAILY);
     }
 }

@@ -184,6 +184,27 @@ namespace DG.Tweening
             return tween;
         }
 
+        internal static int Kill(object target, bool complete)
+        {
+            int killed = 0;
+            foreach (Tween t in tweens.ToArray())
+            {
+                if (!t.active || t.target != target) continue;
+                killed++;
+                t.active = false;
+                if (!complete) continue;
+                if (!t.started)
+                {
+                    t.started = true;
+                    t.begin();
+                }
+                if (t.loops > 0) t.completedLoops = t.loops - 1;
+                t.update(t.loopType == LoopType.Yoyo && t.completedLoops % 2 == 1 ? 0 : 1);
+                if (t.onComplete != null) t.onComplete();
+            }
+            return killed;
+        }
+
         void Update()
         {
             foreach (Tween t in tweens.ToArray())

@@ -113,9 +113,10 @@ namespace DG.Tweening
             });
         }
 
-        public static int DOKill(this Component target)
+        /// complete first moves each tween to its end (a finite loop count's last loop).
+        public static int DOKill(this Component target, bool complete = false)
         {
-            return ForTarget(target, t => t.active = false);
+            return TweenDriver.Kill(target, complete);
         }
 
         public static int DOPause(this Component target)

@@ -62,6 +62,7 @@ namespace GameServer
             AddSurvival();
             AddWorldBoss();
             AddArena();
+            AddInbox();
         }
 
         public void Dispose()
