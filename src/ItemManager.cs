@@ -1,3 +1,4 @@
+using FB_Prirobex;
 using UnityEngine;
 
 /// <summary>
@@ -63,9 +64,8 @@ public class ItemManager : MonoBehaviour
         get { return Singleton<ItemManager>.Instance; }
     }
 
-    public static int numLife, numBoom, numShield, vip, tournamentLeague, idPackSub;
-    public static int on_off_gold_pack, position_subscription_shop, packBestSaling, firstCrystalPrice;
-    public static bool isIphoneX, isIpad, isOneTimeOffer, isHome, isShowDailyQuest, isAnimGoldReceive;
+    public static int numLife, numBoom, numShield, tournamentLeague, idPackSub, packBestSaling;
+    public static bool isIphoneX, isIpad, isHome, isShowDailyQuest, isAnimGoldReceive;
     public static bool isClickTabBestSale, isDialogInappShow, isSubcriptionShow, isPVPInappShow;
 
     public void UpdateNumPower(bool isSync)
@@ -177,5 +177,30 @@ public class ItemManager : MonoBehaviour
             star += DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + i, 0);
         }
         return star;
+    }
+
+    public static int vip
+    {
+        get { return DecodeData.Get(GAMESTATE.VIP, 0); }
+    }
+
+    public static int on_off_gold_pack
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.on_off_gold_pack); }
+    }
+
+    public static int position_subscription_shop
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.position_subscription_shop); }
+    }
+
+    public static int firstCrystalPrice
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.first_crystal_price); }
+    }
+
+    public static bool isOneTimeOffer
+    {
+        get { return FBRemoteConfigManager.Instance.GetBoolValue(RemoteConfigKey.active_one_time_offer); }
     }
 }

@@ -12,8 +12,7 @@ namespace Game.Tests
     {
         public ShopTests()
         {
-            ItemManager.firstCrystalPrice = 0;
-            ItemManager.isOneTimeOffer = false;
+            FirebaseRemoteConfig.SetDefaults(new Dictionary<string, object>());
             ItemManager.packBestSaling = 0;
             ItemManager.numPower = ItemManager.numSuper = 0;
         }
@@ -77,7 +76,7 @@ namespace Game.Tests
         [Fact]
         public void OneTimeOfferIsBoughtOnceThenThePackSellsItsPlainProduct()
         {
-            ItemManager.isOneTimeOffer = true;
+            FirebaseRemoteConfig.SetDefaults(new Dictionary<string, object> { { "active_one_time_offer", true } });
             var store = OpenStore("crystal240", "crystal240x2", "crystal240x2offer");
             store.SetPrice("crystal240", "$9.99");
             store.SetPrice("crystal240x2", "$19.99");
