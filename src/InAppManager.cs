@@ -100,7 +100,8 @@ public class InAppManager : Singleton<InAppManager>, IStoreListener
     }
 
     /// <summary>
-    /// A doubled product ("x2" in its id) grants twice the pack. Cards are granted by the caller.
+    /// A doubled product ("x2" in its id) grants twice the pack. Cards and event coins are granted
+    /// by the caller.
     /// </summary>
     void Grant(string sku)
     {
