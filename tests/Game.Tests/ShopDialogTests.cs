@@ -67,8 +67,8 @@ namespace Game.Tests
             Host.Run(35);
             Assert.Equal(300, DecodeData.Get(GAMESTATE.GOLD));
             Assert.False(shop.btnFreeGold.interactable);
-            var cooldown = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("CountDownFreeGold"))) - DateTime.Now;
-            Assert.InRange(cooldown.TotalSeconds, 590, 600);
+            var cooldown = DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("CountDownFreeGold"))) - TimeFromToGoogle.Instance.Now();
+            Assert.InRange(cooldown.TotalSeconds, 595, 600);
             Assert.Matches("^00:(09|10):\\d\\d$", shop.txtCountVideo.text);
 
             IronSource.Agent.rewardedVideoReady = true;
@@ -76,6 +76,10 @@ namespace Game.Tests
             Host.Run(35);
             Assert.Equal(300, DecodeData.Get(GAMESTATE.GOLD));
             Assert.True(IronSource.Agent.rewardedVideoReady);
+
+            Host.Run(600, 0.5f);
+            Assert.True(shop.btnFreeGold.interactable);
+            Assert.Equal("", shop.txtCountVideo.text);
         }
 
         static BuyCardManager Card(int typeCard, int cost, int requireStar)
