@@ -55,4 +55,19 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.LogEvent("collect_award_event", new Parameter("task", task.ToString()));
     }
+
+    public void PlayMode(ModePlay mode)
+    {
+        FirebaseAnalytics.LogEvent("play_mode", new Parameter("mode", mode.ToString()));
+    }
+
+    public void PlayArena()
+    {
+        FirebaseAnalytics.LogEvent("play_arena");
+    }
+
+    public void SetGameStateProperties(int state)
+    {
+        FirebaseAnalytics.SetUserProperty("game_state", state.ToString());
+    }
 }

@@ -20,4 +20,6 @@ public static class LocalizationKey
     public const string msg_pass_x_lv_campaign_first = "msg_pass_x_lv_campaign_first";
     public const string msg_your_name_must_enter_first = "msg_your_name_must_enter_first";
     public const string msg_name_have_at_least_4 = "msg_name_have_at_least_4";
+
+    public const string text_noti_play_pvp1_first = "text_noti_play_pvp1_first";
 }

@@ -53,4 +53,16 @@ public class SoundManager : Singleton<SoundManager>
         if (Context.musicSetting == 0 && menuMusic != null)
             source.Play();
     }
+
+    AudioSource music;
+
+    public void PlayMusic(string clipName, bool loop)
+    {
+        if (music == null)
+            music = gameObject.AddComponent<AudioSource>();
+        music.clip = System.Array.Find(clips, c => c.name == clipName);
+        music.loop = loop;
+        if (Context.musicSetting == 0 && music.clip != null)
+            music.Play();
+    }
 }
