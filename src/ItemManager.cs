@@ -1,4 +1,5 @@
 using System;
+using FB_Prirobex;
 using UnityEngine;
 using Firebase.Analytics;
 
@@ -65,9 +66,8 @@ public class ItemManager : MonoBehaviour
         get { return Singleton<ItemManager>.Instance; }
     }
 
-    public static int numLife, numBoom, numShield, vip, tournamentLeague, idPackSub;
-    public static int on_off_gold_pack, position_subscription_shop, packBestSaling, firstCrystalPrice;
-    public static bool isIphoneX, isIpad, isOneTimeOffer, isHome, isShowDailyQuest, isAnimGoldReceive;
+    public static int numLife, numBoom, numShield, tournamentLeague, idPackSub, packBestSaling;
+    public static bool isIphoneX, isIpad, isHome, isShowDailyQuest, isAnimGoldReceive;
     public static bool isClickTabBestSale, isDialogInappShow, isSubcriptionShow, isPVPInappShow;
 
     public void UpdateNumPower(bool isSync = false)
@@ -287,5 +287,30 @@ public class ItemManager : MonoBehaviour
     public void SetDailyVideoClaimed(int index, int value)
     {
         PlayerPrefs.SetInt("DailyVideoClaimed" + index, value);
+    }
+
+    public static int vip
+    {
+        get { return DecodeData.Get(GAMESTATE.VIP, 0); }
+    }
+
+    public static int on_off_gold_pack
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.on_off_gold_pack); }
+    }
+
+    public static int position_subscription_shop
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.position_subscription_shop); }
+    }
+
+    public static int firstCrystalPrice
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.first_crystal_price); }
+    }
+
+    public static bool isOneTimeOffer
+    {
+        get { return FBRemoteConfigManager.Instance.GetBoolValue(RemoteConfigKey.active_one_time_offer); }
     }
 }

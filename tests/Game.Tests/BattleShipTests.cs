@@ -16,7 +16,7 @@ namespace Game.Tests
             gm.endlessLife = lives;
             var pc = Host.Wire(new GameObject("PlayerController").AddComponent<PlayerController>());
             Host.Wire(pc.currentMGShipSkin);
-            new GameObject("UIRewardAll").AddComponent<UIRewardAll>();
+            Host.Wire(new GameObject("UIRewardAll").AddComponent<UIRewardAll>());
             var ui = new GameObject("UIGameplay").AddComponent<UIGameplay>();
             ui.mCamera = new GameObject("Main Camera").AddComponent<CameraFollow>();
             Player player = Host.Wire(new GameObject("Player").AddComponent<Player>());

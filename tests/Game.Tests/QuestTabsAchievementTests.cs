@@ -11,7 +11,7 @@ namespace Game.Tests
         {
             AchivermentManager.coutBoosterUse = booster;
             AchivermentManager.coutChickenKill = AchivermentManager.timesKillboss = AchivermentManager.playWorldBoss = 0;
-            ItemManager.vip = 0;
+            DecodeData.Set(GAMESTATE.VIP, 0);
             Localization.LocalizationManager.Instance.language = "en";
         }
 
