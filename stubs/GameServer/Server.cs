@@ -61,6 +61,9 @@ namespace GameServer
             AddPvP();
             AddSurvival();
             AddWorldBoss();
+            AddEvents();
+            AddProfile();
+            AddClan();
         }
 
         public void Dispose()
@@ -101,7 +104,9 @@ namespace GameServer
                 {
                     var calls = context.Request.Url.AbsolutePath.Contains("/robin/") ? analyticsCalls : gameCalls;
                     Func<byte[], object> call;
-                    if (body.Length > 0 && calls.TryGetValue(TypeOf(body.ToArray()), out call))
+                    if (context.Request.HttpMethod == "GET" && context.Request.Url.AbsolutePath.EndsWith("/picture"))
+                        reply = Picture(context.Request.Url.AbsolutePath);
+                    else if (body.Length > 0 && calls.TryGetValue(TypeOf(body.ToArray()), out call))
                     {
                         object response = call(body.ToArray());
                         reply = MessagePackSerializer.Serialize(response.GetType(), response, options);

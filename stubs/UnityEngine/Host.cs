@@ -92,8 +92,10 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in GameObject.all.ToArray())
-                if (go.transform.parent == null) Object.DestroyImmediate(go);
+            // An object made while the others are destroyed (a singleton asked for in OnDisable) goes too.
+            for (int pass = 0; pass < 3 && GameObject.all.Count > 0; pass++)
+                foreach (GameObject go in GameObject.all.ToArray())
+                    if (go.transform.parent == null) Object.DestroyImmediate(go);
             GameObject.all.Clear();
             routines.Clear();
             timers.Clear();

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using BraroTo.Data;
+using TordeFen;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// J20: leaderboard rows open the profile the server holds; avatars are downloaded once.
+    public class ProfileLeaderboardTests : ServerTest
+    {
+        public ProfileLeaderboardTests()
+        {
+            _ = Singleton<DungRequestBehaviour>.Instance;
+        }
+
+        static UIFriendLeaderboard ProfilePopup()
+        {
+            UIFriendLeaderboard popup = Host.Wire(Make<UIFriendLeaderboard>());
+            popup.listSpaceshipObject = new List<GameObject> { new GameObject(), new GameObject(), new GameObject() };
+            popup.gameObject.SetActive(false);
+            return popup;
+        }
+
+        [Fact]
+        public void AvatarTapRequestsThatPlayersProfileAndOpensItsPopup()
+        {
+            server.profiles["p1"] = new UserScore { id = "p1", nickname = "Ace", country = "VN", endless = 1234, level = 7, pvpPoint = 500, vip = 1, winRate = 55, clanName = "Stars" };
+            server.profiles["p2"] = new UserScore { id = "p2", nickname = "Bo", country = "US", pvpPoint = 900 };
+            UIFriendLeaderboard popup = ProfilePopup();
+            UIPlayerElement row = Host.Wire(Make<UIPlayerElement>());
+            row.gameObject.AddComponent<ProfileBehaviour>();
+            row.imgAvatar.gameObject.AddComponent<Button>();
+            row.imgAvatar.sprite = new Sprite();
+            Host.Step();
+
+            row.imgAvatar.GetComponent<Button>().onClick.Invoke();
+            Host.Run(0.2f);
+            Assert.Empty(server.received);
+            row.facebookId = "p1";
+            row.imgAvatar.GetComponent<Button>().onClick.Invoke();
+            Assert.True(SingletonPopup<UIWating>.Instance.gameObject.activeSelf);
+            Assert.True(Wait(() => popup.gameObject.activeSelf));
+            Assert.False(SingletonPopup<UIWating>.Instance.gameObject.activeSelf);
+            Assert.Equal(("Ace", "1,234", "Lv <color=Yellow>7</color>"), (popup.txtName.text, popup.txtEndless.text, popup.txtLevel.text));
+            Assert.Equal(("2", "1", "55%"), (popup.txtRankGlobal.text, popup.txtRankCountry.text, popup.txtWinRate.text));
+            Assert.Equal((row.imgAvatar.sprite, popup.sprVip[1]), (popup.imgAvatar.sprite, popup.imgVip.sprite));
+            Assert.Equal((true, "Stars"), (popup.avatarClan.gameObject.activeSelf, popup.nameClan.text));
+            Assert.Equal((true, true, false), (popup.btnHistoryPvP.gameObject.activeSelf, popup.btnMail.gameObject.activeSelf, popup.btnAccount.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void ClanBossRowTapOnAnUnknownPlayerOnlyClosesTheWaitingPopup()
+        {
+            UIFriendLeaderboard popup = ProfilePopup();
+            TopClanBoss row = Host.Wire(Make<TopClanBoss>());
+            row.Show(new TopClanBossRecord { userId = "ghost", name = "Ghost", score = 12345 }, 0);
+            Assert.Equal(("1", "12,345"), (row.txtTop.text, row.txtScore.text));
+            Host.Step();
+
+            row.clickAvatar.onClick.Invoke();
+            Assert.True(SingletonPopup<UIWating>.Instance.gameObject.activeSelf);
+            Assert.True(Wait(() => !SingletonPopup<UIWating>.Instance.gameObject.activeSelf));
+            Assert.False(popup.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AvatarIsDownloadedOnceThenServedFromTheCache()
+        {
+            FBAvatarDownloader avatars = Singleton<FBAvatarDownloader>.Instance;
+            Image first = Make<Image>(), second = Make<Image>();
+            avatars.DownloadAvatar(first, "42");
+            Assert.True(Wait(() => first.sprite != null));
+            Assert.Equal(new object[] { "/42/picture" }, server.received);
+
+            avatars.DownloadAvatar(second, "42");
+            Assert.Same(first.sprite, second.sprite);
+            Host.Run(0.5f);
+            Assert.Single(server.received);
+        }
+    }
+}
