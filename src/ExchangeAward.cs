@@ -174,7 +174,7 @@ public class ExchangeAward : MonoBehaviour {
 					case 7:
 						if (DecodeData.Get(GAMESTATE.CARD_DRONE_TIME, 0) < 3)
 						{
-							DecodeData.Set(GAMESTATE.CARD_SLOW_ENEMY, 3);
+							DecodeData.Set(GAMESTATE.CARD_DRONE_TIME, 3);
 						}
 						exchange();
 						UIRewardAll.instance.ShowItem(new int[1] { 36 }, new int[1], false, false, 0, null);

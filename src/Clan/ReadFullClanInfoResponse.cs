@@ -5,7 +5,6 @@ namespace Clan
     /// </summary>
     public class ReadFullClanInfoResponse : ClanBaseResponse
     {
-        public int id { get; set; }
         public string name { get; set; }
         public int avatar { get; set; }
         public bool avatarVip { get; set; }

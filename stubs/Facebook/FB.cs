@@ -16,7 +16,6 @@ namespace Facebook.Unity
     public interface IResult
     {
         string Error { get; }
-        bool Cancelled { get; }
     }
 
     public interface IGraphResult : IResult
@@ -39,7 +38,6 @@ namespace Facebook.Unity
     class Result : IGraphResult, ILoginResult
     {
         public string Error { get; set; }
-        public bool Cancelled { get; set; }
         public Texture2D Texture { get; set; }
         public AccessToken AccessToken { get; set; }
     }
@@ -63,7 +61,7 @@ namespace Facebook.Unity
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             LogInAs(hostAccount);
-            callback(new Result { Cancelled = hostAccount == null, AccessToken = AccessToken.CurrentAccessToken });
+            callback(new Result { Error = hostAccount == null ? "Login cancelled" : null, AccessToken = AccessToken.CurrentAccessToken });
         }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)

@@ -156,8 +156,8 @@ namespace Game.Tests
             dialog.gameObject.SetActive(false);
             Host.Wire(Make<UIRewardAll>());
             int power = ItemManager.numPower;
-            DecodeData.Set("coinev1", 600);
-            Manager hub = OpenEventHub(500, 5000);
+            DecodeData.Set("coinev1", 12600);
+            Manager hub = OpenEventHub(500, 100000, 12000);
             hub.ButtonExchange();
             ExchangeAward cheap = hub.exchange[0], dear = hub.exchange[1];
             Assert.Equal((false, true), (cheap.deactive.activeSelf, dear.deactive.activeSelf));
@@ -167,10 +167,18 @@ namespace Game.Tests
             cheap.ClickExchange();
             Host.Step();
             dialog.btnYes.onClick.Invoke();
-            Assert.Equal((100, "100"), (DecodeData.Get("coinev1"), hub.framecoin.text));
+            Assert.Equal((12100, "12100"), (DecodeData.Get("coinev1"), hub.framecoin.text));
             Assert.Equal((1000, power + 1), (DecodeData.Get(GAMESTATE.GOLD), ItemManager.numPower));
             Assert.Equal((false, true), (cheap.gameObject.activeSelf, cheap.exchageDone.activeSelf));
             Assert.True(dear.deactive.activeSelf);
+
+            // The drone-time card slot grants the card its done check reads.
+            hub.exchange[2].task = 7;
+            hub.exchange[2].ClickExchange();
+            Host.Step();
+            dialog.btnYes.onClick.Invoke();
+            Assert.Equal((100, 3), (DecodeData.Get("coinev1"), DecodeData.Get(GAMESTATE.CARD_DRONE_TIME)));
+            Assert.False(hub.exchange[2].gameObject.activeSelf);
         }
 
         [Fact]
