@@ -92,8 +92,10 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject go in GameObject.all.ToArray())
-                if (go.transform.parent == null) Object.DestroyImmediate(go);
+            // Again for objects made while the others were destroyed (a singleton asked for in OnDestroy).
+            for (int pass = 0; pass < 3; pass++)
+                foreach (GameObject go in GameObject.all.ToArray())
+                    if (go.transform.parent == null) Object.DestroyImmediate(go);
             GameObject.all.Clear();
             routines.Clear();
             timers.Clear();
