@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using BraroTo.Data;
 using UnityEngine;
@@ -90,6 +91,7 @@ namespace Game.Tests
         [Fact]
         public void HistoryDetailMarksTheWinnersOfEachSideAndTheBet()
         {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             var detail = Host.Wire(Make<UiDetailPvPHistory>());
             for (int i = 0; i < 4; i++)
                 detail.listUser.Add(Host.Wire(Make<DetailUserPvPHistory>()));
