@@ -26,6 +26,36 @@ public class AnalysticManager : MonoBehaviour
         FirebaseAnalytics.SetUserProperty("predict_user", isSpendUser ? "spend" : "not_spend");
     }
 
+    public void VideoPopupShow(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_show", new Parameter("placement", placement));
+    }
+
+    public void VideoPopupClick(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_click", new Parameter("placement", placement));
+    }
+
+    public void VideoWatched(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_watched", new Parameter("placement", placement));
+    }
+
+    public void UnlockCard(int typeCard, string idCard)
+    {
+        FirebaseAnalytics.LogEvent("unlock_card", new Parameter("card", idCard), new Parameter("type", typeCard.ToString()));
+    }
+
+    public void PlayEvent(int level)
+    {
+        FirebaseAnalytics.LogEvent("play_event", new Parameter("level", level.ToString()));
+    }
+
+    public void CollectAwardEvent(int task)
+    {
+        FirebaseAnalytics.LogEvent("collect_award_event", new Parameter("task", task.ToString()));
+    }
+
     public void PlayMode(ModePlay mode)
     {
         FirebaseAnalytics.LogEvent("play_mode", new Parameter("mode", mode.ToString()));
@@ -34,5 +64,10 @@ public class AnalysticManager : MonoBehaviour
     public void PlayArena()
     {
         FirebaseAnalytics.LogEvent("play_arena");
+    }
+
+    public void SetGameStateProperties(int state)
+    {
+        FirebaseAnalytics.SetUserProperty("game_state", state.ToString());
     }
 }

@@ -1,8 +1,9 @@
 /// <summary>
-/// Where crystals the player receives come from, for analytics.
+/// Where crystals were earned; sent with the earn event.
 /// </summary>
 public enum CollectCrystal
 {
+    Iap,
     Achievement,
     DailyQuest,
     DailyQuestX2,

@@ -1,8 +1,9 @@
 /// <summary>
-/// Where gold the player receives comes from, for analytics.
+/// Where gold was earned; sent with the earn event.
 /// </summary>
 public enum CollectGold
 {
+    Iap,
     Campaign,
     DailyQuest,
     DailyQuestX2,

@@ -1,19 +1,50 @@
 using Firebase.Analytics;
+using UnityEngine;
 
 /// <summary>
-/// Adds gold and crystals to the saved balances and reports where they came from.
+/// The player's gold and crystals: checks, earnings and spending, each logged with its reason.
 /// </summary>
 public class GoldInapp : Singleton<GoldInapp>
 {
-    public void UpdateGold(int gold, CollectGold from)
+    public bool CheckGold(int gold)
     {
-        DecodeData.Set(GAMESTATE.GOLD, DecodeData.Get(GAMESTATE.GOLD, 0) + gold);
-        FirebaseAnalytics.LogEvent("collect_gold", new Parameter(from.ToString(), gold.ToString()));
+        return DecodeData.Get(GAMESTATE.GOLD, 0) >= gold;
     }
 
-    public void UpdateCrystal(int crystal, CollectCrystal from)
+    public bool CheckCrystal(int crystal)
     {
-        DecodeData.Set(GAMESTATE.CRYSTAl, DecodeData.Get(GAMESTATE.CRYSTAl, 0) + crystal);
-        FirebaseAnalytics.LogEvent("collect_crystal", new Parameter(from.ToString(), crystal.ToString()));
+        return DecodeData.Get(GAMESTATE.CRYSTAl, 0) >= crystal;
+    }
+
+    public void UpdateGold(int gold, CollectGold reason)
+    {
+        Add(GAMESTATE.GOLD, "gold", gold, reason.ToString());
+    }
+
+    public void UpdateGold(int gold, SpendGold reason)
+    {
+        Add(GAMESTATE.GOLD, "gold", gold, reason.ToString());
+    }
+
+    public void UpdateCrystal(int crystal, CollectCrystal reason)
+    {
+        Add(GAMESTATE.CRYSTAl, "crystal", crystal, reason.ToString());
+    }
+
+    public void UpdateCrystal(int crystal, SpendCrystal reason)
+    {
+        Add(GAMESTATE.CRYSTAl, "crystal", crystal, reason.ToString());
+    }
+
+    /// <summary>
+    /// A positive value is earned, a negative one spent.
+    /// </summary>
+    void Add(string key, string currency, int value, string reason)
+    {
+        DecodeData.Set(key, DecodeData.Get(key, 0) + value);
+        FirebaseAnalytics.LogEvent(value >= 0 ? "earn_virtual_currency" : "spend_virtual_currency",
+            new Parameter("virtual_currency_name", currency),
+            new Parameter("value", Mathf.Abs(value).ToString()),
+            new Parameter("reason", reason));
     }
 }

@@ -1,6 +1,6 @@
 using System;
-using Firebase.Analytics;
 using UnityEngine;
+using Firebase.Analytics;
 
 /// <summary>
 /// Keeps the player's items and control settings.
@@ -60,38 +60,153 @@ public class ItemManager : MonoBehaviour
         return PlayerPrefs.GetInt("SuperWingUsing", 1);
     }
 
-    public static int numBoom, numShield, numLife, combatPower;
-    public static bool isIpad;
+    public static ItemManager Instance
+    {
+        get { return Singleton<ItemManager>.Instance; }
+    }
+
+    public static int numLife, numBoom, numShield, vip, tournamentLeague, idPackSub;
+    public static int on_off_gold_pack, position_subscription_shop, packBestSaling, firstCrystalPrice;
+    public static bool isIphoneX, isIpad, isOneTimeOffer, isHome, isShowDailyQuest, isAnimGoldReceive;
+    public static bool isClickTabBestSale, isDialogInappShow, isSubcriptionShow, isPVPInappShow;
+
+    public void UpdateNumPower(bool isSync = false)
+    {
+        PlayerPrefs.SetInt("NumPower", numPower);
+    }
+
+    public void UpdateNumSuper(bool isSync = false)
+    {
+        PlayerPrefs.SetInt("NumSuper", numSuper);
+    }
+
+    public void UpdateNumLife(bool isSync = false)
+    {
+        PlayerPrefs.SetInt("NumLife", numLife);
+    }
+
+    public void UpdateNumBoom(bool isSync = false)
+    {
+        PlayerPrefs.SetInt("NumBoom", numBoom);
+    }
+
+    public void UpdateNumShield(bool isSync = false)
+    {
+        PlayerPrefs.SetInt("NumShield", numShield);
+    }
+
+    public void AddEpicChest(int count)
+    {
+        PlayerPrefs.SetInt("EpicChest", PlayerPrefs.GetInt("EpicChest", 0) + count);
+    }
+
+    public void AddNormalChest(int count)
+    {
+        PlayerPrefs.SetInt("NormalChest", PlayerPrefs.GetInt("NormalChest", 0) + count);
+    }
+
+    /// <summary>
+    /// The number of days the game was played on, today included.
+    /// </summary>
+    public int GetDayTotalPlay()
+    {
+        string today = TimeFromToGoogle.Instance.Now().ToString("yyyyMMdd");
+        if (PlayerPrefs.GetString("LastDayPlay", string.Empty) != today)
+        {
+            PlayerPrefs.SetString("LastDayPlay", today);
+            PlayerPrefs.SetInt("DayTotalPlay", PlayerPrefs.GetInt("DayTotalPlay", 0) + 1);
+        }
+        return PlayerPrefs.GetInt("DayTotalPlay", 0);
+    }
+
+    public void SetCountClickVideoReward()
+    {
+        PlayerPrefs.SetInt("CountClickVideoReward", PlayerPrefs.GetInt("CountClickVideoReward", 0) + 1);
+    }
+
+    public static bool isQuestAvaiable, isTryNowEvent, activeBoom, allowClickShop = true;
+    public static int typeActiveBomb, typeActiveInvi;
+
+    /// <summary>
+    /// A time saved with DateTime.ToBinary under key, or defaultValue when none is saved.
+    /// </summary>
+    public DateTime ReadTimestamp(string key, DateTime defaultValue)
+    {
+        long binary = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
+        return binary == 0 ? defaultValue : DateTime.FromBinary(binary);
+    }
+
+    public void SetDailyVideoWatched(int count)
+    {
+        PlayerPrefs.SetInt("DailyVideoWatched", PlayerPrefs.GetInt("DailyVideoWatched", 0) + count);
+    }
+
+    /// <summary>
+    /// The player's in-app group: the number of store purchases made, up to 4.
+    /// </summary>
+    public int GetGroupUserInapp()
+    {
+        return Mathf.Min(PlayerPrefs.GetInt("CountInapp", 0), 4);
+    }
+
+    /// <summary>
+    /// 1 once the one-time offer of the crystal pack has been bought.
+    /// </summary>
+    public int GetOneTimeOffer(int pack)
+    {
+        return PlayerPrefs.GetInt("OneTimeOffer" + pack, 0);
+    }
+
+    public void SetOneTimeOffer(int pack)
+    {
+        PlayerPrefs.SetInt("OneTimeOffer" + pack, 1);
+    }
+
+    public int GetCountShowSub(int idPack)
+    {
+        return PlayerPrefs.GetInt("CountShowSub" + idPack, 0);
+    }
+
+    public void SetCountShowSub(int idPack, int count)
+    {
+        PlayerPrefs.SetInt("CountShowSub" + idPack, count);
+    }
+
+    /// <summary>
+    /// Crystals worth the gold: one crystal per 100 gold, rounded up.
+    /// </summary>
+    public int GetCrystalFromGold(int gold)
+    {
+        return (gold + 99) / 100;
+    }
+
+    /// <summary>
+    /// The stars won over all campaign levels (saved per level under PASS_CAMPAIGN).
+    /// </summary>
+    public int GetAllCurrentStar()
+    {
+        int star = 0;
+        for (int i = 1; i <= SyncDataUtil.MAX_LEVEL; i++)
+        {
+            star += DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + i, 0);
+        }
+        return star;
+    }
+
+    /// <summary>
+    /// Moves the boss levels seen, saved plainly by older versions, to the encoded key.
+    /// </summary>
+    public void UpdateValueBoss()
+    {
+        DecodeData.Set(GAMESTATE.LEVEL_BOSS, Mathf.Max(DecodeData.Get(GAMESTATE.LEVEL_BOSS, 0), PlayerPrefs.GetInt("LevelBossSee", 0)));
+    }
+
+    public static int combatPower;
     public static PvPMode pvpMode;
 
     public static DateTime ConvertTimestampToUTCtime(long timestampMs)
     {
         return DateTimeOffset.FromUnixTimeMilliseconds(timestampMs).UtcDateTime;
-    }
-
-    public void UpdateNumPower()
-    {
-        PlayerPrefs.SetInt("NumPower", numPower);
-    }
-
-    public void UpdateNumSuper()
-    {
-        PlayerPrefs.SetInt("NumSuper", numSuper);
-    }
-
-    public void UpdateNumShield()
-    {
-        PlayerPrefs.SetInt("NumShield", numShield);
-    }
-
-    public void UpdateNumBoom()
-    {
-        PlayerPrefs.SetInt("NumBoom", numBoom);
-    }
-
-    public void UpdateNumLife()
-    {
-        PlayerPrefs.SetInt("NumLife", numLife);
     }
 
     public void AddNormalChest(int number, CollectChest from)
@@ -128,5 +243,23 @@ public class ItemManager : MonoBehaviour
     public void SetSuperWingUsing(int index)
     {
         PlayerPrefs.SetInt("SuperWingUsing", index);
+    }
+
+    public static bool checkDrop;
+    public static int droneSpecialMode, countAvaiableMini, enemyDeathCount, spawBonusIndex;
+    public static float rate_Slow_Motion = 0.3f, dropRateQuest, totalDameInTurn;
+    public static CPRange activeTourCP = CPRange.Range_1;
+
+    /// <summary>
+    /// The lucky items collected so far, kept in the saved values.
+    /// </summary>
+    public int GetCollectLucky()
+    {
+        return PlayerPrefs.GetInt("CollectLucky", 0);
+    }
+
+    public void SetCollectLucky(int count)
+    {
+        PlayerPrefs.SetInt("CollectLucky", GetCollectLucky() + count);
     }
 }

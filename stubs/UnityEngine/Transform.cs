@@ -48,6 +48,11 @@ namespace UnityEngine
             get { return children.Count; }
         }
 
+        public int GetChildCount()
+        {
+            return children.Count;
+        }
+
         public Transform GetChild(int index)
         {
             return children[index];
@@ -265,15 +270,7 @@ namespace UnityEngine
             get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
         }
 
-        internal override void CopyStateTo(Component other)
-        {
-            var rt = (RectTransform)other;
-            rt.sizeDelta = sizeDelta;
-            rt.anchorMin = anchorMin;
-            rt.anchorMax = anchorMax;
-            rt.pivot = pivot;
-        }
-
+        /// The lower left corner relative to the lower left anchor; setting it moves that corner only.
         public Vector2 offsetMin
         {
             get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); }
@@ -283,6 +280,15 @@ namespace UnityEngine
                 sizeDelta -= offset;
                 anchoredPosition += Vector2.Scale(offset, Vector2.one - pivot);
             }
+        }
+
+        internal override void CopyStateTo(Component other)
+        {
+            var rt = (RectTransform)other;
+            rt.sizeDelta = sizeDelta;
+            rt.anchorMin = anchorMin;
+            rt.anchorMax = anchorMax;
+            rt.pivot = pivot;
         }
     }
 }

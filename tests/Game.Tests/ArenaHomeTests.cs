@@ -1,5 +1,6 @@
 using System.Linq;
 using Firebase.Analytics;
+using Localization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -40,13 +41,13 @@ namespace Game.Tests
 
             lobby.enabled = true;
             intro.joinButton.onClick.Invoke();
-            Assert.Equal("Pass level 8 of the campaign first.", dialog.txtMessage.text);
+            Assert.Equal(LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_pass_x_lv_campaign_first, 8), dialog.txtMessage.text);
             DecodeData.Set(GAMESTATE.LEVEL, 9);
             intro.joinButton.onClick.Invoke();
-            Assert.Equal("Play a 1vs1 PvP battle first.", dialog.txtMessage.text);
+            Assert.Equal(LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.text_noti_play_pvp1_first), dialog.txtMessage.text);
             PlayerPrefs.SetInt("PvP1Played", 1);
             intro.joinButton.onClick.Invoke();
-            Assert.Equal("Not enough crystals.", dialog.txtMessage.text);
+            Assert.Equal(LocalizationManager.Instance.GetLocalizedValue("msg_not_enough_crystal"), dialog.txtMessage.text);
             Assert.Equal(ArenaState.NoSign, new PVPArenaControler().GetCurrentState());
 
             DecodeData.Set(GAMESTATE.CRYSTAl, 12);

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using BraroTo.Data;
+using Localization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -15,7 +16,7 @@ namespace Game.Tests
             server.pvpScores["p1"] = new PvPUserScore { userId = "p1", pvpPoint = points };
             GAMESTATE.user_id = "p1";
             Host.Wire(Make<DialogConfirm>()).gameObject.SetActive(false);
-            Host.Wire(Make<UIRewardAll>());
+            Host.Wire(Make<UIRewardAll>(), 57);
             var popup = Host.Wire(Make<UIPVPReward>(), 15);
             popup.combatList = new float[] { 1000, 2000, 3000, 4000 };
             foreach (GameObject[] group in new[] { popup.btnClaimStage, popup.claimed, popup.btnClaimSeason, popup.claimedSeason, popup.currentLeague })
@@ -57,7 +58,7 @@ namespace Game.Tests
             server.pvpScores.Clear();
             popup.ClickClaimSeason();
             Wait(() => dialog.gameObject.activeSelf);
-            Assert.Equal("The reward could not be claimed.", dialog.txtMessage.text);
+            Assert.Equal(LocalizationManager.Instance.GetLocalizedValue("res_stt02"), dialog.txtMessage.text);
             Assert.True(popup.btnClaimSeason[0].activeSelf && popup.gameObject.activeSelf);
 
             dialog.gameObject.SetActive(false);

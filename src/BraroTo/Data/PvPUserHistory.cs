@@ -1,13 +1,12 @@
 using System.Collections.Generic;
-
 namespace BraroTo.Data
 {
     /// <summary>
-    /// One PvP match of a player as the server keeps it: the player, the opponents (same order in each
-    /// op list), the ids of the match's winners, the bet and when it was played (ms since 1970, UTC).
+    /// One PvP match of a user as the server keeps it; no caller here reads its content.
     /// </summary>
     public class PvPUserHistory
     {
+
         public PVPType pvpType { set; get; }
         public bool win { set; get; }
         public string id { set; get; }
