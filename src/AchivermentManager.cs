@@ -24,4 +24,15 @@ public class AchivermentManager : MonoBehaviour
     {
         PlayerPrefs.SetInt("coutBoosterUse", coutBoosterUse);
     }
+
+    /// <summary>
+    /// The count of owned drones, which the drone achievement tracks.
+    /// </summary>
+    public void UpdateOwnDrone()
+    {
+        int own = 0;
+        for (int i = 1; i <= SyncDataUtil.MAX_DRONE; i++)
+            own += Singleton<ItemManager>.Instance.GetMiniShip(i);
+        PlayerPrefs.SetInt("OwnDrone", own);
+    }
 }

@@ -25,4 +25,89 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.SetUserProperty("predict_user", isSpendUser ? "spend" : "not_spend");
     }
+
+    public void CustomItem(string item, string place = "")
+    {
+        FirebaseAnalytics.LogEvent("custom_item", new Parameter("item", item), new Parameter("place", place));
+    }
+
+    public void PlayCampaignType(int level, int difficult)
+    {
+        FirebaseAnalytics.LogEvent("play_campaign", new Parameter("level", level.ToString()), new Parameter("difficult", difficult.ToString()));
+    }
+
+    public void DoneQuest(int quest)
+    {
+        FirebaseAnalytics.LogEvent("done_weeky_quest", new Parameter("quest", quest.ToString()));
+    }
+
+    public void CollectTicket(int value, string source)
+    {
+        FirebaseAnalytics.LogEvent("collect_ticket", new Parameter("value", value.ToString()), new Parameter("source", source));
+    }
+
+    public void VideoPopupShow(string place)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_show", new Parameter("place", place));
+    }
+
+    public void VideoPopupClick(string place)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_click", new Parameter("place", place));
+    }
+
+    public void VideoWatched(string place)
+    {
+        FirebaseAnalytics.LogEvent("video_watched", new Parameter("place", place));
+    }
+
+    public void ShowDoubleGold()
+    {
+        FirebaseAnalytics.LogEvent("show_double_gold");
+    }
+
+    public void ClickDoubleGold()
+    {
+        FirebaseAnalytics.LogEvent("click_double_gold");
+    }
+
+    public void ShowBonus(string type)
+    {
+        FirebaseAnalytics.LogEvent("show_bonus", new Parameter("type", type));
+    }
+
+    public void ClickBonus()
+    {
+        FirebaseAnalytics.LogEvent("click_bonus");
+    }
+
+    public void ClickBonusCrystal()
+    {
+        FirebaseAnalytics.LogEvent("click_bonus_crystal");
+    }
+
+    public void ShowSaveMe()
+    {
+        FirebaseAnalytics.LogEvent("show_save_me");
+    }
+
+    public void BuyMiniShip(int drone, int payWith, int userLevel)
+    {
+        FirebaseAnalytics.LogEvent("buy_drone", new Parameter("drone", drone.ToString()), new Parameter("pay_with", payWith.ToString()), new Parameter("user_level", userLevel.ToString()));
+    }
+
+    public void UpdateMiniShip(int drone, int levelUp, int payWith, int userLevel)
+    {
+        FirebaseAnalytics.LogEvent("upgrade_drone", new Parameter("drone", drone.ToString()), new Parameter("level_up", levelUp.ToString()), new Parameter("pay_with", payWith.ToString()), new Parameter("user_level", userLevel.ToString()));
+    }
+
+    public void WinDroneMission(int level, int mode)
+    {
+        FirebaseAnalytics.LogEvent("win_drone_mission", new Parameter("level", level.ToString()), new Parameter("mode", mode.ToString()));
+    }
+
+    public void LoseDroneMission(int level, int mode)
+    {
+        FirebaseAnalytics.LogEvent("lose_drone_mission", new Parameter("level", level.ToString()), new Parameter("mode", mode.ToString()));
+    }
 }

@@ -32,4 +32,16 @@ public class GAMESTATE
     public const string LEVEL = "LevelDD";
     public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
     public const string SOUND_EXPLOSE1 = "Explose1";
+    public static bool scrollLevelFirstTime;
+    public static int lastLoseLevel, recordlevelPlay;
+    public static string user_id, name;
+
+    public const string ITEM_BOMB_THUNDER = "ItemBombThunderDD";
+    public const string ITEM_SHIELD_ICE = "ItemShieldIceDD";
+    public const string ITEM_SHIELD_FIRE = "ItemShieldFireDD";
+    public const string SOUND_CLICK = "Click";
+    public const string SOUND_CLICK_GETCOINDAILY = "ClickGetCoinDaily";
+    public const string SOUND_DAILYTASK_START = "DailyTaskStart";
+    public const string MUSIC_VICTORY2 = "Victory2";
+    public const string MUSIC_DEFEAT = "Defeat";
 }

@@ -53,4 +53,19 @@ public class GameManager : SingletonGame<GameManager>
     {
         superSlowEnd = Time.time + time;
     }
+
+    public static int goldMake, difficultLevelCampaign, difficultLevelBoss;
+    public static bool relifeInlevel;
+    public bool isWinSpecialMode;
+    public int dieByBossCampaign;
+
+    /// <summary>
+    /// Ends the endless run: the saved run is dropped and its result panel opens.
+    /// </summary>
+    public void ShowEndLess()
+    {
+        state = State.GameOver;
+        PlayerPrefs.SetInt("SaveGameNew", 0);
+        UIGameplay.instance.uiEndless.SetActive(true);
+    }
 }

@@ -7,5 +7,6 @@ public enum GamePlayMode
     Endless,
     BossCampaign,
     Event,
-    PVP
+    PVP,
+    Tournament
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using TordeFen;
+using ZalnoTra;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using TordeFen;
 using System;
 using System.Collections.Generic;
-using Global.Config;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -13,5 +13,6 @@ namespace TordeFen
         public int maxDelayCountToEnableShowAd = 3;
         public int syncSaveGameDurcation;
         public List<string> interAds = new List<string>();
+        public bool offCountSaveMe;
     }
 }

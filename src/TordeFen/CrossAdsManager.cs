@@ -89,5 +89,15 @@ namespace TordeFen
             PreloadNexInterAdItemList(false);
             if (onInterAdClosed != null) onInterAdClosed();
         }
+
+        public GameObject floatAdView;
+
+        /// <summary>
+        /// Takes the floating in-house ad off the screen, when one is there.
+        /// </summary>
+        public void HideFloatAds()
+        {
+            if (floatAdView != null) floatAdView.SetActive(false);
+        }
     }
 }

@@ -61,6 +61,7 @@ namespace GameServer
             AddPvP();
             AddSurvival();
             AddWorldBoss();
+            AddClanPoint();
         }
 
         public void Dispose()

@@ -150,7 +150,7 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
+        public int fontSize = 14, resizeTextMaxSize = 40;
         public Font font;
         public TextAnchor alignment;
     }

@@ -1,0 +1,11 @@
+/// <summary>
+/// Where crystals come from.
+/// </summary>
+public enum CollectCrystal
+{
+    Achievement,
+    WeekyQuest,
+    WeekyQuestX2,
+    DroneMission,
+    VideoReward
+}

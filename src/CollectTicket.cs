@@ -1,0 +1,7 @@
+/// <summary>
+/// Where drone tickets come from.
+/// </summary>
+public enum CollectTicket
+{
+    Quest
+}
