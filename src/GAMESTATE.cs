@@ -95,4 +95,11 @@ public class GAMESTATE : MonoBehaviour
     /// Daily milestone reward claimed (1) per step 1, 3 and 5.
     /// </summary>
     public const string PREF_CLAIM_DAILY_QUEST = "ClaimDailyQuest";
+
+    public static bool scrollLevelFirstTime;
+    public static int lastLoseLevel, recordlevelPlay;
+
+    public const string ITEM_BOMB_THUNDER = "ItemBombThunderDD";
+    public const string MUSIC_VICTORY2 = "Victory2";
+    public const string MUSIC_DEFEAT = "Defeat";
 }
