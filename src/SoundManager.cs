@@ -56,7 +56,7 @@ public class SoundManager : Singleton<SoundManager>
 
     AudioSource music;
 
-    public void PlayMusic(string clipName, bool loop)
+    public void PlayMusic(string clipName, bool loop = false)
     {
         if (music == null)
             music = gameObject.AddComponent<AudioSource>();
