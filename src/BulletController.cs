@@ -55,4 +55,16 @@ public class BulletController : MonoBehaviour
     {
         PoolUtils.Spawn(effectName, position, rotation);
     }
+
+    public float speed;
+
+    void Update()
+    {
+        transform.position += transform.up * speed * Time.deltaTime;
+    }
+
+    public void Destroy2(bool detach)
+    {
+        PoolUtils.Despawn(transform, detach);
+    }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LitJson;
 using UnityEngine;
 
 /// <summary>
@@ -115,5 +116,44 @@ public class GameManager : SingletonGame<GameManager>
         state = State.GameOver;
         PlayerPrefs.SetInt("SaveGameNew", 0);
         UIGameplay.instance.uiEndless.SetActive(true);
+    }
+
+    static JsonData _configGame;
+
+    /// <summary>
+    /// The game's settings (Resources/ConfigGame), read on first use.
+    /// </summary>
+    public static JsonData configGame
+    {
+        get
+        {
+            if (_configGame == null)
+                _configGame = JsonMapper.ToObject(Resources.Load<TextAsset>("ConfigGame").text);
+            return _configGame;
+        }
+    }
+
+    /// <summary>
+    /// The nearest alive enemy within range of the position (any distance when range is negative),
+    /// leaving out those in exclude; null when there is none.
+    /// </summary>
+    public Enemy GetClosestEnemyInRange(Vector3 position, float range, List<Enemy> exclude)
+    {
+        Enemy closest = null;
+        foreach (Enemy e in GetEnemiesInRange(position, range, exclude))
+            if (closest == null || (e.transform.position - position).sqrMagnitude < (closest.transform.position - position).sqrMagnitude)
+                closest = e;
+        return closest;
+    }
+
+    public Enemy GetRandomEnemyInRange(Vector3 position, float range, List<Enemy> exclude)
+    {
+        List<Enemy> found = GetEnemiesInRange(position, range, exclude);
+        return found.Count > 0 ? found[Random.Range(0, found.Count)] : null;
+    }
+
+    List<Enemy> GetEnemiesInRange(Vector3 position, float range, List<Enemy> exclude)
+    {
+        return aliveEnemies.FindAll(e => e != null && e.gameObject.activeInHierarchy && !exclude.Contains(e) && (range < 0 || (e.transform.position - position).magnitude <= range));
     }
 }

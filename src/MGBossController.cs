@@ -56,4 +56,14 @@ public class MGBossController : MonoBehaviour
             part.maxHp = (maxHp > 0 ? maxHp : hp) / parts.Length;
         }
     }
+
+    public int minMainShotCount;
+
+    /// <summary>
+    /// True while a jump clip (the pre-jump crouch or the jump itself) plays.
+    /// </summary>
+    public bool isJumping
+    {
+        get { return currentClipName.Contains("_Jump"); }
+    }
 }

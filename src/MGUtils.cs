@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using DG.Tweening;
+using LitJson;
 using UnityEngine;
 
 public static class MGUtils
@@ -48,5 +51,44 @@ public static class MGUtils
     {
         foreach (GameObject go in all)
             go.SetActive(go == active);
+    }
+    /// <summary>
+    /// The point at angle degrees (counter-clockwise from +x) on a circle of that radius.
+    /// </summary>
+    public static Vector2 PointOnArc(float radius, float angle)
+    {
+        return new Vector2(Mathf.Cos(angle * Mathf.Deg2Rad), Mathf.Sin(angle * Mathf.Deg2Rad)) * radius;
+    }
+
+    public static List<Transform> GetChildren(this Transform t)
+    {
+        var children = new List<Transform>();
+        for (int i = 0; i < t.childCount; i++)
+            children.Add(t.GetChild(i));
+        return children;
+    }
+
+    public static T GetRandomElement<T>(this List<T> list)
+    {
+        return list[Random.Range(0, list.Count)];
+    }
+
+    /// <summary>
+    /// Turns the transform about z so that its right axis points at the target.
+    /// </summary>
+    public static void LookAt2D(this Transform t, Transform target)
+    {
+        Vector3 d = target.position - t.position;
+        t.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(d.y, d.x) * Mathf.Rad2Deg);
+    }
+
+    public static string GetKeyByIndex(this JsonData data, int index)
+    {
+        return data.Keys.ElementAt(index);
+    }
+
+    public static int ToInt(this JsonData data)
+    {
+        return int.Parse(data.ToString());
     }
 }

@@ -73,4 +73,6 @@ public class PlayerController : SingletonGame<PlayerController>
         canMove = true;
         BreakFrozen();
     }
+
+    public ParticleSystem psEBomb_Fire;
 }

@@ -92,4 +92,11 @@ public static class PoolUtils
         if (owners.TryGetValue(instance.gameObject, out pool) && !pool.despawned.Contains(instance.gameObject))
             pool.despawned.Add(instance.gameObject);
     }
+    public static T Spawn<T>(string prefabName, Vector3 position, Quaternion rotation, Transform parent) where T : Component
+    {
+        T c = Spawn<T>(prefabName, position, rotation);
+        if (c != null && parent != null)
+            c.transform.SetParent(parent);
+        return c;
+    }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UniBulletHell (Ubh): the base of the shot patterns; a shot fires copies of its bullet prefab,
-// _BulletNum of them at _BulletSpeed, each flying at its angle (0 is up, 180 down, counter-clockwise).
+// _BulletNum of them at _BulletSpeed (gaining _AccelerationSpeed a second), each flying at its angle (0 is up, 180 down, counter-clockwise).
 using UnityEngine;
 
 public abstract class UbhBaseShot : MonoBehaviour
@@ -7,6 +7,7 @@ public abstract class UbhBaseShot : MonoBehaviour
     public GameObject _BulletPrefab;
     public int _BulletNum = 1;
     public float _BulletSpeed = 2f;
+    public float _AccelerationSpeed;
     public float betweenDelayMult = 1f;
 
     public abstract void Shot();
@@ -17,6 +18,7 @@ public abstract class UbhBaseShot : MonoBehaviour
         UbhBullet bullet = go.GetComponent<UbhBullet>();
         if (bullet == null) bullet = go.AddComponent<UbhBullet>();
         bullet.speed = _BulletSpeed;
+        bullet.accel = _AccelerationSpeed;
         bullet.angle = angle;
         return bullet;
     }

@@ -62,6 +62,11 @@ namespace DG.Tweening
             return TweenDriver.Add(new Tweener { duration = duration, begin = () => from = getter(), update = p => setter(from + (endValue - from) * p) });
         }
 
+        public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
+        {
+            return To(new Tweener(), () => getter(), v => setter(v), endValue, duration);
+        }
+
         internal static T To<T>(T tween, Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration) where T : Tween
         {
             Vector3 from = Vector3.zero;
@@ -128,7 +133,7 @@ namespace DG.Tweening
             return MoreTweens.On(DOTween.To(() => target.position.y, y => target.position = new Vector3(target.position.x, y, target.position.z), endValue, duration), target);
         }
 
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             return DOTween.To(new Tweener { target = target }, () => target.localPosition, v => target.localPosition = v, endValue, duration);
         }

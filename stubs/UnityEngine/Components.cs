@@ -56,7 +56,7 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial;
+        public Material sharedMaterial = new Material();
         public int sortingOrder;
         public string sortingLayerName = "Default";
 

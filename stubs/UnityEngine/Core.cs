@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): PlayerPrefs in memory, Debug to the console,
-// Application, Screen, Input, Resources (reading src/Resources), assets and the inspector attributes.
+// Application, Screen, Input, Resources (reading src/Resources; prefabs from PrefabData), assets and
+// the inspector attributes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -291,6 +292,7 @@ namespace UnityEngine
             string file = Directory.Exists(dir) ? Array.Find(Directory.GetFiles(dir), f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path)) : null;
             if (file == null) return null;
             if (type == typeof(TextAsset) || type == typeof(Object)) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+            if (type == typeof(GameObject) && file.EndsWith(".json")) return PrefabData.Load(file, Path.GetFileName(path));
             var asset = (Object)Activator.CreateInstance(type);
             asset.name = Path.GetFileName(path);
             return asset;
@@ -352,11 +354,21 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public Texture mainTexture;
+        public Vector2 mainTextureScale = Vector2.one, mainTextureOffset;
+        public readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
         public Material(Material source)
         {
             color = source.color;
             mainTexture = source.mainTexture;
+            mainTextureScale = source.mainTextureScale;
+            mainTextureOffset = source.mainTextureOffset;
+            foreach (var c in source.colors) colors[c.Key] = c.Value;
+        }
+
+        public void SetColor(string name, Color value)
+        {
+            colors[name] = value;
         }
 
         public Material()

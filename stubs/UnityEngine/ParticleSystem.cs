@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): ParticleSystem keeps whether it plays and draws nothing.
 namespace UnityEngine
 {
-    public class ParticleSystem : Component
+    public partial class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
 

@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float angularVelocity, mass = 1;
+        public float angularVelocity, mass = 1, gravityScale = 1;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
@@ -28,6 +28,8 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject;
+        public Collider2D collider;
+        public Rigidbody2D rigidbody;
         public ContactPoint2D[] contacts = new ContactPoint2D[0];
     }
 }
