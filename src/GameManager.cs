@@ -65,6 +65,7 @@ public class GameManager : SingletonGame<GameManager>
     /// A dropped drone blocks the next drone drop until ReCheckDropMini's time has passed.
     /// </summary>
     public bool isDropMini;
+    public TrapManager trapManager;
 
     public void ReCheckDropMini()
     {

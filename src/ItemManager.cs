@@ -227,7 +227,7 @@ public class ItemManager : MonoBehaviour
 
     public void AddPiece(int number)
     {
-        PlayerPrefs.SetInt("Piece", PlayerPrefs.GetInt("Piece", 0) + number);
+        PlayerPrefs.SetInt("PieceMiniship", GetPiece() + number);
     }
 
     public void SetTicketMiniship(int number)

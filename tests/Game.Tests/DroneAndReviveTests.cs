@@ -5,8 +5,6 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Held out of the build (tests csproj) with UIMiniShip, UIEndDroneSpecial and UISaveMe until
-    // DialogInapp, TrapManager and SpawnEnemyBomb are in it.
     public class DroneAndReviveTests : EngineTest
     {
         static void Click(Button button)
@@ -75,7 +73,7 @@ namespace Game.Tests
             Assert.Equal(0, Singleton<ItemManager>.Instance.GetTicketMiniship());
             Assert.Equal(0, DecodeData.Get(GAMESTATE.GOLD));
             Assert.False(screen.btnUnlockTicket.gameObject.activeSelf);
-            Assert.Equal(1, PlayerPrefs.GetInt("OwnDrone"));
+            Assert.Equal(1, Singleton<AchivermentManager>.Instance.DataPerform()[8]);
         }
 
         static UIEndDroneSpecial DroneResult(bool win)
@@ -84,7 +82,7 @@ namespace Game.Tests
             game.trapManager = Make<TrapManager>();
             game.isWinSpecialMode = win;
             Host.Wire(Make<UIGameplay>());
-            Host.Wire(Make<UIRewardAll>());
+            Host.Wire(Make<UIRewardAll>()).sprItems = new Sprite[57];
             return Host.Wire(Make<UIEndDroneSpecial>(), 8);
         }
 
@@ -203,6 +201,8 @@ namespace Game.Tests
             GameManager.levelScene = 7;
             panel.gameObject.SetActive(true);
             Assert.Equal("2,000", panel.txtGold.text);
+            // A static that enemy hp reads in other tests.
+            GameManager.difficultLevelCampaign = 0;
         }
     }
 }
