@@ -15,6 +15,7 @@ public class AchivermentManager : MonoBehaviour
     void Start()
     {
         coutBoosterUse = PlayerPrefs.GetInt("coutBoosterUse", 0);
+        playWorldBoss = PlayerPrefs.GetInt("playWorldBoss", 0);
         achievements = WeekyQuestManager.loadData("01 QuarelixJson/Achievement");
         if (LoadDoneEvent != null)
             LoadDoneEvent();
@@ -23,5 +24,8 @@ public class AchivermentManager : MonoBehaviour
     public void UpdateData()
     {
         PlayerPrefs.SetInt("coutBoosterUse", coutBoosterUse);
+        PlayerPrefs.SetInt("playWorldBoss", playWorldBoss);
     }
+
+    public static int playWorldBoss;
 }

@@ -25,4 +25,12 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.SetUserProperty("predict_user", isSpendUser ? "spend" : "not_spend");
     }
+
+    /// <summary>
+    /// Whether an interstitial was there (1) or not (0) when one was wanted.
+    /// </summary>
+    public void LoadInter(int loaded)
+    {
+        FirebaseAnalytics.LogEvent("load_inter", new Parameter("loaded", loaded.ToString()));
+    }
 }

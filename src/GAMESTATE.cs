@@ -32,4 +32,27 @@ public class GAMESTATE
     public const string LEVEL = "LevelDD";
     public const string STATE_GUN10_ENDLESS = "StateGun10Endless";
     public const string SOUND_EXPLOSE1 = "Explose1";
+
+    public const string SOUND_CLICK = "Click";
+
+    public static string user_id, name;
+
+    public static int clanId;
+
+    public static Clan.MemberType memberType = Clan.MemberType.NOT_JOIN;
+
+    public static ClanBossInfo clanBoss = new ClanBossInfo();
+
+    public static int freeTurn;
+
+    public static long mScore;
+
+    public static BraroTo.Message.Impl.WorldBoss.ReadWorldBossConfigResponse bossWorld = new BraroTo.Message.Impl.WorldBoss.ReadWorldBossConfigResponse();
+
+    public static bool isBossWorld, isMaxTurnInBossWorld;
+
+    /// <summary>
+    /// Minutes to wait before the next world boss turn.
+    /// </summary>
+    public static int timeWaitForOneTurn = 30;
 }

@@ -53,4 +53,6 @@ public class GameManager : SingletonGame<GameManager>
     {
         superSlowEnd = Time.time + time;
     }
+
+    public MGBossController clanBossController;
 }

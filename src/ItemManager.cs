@@ -57,4 +57,29 @@ public class ItemManager : MonoBehaviour
     {
         return PlayerPrefs.GetInt("SuperWingUsing", 1);
     }
+
+    /// <summary>
+    /// World boss damage: in the turn being played, and the running total.
+    /// </summary>
+    public static float totalDameInTurn, totalDameBossWorld;
+
+    public static int vip;
+
+    public static System.DateTime ConvertTimestampToUTCtime(long milliseconds)
+    {
+        return System.DateTimeOffset.FromUnixTimeMilliseconds(milliseconds).UtcDateTime;
+    }
+
+    /// <summary>
+    /// True once offset_time_spam_inter seconds have passed since the last interstitial.
+    /// </summary>
+    public bool CheckSpamInter()
+    {
+        return Time.realtimeSinceStartup - timeSpamInter >= TSingleton<FBRemoteConfigManager>.Instance.GetIntValue(FB_Prirobex.RemoteConfigKey.offset_time_spam_inter);
+    }
+
+    public void SetDailyVideoWatched(int count)
+    {
+        PlayerPrefs.SetInt("DailyVideoWatched", PlayerPrefs.GetInt("DailyVideoWatched", 0) + count);
+    }
 }

@@ -32,4 +32,14 @@ public class MGBossController : MonoBehaviour
     {
         shield.SetActive(isOn);
     }
+
+    /// <summary>
+    /// Damage the boss has taken in this fight, one entry per part of its hp.
+    /// </summary>
+    public long[] damageTaken = new long[1];
+
+    public long[] Multi_GetDamageTaken()
+    {
+        return damageTaken;
+    }
 }

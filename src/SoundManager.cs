@@ -23,4 +23,9 @@ public class SoundManager : Singleton<SoundManager>
         if (Context.soundSetting == 0 && clip != null)
             GetComponent<AudioSource>().PlayOneShot(clip);
     }
+
+    public void PlaySoundUI(string clipName)
+    {
+        PlaySoundFx(clipName);
+    }
 }

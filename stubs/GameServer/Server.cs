@@ -61,6 +61,7 @@ namespace GameServer
             AddPvP();
             AddSurvival();
             AddWorldBoss();
+            AddClanBoss();
         }
 
         public void Dispose()
