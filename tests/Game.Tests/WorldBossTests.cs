@@ -90,7 +90,7 @@ namespace Game.Tests
 
             // Home reads the boss again and, while it lives, goes back to the world boss screen.
             lose.Home.onClick.Invoke();
-            Assert.True(Wait(() => SceneManager.GetActiveScene().name == "BossWorldLoopy"));
+            Assert.True(Wait(() => lose == null));
             Host.Run(2);
             Assert.Equal("BossWorldLoopy", SceneManager.GetActiveScene().name);
             Assert.Single(server.received.OfType<DamageWorldBossRequest>());

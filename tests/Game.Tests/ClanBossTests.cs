@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Clan;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ClanBossTests : ServerTest
+    {
+        public ClanBossTests()
+        {
+            Singleton<DungRequestBehaviour>.Instance.ToString();
+            GAMESTATE.user_id = "u1";
+            GAMESTATE.name = "Ann";
+            GAMESTATE.clanId = 7;
+            GAMESTATE.memberType = MemberType.LEADER;
+        }
+
+        [Fact]
+        public void TheLeadersStartHourReachesTheServerAndTheBossIsReadAgain()
+        {
+            var popup = WorldBossTests.Open<PopupModifyClanBoss>();
+            popup.Show();
+            int hour = DateTime.UtcNow.Hour;
+            for (int i = 0; i < 24 + hour; i++)
+                popup.btnRight.onClick.Invoke();
+            Assert.Equal(string.Format("{0:D2}:00:00 UTC", hour), popup.timeSelect.text);
+
+            popup.btnApply.onClick.Invoke();
+            Assert.True(Wait(() => popup == null));
+            Assert.Equal("ClanBoss", SceneManager.GetActiveScene().name);
+            Assert.Equal((hour + 7) % 24, server.clanBosses[7].startHour);
+            DateTime now = DateTime.UtcNow;
+            Assert.InRange(now, ItemManager.ConvertTimestampToUTCtime(GAMESTATE.clanBoss.beginTime), ItemManager.ConvertTimestampToUTCtime(GAMESTATE.clanBoss.endTime));
+            Assert.Equal(3, GAMESTATE.freeTurn);
+        }
+
+        [Fact]
+        public void TheLoseScreenSendsItsDamageOnceAndTheTopListHasIt()
+        {
+            DungRequestBehaviour.mJoinClanBoss.Request();
+            Assert.True(Wait(() => GAMESTATE.freeTurn == 2));
+            GameManager.Instance.clanBossController = new GameObject("Boss").AddComponent<MGBossController>();
+            GameManager.Instance.clanBossController.damageTaken = new long[] { 1000, 500 };
+
+            var lose = WorldBossTests.Open<UiLoseClanBoss>();
+            Assert.Equal("1,500", lose.txtTotalDame.text);
+            Host.Run(1);
+            Assert.True(lose.Ui.activeSelf);
+            Assert.Single(server.received.OfType<ClanBossRequest>(), r => r.type == ClanRequestType.DAMAGE_CLAN_BOSS);
+            Assert.Equal(new long[] { 599000, 399500 }, server.clanBosses[7].currHp);
+
+            List<TopClanBossRecord> top = Call<List<TopClanBossRecord>>((ok, err) => DungRequestBehaviour.mReadTopClanBoss.Request(ok, err)).reply;
+            Assert.Equal(("Ann", 1500L), (top.Single().name, top.Single().score));
+
+            // Home reads the boss again, with this member's damage, and opens the clan boss home.
+            lose.Home.onClick.Invoke();
+            Assert.True(Wait(() => lose == null));
+            Assert.Equal("ClanBoss", SceneManager.GetActiveScene().name);
+            Assert.Equal((1500L, 599000L), (GAMESTATE.mScore, GAMESTATE.clanBoss.currHp[0]));
+        }
+    }
+}
