@@ -33,4 +33,34 @@ public class AnalysticManager : MonoBehaviour
     {
         FirebaseAnalytics.LogEvent("load_inter", new Parameter("loaded", loaded.ToString()));
     }
+
+    public void VideoPopupShow(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_show", new Parameter("placement", placement));
+    }
+
+    public void VideoPopupClick(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_popup_click", new Parameter("placement", placement));
+    }
+
+    public void VideoWatched(string placement)
+    {
+        FirebaseAnalytics.LogEvent("video_watched", new Parameter("placement", placement));
+    }
+
+    public void UnlockCard(int typeCard, string idCard)
+    {
+        FirebaseAnalytics.LogEvent("unlock_card", new Parameter("card", idCard), new Parameter("type", typeCard.ToString()));
+    }
+
+    public void PlayEvent(int level)
+    {
+        FirebaseAnalytics.LogEvent("play_event", new Parameter("level", level.ToString()));
+    }
+
+    public void CollectAwardEvent(int task)
+    {
+        FirebaseAnalytics.LogEvent("collect_award_event", new Parameter("task", task.ToString()));
+    }
 }

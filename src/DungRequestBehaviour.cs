@@ -1,11 +1,19 @@
+using BraroTo.Data;
 using Clan;
+using UnityEngine;
 
 /// <summary>
-/// The hub of the game's server calls: each static field holds one request component, added to this
-/// object in Awake, so Instance must exist before a caller uses them.
+/// The request hub: one component per game-server call, added to this object when it wakes and
+/// held in static fields; it stays across scene loads.
 /// </summary>
 public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
 {
+    public static PushEventBehaviour mPushEvent;
+    public static GetAwardEventBehaviour mGetAwardEvent;
+    public static ClaimAwardEventBehaviour clamAwardEvent;
+    public static ProfileBehaviour mProfileBehaviour;
+    public static ReadUserPvPHistoryBehaviour mReadUserPvPHistory;
+    public static Clan.ReadFullClanInfoBehaviour mReadFullClanInfor;
     public static JoinClanBossBehaviour mJoinClanBoss;
     public static DameClanBossBehaviour mDameClanBosss;
     public static ModifyClanBossBehaviour mModifyClanBoss;
@@ -19,6 +27,12 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     {
         base.Awake();
         DontDestroyOnLoad(gameObject);
+        mPushEvent = gameObject.AddComponent<PushEventBehaviour>();
+        mGetAwardEvent = gameObject.AddComponent<GetAwardEventBehaviour>();
+        clamAwardEvent = gameObject.AddComponent<ClaimAwardEventBehaviour>();
+        mProfileBehaviour = gameObject.AddComponent<ProfileBehaviour>();
+        mReadUserPvPHistory = gameObject.AddComponent<ReadUserPvPHistoryBehaviour>();
+        mReadFullClanInfor = gameObject.AddComponent<Clan.ReadFullClanInfoBehaviour>();
         mJoinClanBoss = gameObject.AddComponent<JoinClanBossBehaviour>();
         mDameClanBosss = gameObject.AddComponent<DameClanBossBehaviour>();
         mModifyClanBoss = gameObject.AddComponent<ModifyClanBossBehaviour>();
@@ -27,6 +41,30 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mContributeClanPoint = gameObject.AddComponent<ContributeClanPointBehaviour>();
         mPushDameUser = gameObject.AddComponent<PushDameUserBehaviour>();
         mReadDataBossWorld = gameObject.AddComponent<ReadDataBossWorldBehaviour>();
+    }
+
+    public User ConvertToUser(UserScore score)
+    {
+        User user = new User();
+        user.n = score.nickname;
+        user.k = score.id;
+        user.b = score.endless;
+        user.c = score.level;
+        user.d = score.stars;
+        user.e = score.combat;
+        user.f = score.limit;
+        user.g = score.power;
+        user.h = score.mainShip;
+        user.pvpPoint = score.pvpPoint;
+        user.listSpaceShip = score.spaceShips;
+        user.listMiniShip = score.miniShips;
+        user.listCard = score.cards;
+        user.vip = score.vip;
+        user.clanName = score.clanName;
+        user.clanAvatar = score.clanAvatar;
+        user.clanAvatarVip = score.clanAvatarVip;
+        user.winRate = score.winRate;
+        return user;
     }
 
     public static bool CheckLeaderClan()

@@ -2,15 +2,19 @@ using System;
 using TordeFen;
 
 /// <summary>
-/// Waiting popup shown while a server call is on its way.
+/// The waiting popup shown while a server call is on its way.
 /// </summary>
 public class UIWating : SingletonPopup<UIWating>
 {
     /// <summary>
-    /// Hides the popup and tells the call's failure in a notice.
+    /// Hides, then tells the player the message, if there is one, in a notice under the title.
     /// </summary>
-    public void Hide(string message, Action onClose, string title)
+    public void Hide(string message, Action onClose = null, string title = "")
     {
-        Hide(() => SingletonPopup<DialogConfirm>.Instance.Show(message, null, onClose, title));
+        Hide(() =>
+        {
+            if (!string.IsNullOrEmpty(message))
+                SingletonPopup<DialogConfirm>.Instance.Show(message, null, onClose, title);
+        });
     }
 }
