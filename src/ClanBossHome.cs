@@ -2,7 +2,6 @@ using TordeFen;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Global.ConfigBeta;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -19,6 +19,13 @@ namespace Game.Tests
             GAMESTATE.memberType = MemberType.LEADER;
         }
 
+        static TopClanBoss Row()
+        {
+            TopClanBoss row = Host.Wire(Make<TopClanBoss>());
+            row.gameObject.SetActive(false);
+            return row;
+        }
+
         [Fact]
         public void TheLeadersStartHourReachesTheServerAndTheBossIsReadAgain()
         {
@@ -54,7 +61,11 @@ namespace Game.Tests
             Assert.Equal(new long[] { 599000, 399500 }, server.clanBosses[7].currHp);
 
             List<TopClanBossRecord> top = Call<List<TopClanBossRecord>>((ok, err) => DungRequestBehaviour.mReadTopClanBoss.Request(ok, err)).reply;
-            Assert.Equal(("Ann", 1500L), (top.Single().name, top.Single().score));
+            var topList = WorldBossTests.Open<UiTopClanBoss>(t => t.listUser.AddRange(new[] { Row(), Row() }));
+            topList.Show(top);
+            Assert.True(topList.listUser[0].gameObject.activeSelf);
+            Assert.False(topList.listUser[1].gameObject.activeSelf);
+            Assert.Equal(("1", "Ann", "1,500"), (topList.listUser[0].txtTop.text, topList.listUser[0].txtName.text, topList.listUser[0].txtScore.text));
 
             // Home reads the boss again, with this member's damage, and opens the clan boss home.
             lose.Home.onClick.Invoke();
