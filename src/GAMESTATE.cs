@@ -79,7 +79,7 @@ public class GAMESTATE : MonoBehaviour
 
     public static long mScore;
 
-    public static BraroTo.Message.Impl.WorldBoss.ReadWorldBossConfigResponse bossWorld = new BraroTo.Message.Impl.WorldBoss.ReadWorldBossConfigResponse();
+    public static BossWorldInfo bossWorld = new BossWorldInfo();
 
     public static bool isBossWorld, isMaxTurnInBossWorld;
 

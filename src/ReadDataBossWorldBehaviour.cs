@@ -4,7 +4,7 @@ using BraroTo.Message.Impl.WorldBoss;
 /// <summary>
 /// Reads the world boss into GAMESTATE.bossWorld; the callback tells whether it is still alive.
 /// </summary>
-public class ReadDataBossWorldBehaviour : RequestBehaviour<ReadWorldBossConfigRequest, ReadWorldBossConfigResponse>
+public class ReadDataBossWorldBehaviour : RequestBehaviour<ReadWorldBossConfigRequest, BossWorldInfo>
 {
     Action<bool> callback;
     Action<string> callbackErr;
@@ -22,7 +22,7 @@ public class ReadDataBossWorldBehaviour : RequestBehaviour<ReadWorldBossConfigRe
         callbackErr(error);
     }
 
-    public override void Process(ReadWorldBossConfigResponse data)
+    public override void Process(BossWorldInfo data)
     {
         if (data == null || data.status != 0)
         {
