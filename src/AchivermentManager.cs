@@ -16,6 +16,8 @@ public class AchivermentManager : MonoBehaviour
     {
         coutBoosterUse = PlayerPrefs.GetInt("coutBoosterUse", 0);
         playWorldBoss = PlayerPrefs.GetInt("playWorldBoss", 0);
+        timesKillboss = PlayerPrefs.GetInt("timesKillboss", 0);
+        coutChickenKill = PlayerPrefs.GetInt("coutChickenKill", 0);
         achievements = WeekyQuestManager.loadData("01 QuarelixJson/Achievement");
         if (LoadDoneEvent != null)
             LoadDoneEvent();
@@ -25,7 +27,11 @@ public class AchivermentManager : MonoBehaviour
     {
         PlayerPrefs.SetInt("coutBoosterUse", coutBoosterUse);
         PlayerPrefs.SetInt("playWorldBoss", playWorldBoss);
+        PlayerPrefs.SetInt("timesKillboss", timesKillboss);
+        PlayerPrefs.SetInt("coutChickenKill", coutChickenKill);
     }
+
+    public static int timesKillboss, coutChickenKill;
 
     public static int playWorldBoss;
 }

@@ -14,6 +14,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static ProfileBehaviour mProfileBehaviour;
     public static ReadUserPvPHistoryBehaviour mReadUserPvPHistory;
     public static Clan.ReadFullClanInfoBehaviour mReadFullClanInfor;
+    public static ReadUserActiveBehaviour mReadUserActive;
     public static JoinClanBossBehaviour mJoinClanBoss;
     public static DameClanBossBehaviour mDameClanBosss;
     public static ModifyClanBossBehaviour mModifyClanBoss;
@@ -33,6 +34,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mProfileBehaviour = gameObject.AddComponent<ProfileBehaviour>();
         mReadUserPvPHistory = gameObject.AddComponent<ReadUserPvPHistoryBehaviour>();
         mReadFullClanInfor = gameObject.AddComponent<Clan.ReadFullClanInfoBehaviour>();
+        mReadUserActive = gameObject.AddComponent<ReadUserActiveBehaviour>();
         mJoinClanBoss = gameObject.AddComponent<JoinClanBossBehaviour>();
         mDameClanBosss = gameObject.AddComponent<DameClanBossBehaviour>();
         mModifyClanBoss = gameObject.AddComponent<ModifyClanBossBehaviour>();

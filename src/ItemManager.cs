@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Firebase.Analytics;
 
 /// <summary>
 /// Keeps the player's items and control settings.
@@ -69,27 +70,27 @@ public class ItemManager : MonoBehaviour
     public static bool isIphoneX, isIpad, isOneTimeOffer, isHome, isShowDailyQuest, isAnimGoldReceive;
     public static bool isClickTabBestSale, isDialogInappShow, isSubcriptionShow, isPVPInappShow;
 
-    public void UpdateNumPower(bool isSync)
+    public void UpdateNumPower(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumPower", numPower);
     }
 
-    public void UpdateNumSuper(bool isSync)
+    public void UpdateNumSuper(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumSuper", numSuper);
     }
 
-    public void UpdateNumLife(bool isSync)
+    public void UpdateNumLife(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumLife", numLife);
     }
 
-    public void UpdateNumBoom(bool isSync)
+    public void UpdateNumBoom(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumBoom", numBoom);
     }
 
-    public void UpdateNumShield(bool isSync)
+    public void UpdateNumShield(bool isSync = false)
     {
         PlayerPrefs.SetInt("NumShield", numShield);
     }
@@ -200,15 +201,72 @@ public class ItemManager : MonoBehaviour
         DecodeData.Set(GAMESTATE.LEVEL_BOSS, Mathf.Max(DecodeData.Get(GAMESTATE.LEVEL_BOSS, 0), PlayerPrefs.GetInt("LevelBossSee", 0)));
     }
 
-    /// <summary>
-    /// World boss damage: in the turn being played, and the running total.
-    /// </summary>
-    public static float totalDameInTurn, totalDameBossWorld;
+    public static int combatPower;
+    public static PvPMode pvpMode;
 
-    public static DateTime ConvertTimestampToUTCtime(long milliseconds)
+    public static DateTime ConvertTimestampToUTCtime(long timestampMs)
     {
-        return DateTimeOffset.FromUnixTimeMilliseconds(milliseconds).UtcDateTime;
+        return DateTimeOffset.FromUnixTimeMilliseconds(timestampMs).UtcDateTime;
     }
+
+    public void AddNormalChest(int number, CollectChest from)
+    {
+        AddChest("NormalChest", number, from);
+    }
+
+    public void AddEpicChest(int number, CollectChest from)
+    {
+        AddChest("EpicChest", number, from);
+    }
+
+    void AddChest(string key, int number, CollectChest from)
+    {
+        PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + number);
+        FirebaseAnalytics.LogEvent("collect_chest", new Parameter(from.ToString(), number.ToString()));
+    }
+
+    public void AddPiece(int number)
+    {
+        PlayerPrefs.SetInt("Piece", PlayerPrefs.GetInt("Piece", 0) + number);
+    }
+
+    public void SetTicketMiniship(int number)
+    {
+        PlayerPrefs.SetInt("TicketMiniship", PlayerPrefs.GetInt("TicketMiniship", 0) + number);
+    }
+
+    public void SetSuperWing(int index, int value)
+    {
+        PlayerPrefs.SetInt("SuperWing" + index, value);
+    }
+
+    public void SetSuperWingUsing(int index)
+    {
+        PlayerPrefs.SetInt("SuperWingUsing", index);
+    }
+
+    public static bool checkDrop;
+    public static int droneSpecialMode, countAvaiableMini, enemyDeathCount, spawBonusIndex;
+    public static float rate_Slow_Motion = 0.3f, dropRateQuest, totalDameInTurn;
+    public static CPRange activeTourCP = CPRange.Range_1;
+
+    /// <summary>
+    /// The lucky items collected so far, kept in the saved values.
+    /// </summary>
+    public int GetCollectLucky()
+    {
+        return PlayerPrefs.GetInt("CollectLucky", 0);
+    }
+
+    public void SetCollectLucky(int count)
+    {
+        PlayerPrefs.SetInt("CollectLucky", GetCollectLucky() + count);
+    }
+
+    /// <summary>
+    /// The world boss damage of all turns so far.
+    /// </summary>
+    public static float totalDameBossWorld;
 
     /// <summary>
     /// True once offset_time_spam_inter seconds have passed since the last interstitial.

@@ -62,6 +62,7 @@ namespace GameServer
             AddSurvival();
             AddWorldBoss();
             AddClanBoss();
+            AddArena();
         }
 
         public void Dispose()

@@ -50,11 +50,11 @@ namespace Game.Tests
         {
             DungRequestBehaviour.mJoinClanBoss.Request();
             Assert.True(Wait(() => GAMESTATE.freeTurn == 2));
-            GameManager.Instance.clanBossController = new GameObject("Boss").AddComponent<MGBossController>();
-            GameManager.Instance.clanBossController.damageTaken = new long[] { 1000, 500 };
+            new GameObject("Boss").AddComponent<MGBossController>().damageTaken = new long[] { 1000, 500 };
 
             var lose = WorldBossTests.Open<UiLoseClanBoss>();
             Assert.Equal("1,500", lose.txtTotalDame.text);
+            Assert.True(Wait(() => server.clanBosses[7].currHp[0] < 600000));
             Host.Run(1);
             Assert.True(lose.Ui.activeSelf);
             Assert.Single(server.received.OfType<ClanBossRequest>(), r => r.type == ClanRequestType.DAMAGE_CLAN_BOSS);

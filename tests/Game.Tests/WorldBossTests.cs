@@ -87,13 +87,13 @@ namespace Game.Tests
             Assert.Equal(650000f, ItemManager.totalDameBossWorld);
             Assert.Equal(-1f, PlayerPrefs.GetFloat("DamgeInBosWolrd", -1));
             Assert.Equal("0", PlayerPrefs.GetString("IntervalTime", "0"));
+            Assert.Single(server.received.OfType<DamageWorldBossRequest>());
 
             // Home reads the boss again and, while it lives, goes back to the world boss screen.
             lose.Home.onClick.Invoke();
             Assert.True(Wait(() => lose == null));
             Host.Run(2);
             Assert.Equal("BossWorldLoopy", SceneManager.GetActiveScene().name);
-            Assert.Single(server.received.OfType<DamageWorldBossRequest>());
         }
     }
 }
