@@ -34,6 +34,21 @@ public class AnalysticManager : MonoBehaviour
         FirebaseAnalytics.LogEvent("load_inter", new Parameter("loaded", loaded.ToString()));
     }
 
+    public void DailyTaskDone(int questId)
+    {
+        FirebaseAnalytics.LogEvent("daily_task_done", new Parameter("quest", questId.ToString()));
+    }
+
+    public void ClaimVideoRewardDaily(int index)
+    {
+        FirebaseAnalytics.LogEvent("claim_video_reward_daily", new Parameter("index", index.ToString()));
+    }
+
+    public void Achievement(string id, int level)
+    {
+        FirebaseAnalytics.LogEvent("achievement", new Parameter("id", id), new Parameter("level", level.ToString()));
+    }
+
     public void VideoPopupShow(string placement)
     {
         FirebaseAnalytics.LogEvent("video_popup_show", new Parameter("placement", placement));

@@ -1,5 +1,5 @@
 /// <summary>
-/// Where clan points a member contributes come from.
+/// Where clan points the player contributes come from.
 /// </summary>
 public enum ClanPointSupply
 {

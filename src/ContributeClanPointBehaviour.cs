@@ -1,14 +1,16 @@
 using Clan;
 
-public class ContributeClanPointBehaviour : ClanCallBehaviour<ContributeClanPointRequest, ClanBaseResponse>
+/// <summary>
+/// Sends the player's clan point contributions; nothing waits for the reply.
+/// </summary>
+public class ContributeClanPointBehaviour : ClanRequestBehaviour<ContributeClanPointRequest, ContributeClanPointResponse>
 {
     public void Request(ClanPointSupply supply, int point)
     {
         ContributeClanPointRequest request = new ContributeClanPointRequest();
-        request.id = GAMESTATE.user_id;
-        request.clanId = GAMESTATE.clanId;
+        request.userId = GAMESTATE.user_id;
         request.supply = supply;
         request.point = point;
-        Send(request, null, null);
+        PostRequest(request);
     }
 }

@@ -1,16 +1,17 @@
 using Clan;
 
 /// <summary>
-/// Clan points a member adds to the clan, with where they come from.
+/// Adds point clan points, earned from supply, to the clan of the player userId.
 /// </summary>
 public class ContributeClanPointRequest : ClanBaseRequest
 {
+    public string userId;
+
+    public ClanPointSupply supply;
+
+    public int point;
+
     public ContributeClanPointRequest() : base(ClanRequestType.CONTRIBUTE_CLAN_POINT)
     {
     }
-
-    public string id { get; set; }
-    public int clanId { get; set; }
-    public ClanPointSupply supply { get; set; }
-    public int point { get; set; }
 }

@@ -15,6 +15,9 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static ReadUserPvPHistoryBehaviour mReadUserPvPHistory;
     public static Clan.ReadFullClanInfoBehaviour mReadFullClanInfor;
     public static ReadUserActiveBehaviour mReadUserActive;
+    public static CountUnreadInboxBehaviour mCountUnreadInbox;
+    public static FetchGlobalInboxBehaviour mFetchGlobalInbox;
+    public static FetchReceivedInboxBehaviour mFetchReceivedInbox;
     public static JoinClanBossBehaviour mJoinClanBoss;
     public static DameClanBossBehaviour mDameClanBosss;
     public static ModifyClanBossBehaviour mModifyClanBoss;
@@ -22,6 +25,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static PushDameUserBehaviour mPushDameUser;
     public static ReadDataBossWorldBehaviour mReadDataBossWorld;
     ReadClanBossBehaviour mReadClanBoss;
+
     ContributeClanPointBehaviour mContributeClanPoint;
 
     protected override void Awake()
@@ -35,12 +39,15 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mReadUserPvPHistory = gameObject.AddComponent<ReadUserPvPHistoryBehaviour>();
         mReadFullClanInfor = gameObject.AddComponent<Clan.ReadFullClanInfoBehaviour>();
         mReadUserActive = gameObject.AddComponent<ReadUserActiveBehaviour>();
+        mCountUnreadInbox = gameObject.AddComponent<CountUnreadInboxBehaviour>();
+        mFetchGlobalInbox = gameObject.AddComponent<FetchGlobalInboxBehaviour>();
+        mFetchReceivedInbox = gameObject.AddComponent<FetchReceivedInboxBehaviour>();
+        mContributeClanPoint = gameObject.AddComponent<ContributeClanPointBehaviour>();
         mJoinClanBoss = gameObject.AddComponent<JoinClanBossBehaviour>();
         mDameClanBosss = gameObject.AddComponent<DameClanBossBehaviour>();
         mModifyClanBoss = gameObject.AddComponent<ModifyClanBossBehaviour>();
         mReadTopClanBoss = gameObject.AddComponent<ReadTopClanBossBehaviour>();
         mReadClanBoss = gameObject.AddComponent<ReadClanBossBehaviour>();
-        mContributeClanPoint = gameObject.AddComponent<ContributeClanPointBehaviour>();
         mPushDameUser = gameObject.AddComponent<PushDameUserBehaviour>();
         mReadDataBossWorld = gameObject.AddComponent<ReadDataBossWorldBehaviour>();
     }
@@ -67,6 +74,23 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         user.clanAvatarVip = score.clanAvatarVip;
         user.winRate = score.winRate;
         return user;
+    }
+
+    /// <summary>
+    /// Only a player with a user id can be in a clan, so without one nothing is sent.
+    /// </summary>
+    public void ContributeClanPoint(ClanPointSupply supply, int point)
+    {
+        if (!string.IsNullOrEmpty(GAMESTATE.user_id))
+            mContributeClanPoint.Request(supply, point);
+    }
+
+    /// <summary>
+    /// Opens the clan screen for the current user.
+    /// </summary>
+    public void InitClan()
+    {
+        Singleton<WaitScene>.Instance.LoadScene("Clan");
     }
 
     public static bool CheckLeaderClan()
@@ -100,10 +124,5 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
             GAMESTATE.mScore = r.score;
             Singleton<WaitScene>.Instance.LoadScene("ClanBoss");
         }, e => TordeFen.SingletonPopup<DialogConfirm>.Instance.Show(e));
-    }
-
-    public void ContributeClanPoint(ClanPointSupply supply, int point)
-    {
-        mContributeClanPoint.Request(supply, point);
     }
 }

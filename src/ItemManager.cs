@@ -1,4 +1,5 @@
 using System;
+using FB_Prirobex;
 using UnityEngine;
 using Firebase.Analytics;
 
@@ -65,9 +66,8 @@ public class ItemManager : MonoBehaviour
         get { return Singleton<ItemManager>.Instance; }
     }
 
-    public static int numLife, numBoom, numShield, vip, tournamentLeague, idPackSub;
-    public static int on_off_gold_pack, position_subscription_shop, packBestSaling, firstCrystalPrice;
-    public static bool isIphoneX, isIpad, isOneTimeOffer, isHome, isShowDailyQuest, isAnimGoldReceive;
+    public static int numLife, numBoom, numShield, tournamentLeague, idPackSub, packBestSaling;
+    public static bool isIphoneX, isIpad, isHome, isShowDailyQuest, isAnimGoldReceive;
     public static bool isClickTabBestSale, isDialogInappShow, isSubcriptionShow, isPVPInappShow;
 
     public void UpdateNumPower(bool isSync = false)
@@ -261,6 +261,57 @@ public class ItemManager : MonoBehaviour
     public void SetCollectLucky(int count)
     {
         PlayerPrefs.SetInt("CollectLucky", GetCollectLucky() + count);
+    }
+
+    public int secFreeSpin;
+
+    /// <summary>
+    /// Remote config values, at their defaults until the config is applied.
+    /// </summary>
+    public static string daily_quest_reward = "1000,1,11", daily_video_reward = "1000,2000,1", daily_video_number_stage = "1,5,10";
+    public static int rate_DailyTask_X2Reward = 50, on_off_DailyTask_X2Reward_Task3, on_off_DailyTask_X2Reward_Task5;
+
+    /// <summary>
+    /// Rewarded videos watched today; DailyQuestManager clears it on a new day.
+    /// </summary>
+    public int GetDailyVideoWatched()
+    {
+        return PlayerPrefs.GetInt("DailyVideoWatched", 0);
+    }
+
+    public int GetDailyVideoClaimed(int index)
+    {
+        return PlayerPrefs.GetInt("DailyVideoClaimed" + index, 0);
+    }
+
+    public void SetDailyVideoClaimed(int index, int value)
+    {
+        PlayerPrefs.SetInt("DailyVideoClaimed" + index, value);
+    }
+
+    public static int vip
+    {
+        get { return DecodeData.Get(GAMESTATE.VIP, 0); }
+    }
+
+    public static int on_off_gold_pack
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.on_off_gold_pack); }
+    }
+
+    public static int position_subscription_shop
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.position_subscription_shop); }
+    }
+
+    public static int firstCrystalPrice
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.first_crystal_price); }
+    }
+
+    public static bool isOneTimeOffer
+    {
+        get { return FBRemoteConfigManager.Instance.GetBoolValue(RemoteConfigKey.active_one_time_offer); }
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for the clan server's clan boss calls: each clan has one boss with its hp in parts, the
 // hour it starts each day (sent and kept in UTC+7, as the game sends it) and each member's damage,
 // which makes the top list. A fight lasts ClanBossFightHours from the start hour; a member has
-// ClanBossFreeTurns free joins. It also keeps the clan points members contribute.
+// ClanBossFreeTurns free joins.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +15,6 @@ namespace GameServer
 
         /// The clans' bosses by clan id, made on first use.
         public readonly Dictionary<int, ClanBossRoom> clanBosses = new Dictionary<int, ClanBossRoom>();
-        public readonly Dictionary<int, int> clanPoints = new Dictionary<int, int>();
 
         public class ClanBossRoom
         {
@@ -58,14 +57,6 @@ namespace GameServer
             {
                 if (r.hour < 0 || r.hour > 23) return new ClanBaseResponse { status = DataInvalid };
                 ClanBoss(r.clanId).startHour = r.hour;
-                return new ClanBaseResponse();
-            });
-            On<ContributeClanPointRequest>(ClanRequestType.CONTRIBUTE_CLAN_POINT, r =>
-            {
-                if (r.point < 0) return new ClanBaseResponse { status = DataInvalid };
-                int points;
-                clanPoints.TryGetValue(r.clanId, out points);
-                clanPoints[r.clanId] = points + r.point;
                 return new ClanBaseResponse();
             });
         }

@@ -63,6 +63,7 @@ namespace GameServer
             AddWorldBoss();
             AddClanBoss();
             AddArena();
+            AddInbox();
         }
 
         public void Dispose()

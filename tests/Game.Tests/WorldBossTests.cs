@@ -17,7 +17,7 @@ namespace Game.Tests
             GAMESTATE.clanId = 7;
             ItemManager.totalDameBossWorld = 0;
             ItemManager.totalDameInTurn = 0;
-            ItemManager.vip = 0;
+            DecodeData.Set(GAMESTATE.VIP, 0);
         }
 
         internal static T Open<T>(Action<T> before = null) where T : MonoBehaviour
@@ -75,12 +75,12 @@ namespace Game.Tests
             Assert.Equal((250000f, 0f), (ItemManager.totalDameBossWorld, ItemManager.totalDameInTurn));
             Assert.Equal(1, PlayerPrefs.GetInt("playWorldBoss"));
             Assert.InRange((Cooldown() - DateTime.Now).TotalMinutes, 29, 30);
-            Assert.True(Wait(() => server.worldBossTotals.ContainsKey("u1") && server.clanPoints.ContainsKey(7)));
-            Assert.Equal((250000L, 2500), (server.worldBossTotals["u1"], server.clanPoints[7]));
+            Assert.True(Wait(() => server.worldBossTotals.ContainsKey("u1") && server.clanPoints.ContainsKey("u1")));
+            Assert.Equal((250000L, 2500), (server.worldBossTotals["u1"], server.clanPoints["u1"]));
 
             // VIP 11 caps at 4 turns: at 2 there is no wait. Over 300,000 is added to the total but neither saved nor sent.
             PlayerPrefs.DeleteAll();
-            ItemManager.vip = 11;
+            DecodeData.Set(GAMESTATE.VIP, 11);
             ItemManager.totalDameInTurn = 400000;
             PlayerPrefs.SetInt("TotalTurnPlayBossMode", 2);
             lose = Open<UiLoseBossWorld>();
