@@ -1,8 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Clan;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -19,6 +19,19 @@ namespace Game.Tests
             GAMESTATE.memberType = MemberType.LEADER;
         }
 
+        /// Reads the clan boss and waits for its home scene to open, then builds the home as the scene holds it.
+        ClanBossHome OpenHome(Action send = null, int loads = 1)
+        {
+            int loaded = 0;
+            UnityAction<Scene, LoadSceneMode> count = (scene, mode) => loaded++;
+            SceneManager.sceneLoaded += count;
+            (send ?? Singleton<DungRequestBehaviour>.Instance.InitClanBoss)();
+            Assert.True(Wait(() => loaded == loads));
+            SceneManager.sceneLoaded -= count;
+            Assert.Equal("ClanBoss", SceneManager.GetActiveScene().name);
+            return WorldBossTests.Open<ClanBossHome>();
+        }
+
         static TopClanBoss Row()
         {
             TopClanBoss row = Host.Wire(Make<TopClanBoss>());
@@ -27,51 +40,69 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLeadersStartHourReachesTheServerAndTheBossIsReadAgain()
+        public void TheHomeWaitsOutsideTheBossWindowAndFightsInsideTheLeadersNewOne()
         {
-            var popup = WorldBossTests.Open<PopupModifyClanBoss>();
-            popup.Show();
             int hour = DateTime.UtcNow.Hour;
+            server.clanBosses[7] = new GameServer.Server.ClanBossRoom { startHour = (hour + 12 + 7) % 24 };
+            GAMESTATE.memberType = MemberType.MEMBER;
+            ClanBossHome home = OpenHome();
+            Host.Step();
+            Assert.True(home.wating.activeSelf);
+            Assert.False(home.onGoing.activeSelf);
+            Assert.StartsWith("11:", home.txtTimeWaiting.text);
+            Assert.False(home.btnModifyBoss.gameObject.activeSelf);
+
+            GAMESTATE.memberType = MemberType.LEADER;
+            home = OpenHome();
+            Assert.True(home.btnModifyBoss.gameObject.activeSelf);
+            var popup = WorldBossTests.Open<PopupModifyClanBoss>();
+            popup.gameObject.SetActive(false);
+            home.btnModifyBoss.onClick.Invoke();
+            Assert.True(popup.gameObject.activeSelf);
             for (int i = 0; i < 24 + hour; i++)
                 popup.btnRight.onClick.Invoke();
             Assert.Equal(string.Format("{0:D2}:00:00 UTC", hour), popup.timeSelect.text);
 
-            popup.btnApply.onClick.Invoke();
-            Assert.True(Wait(() => popup == null));
-            Assert.Equal("ClanBoss", SceneManager.GetActiveScene().name);
+            // The server gets the hour in UTC+7; the boss read again is on now.
+            home = OpenHome(popup.btnApply.onClick.Invoke);
             Assert.Equal((hour + 7) % 24, server.clanBosses[7].startHour);
-            DateTime now = DateTime.UtcNow;
-            Assert.InRange(now, ItemManager.ConvertTimestampToUTCtime(GAMESTATE.clanBoss.beginTime), ItemManager.ConvertTimestampToUTCtime(GAMESTATE.clanBoss.endTime));
-            Assert.Equal(3, GAMESTATE.freeTurn);
+            Host.Step();
+            Assert.True(home.onGoing.activeSelf);
+            Assert.False(home.wating.activeSelf);
+            Assert.StartsWith("01:", home.txtTimeRemaining.text);
+            Assert.Equal(("1,000,000/1,000,000", 1f, "3"), (home.txtHpFrame.text, home.hpFrame.fillAmount, home.txtEntry.text));
+            Assert.False(home.feePlay.activeSelf);
+
+            // A free turn is spent before any crystal.
+            home.btnPlay.onClick.Invoke();
+            Assert.True(Wait(() => GAMESTATE.freeTurn == 2));
+            Assert.True(Wait(() => home == null));
+            Assert.Equal("ClanBossPlay", SceneManager.GetActiveScene().name);
         }
 
         [Fact]
         public void TheLoseScreenSendsItsDamageOnceAndTheTopListHasIt()
         {
-            DungRequestBehaviour.mJoinClanBoss.Request();
-            Assert.True(Wait(() => GAMESTATE.freeTurn == 2));
             new GameObject("Boss").AddComponent<MGBossController>().damageTaken = new long[] { 1000, 500 };
-
             var lose = WorldBossTests.Open<UiLoseClanBoss>();
             Assert.Equal("1,500", lose.txtTotalDame.text);
-            Assert.True(Wait(() => server.clanBosses[7].currHp[0] < 600000));
+            Assert.True(Wait(() => server.clanBosses.ContainsKey(7) && server.clanBosses[7].currHp[0] < 600000));
             Host.Run(1);
             Assert.True(lose.Ui.activeSelf);
             Assert.Single(server.received.OfType<ClanBossRequest>(), r => r.type == ClanRequestType.DAMAGE_CLAN_BOSS);
             Assert.Equal(new long[] { 599000, 399500 }, server.clanBosses[7].currHp);
 
-            List<TopClanBossRecord> top = Call<List<TopClanBossRecord>>((ok, err) => DungRequestBehaviour.mReadTopClanBoss.Request(ok, err)).reply;
+            // Home reads the boss again (twice: ClickHome also calls it through the ad check), with this
+            // member's damage; the home's top list shows it.
+            ClanBossHome home = OpenHome(lose.Home.onClick.Invoke, 2);
+            Assert.Equal((1500L, 599000L), (GAMESTATE.mScore, GAMESTATE.clanBoss.currHp[0]));
             var topList = WorldBossTests.Open<UiTopClanBoss>(t => t.listUser.AddRange(new[] { Row(), Row() }));
-            topList.Show(top);
+            topList.gameObject.SetActive(false);
+            home.btnTopScore.onClick.Invoke();
+            Assert.True(Wait(() => topList.gameObject.activeSelf));
             Assert.True(topList.listUser[0].gameObject.activeSelf);
             Assert.False(topList.listUser[1].gameObject.activeSelf);
             Assert.Equal(("1", "Ann", "1,500"), (topList.listUser[0].txtTop.text, topList.listUser[0].txtName.text, topList.listUser[0].txtScore.text));
-
-            // Home reads the boss again, with this member's damage, and opens the clan boss home.
-            lose.Home.onClick.Invoke();
-            Assert.True(Wait(() => lose == null));
-            Assert.Equal("ClanBoss", SceneManager.GetActiveScene().name);
-            Assert.Equal((1500L, 599000L), (GAMESTATE.mScore, GAMESTATE.clanBoss.currHp[0]));
         }
     }
 }
