@@ -1,14 +1,22 @@
 /// <summary>
-/// Gold rewards by campaign level.
+/// Gold won by finishing a level; richX multiplies it (10 once the level is passed at that
+/// difficulty, 1 before).
 /// </summary>
 public class EndGameGoldManager
 {
     /// <summary>
-    /// 1,000 plus 100 a level, times the difficulty (0 is the first), divided by richX: a level
-    /// already passed is played with richX 10 and pays a tenth.
+    /// 10 + 2 per level, half as much again per difficulty step, times richX.
     /// </summary>
     public int LevelToGoldReward(int level, int difficult, int richX)
     {
-        return (1000 + 100 * level) * (difficult + 1) / richX;
+        return (10 + 2 * level) * (2 + difficult) / 2 * richX;
+    }
+
+    /// <summary>
+    /// The level's reward with 5% more per VIP tier.
+    /// </summary>
+    public int TotalCampainGoldReward(int level, int difficult, int richX, int vip)
+    {
+        return LevelToGoldReward(level, difficult, richX) * (100 + 5 * vip) / 100;
     }
 }

@@ -56,7 +56,7 @@ public class SoundManager : Singleton<SoundManager>
 
     AudioSource music;
 
-    public void PlayMusic(string clipName, bool loop)
+    public void PlayMusic(string clipName, bool loop = false)
     {
         if (music == null)
             music = gameObject.AddComponent<AudioSource>();
@@ -64,5 +64,14 @@ public class SoundManager : Singleton<SoundManager>
         music.loop = loop;
         if (Context.musicSetting == 0 && music.clip != null)
             music.Play();
+    }
+
+    void PlayLoop(string clipName, int setting)
+    {
+        AudioSource source = GetComponent<AudioSource>();
+        source.clip = System.Array.Find(clips, c => c.name == clipName);
+        source.loop = true;
+        if (setting == 0 && source.clip != null)
+            source.Play();
     }
 }

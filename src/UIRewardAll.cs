@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Firebase.Analytics;
 using System.Collections;
+using System.Linq;
 
 /// <summary>
 /// The reward screen: the result of a reward and the subscription reward panel; it also vibrates
@@ -38,7 +39,7 @@ public class UIRewardAll : MonoBehaviour
     /// <summary>
     /// Shows the result panel with each reward: the sprite of its item index and its amount.
     /// </summary>
-    public void ShowItem(int[] indexItems, int[] amounts, bool isX2 = false, bool isVideo = false, int typeReward = 0, System.Action callback = null)
+    public void ShowItem(int[] indexItems, int[] amounts, bool isX2 = false, bool isVideo = false, int typeReward = 0, System.Action callback = null, int x2 = 0)
     {
         gameObject.SetActive(true);
         uiRewardResult.SetActive(true);
@@ -88,4 +89,6 @@ public class UIRewardAll : MonoBehaviour
         if (playSound)
             SoundManager.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK_GETCOINDAILY);
     }
+
+    public Text txtReward;
 }

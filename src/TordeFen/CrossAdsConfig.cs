@@ -14,5 +14,7 @@ namespace TordeFen
         public int syncSaveGameDurcation;
         public List<string> interAds = new List<string>();
         public float[] combatPowerPvPRanges = { 2000, 5000, 10000, 20000 };
+
+        public bool offCountSaveMe;
     }
 }
