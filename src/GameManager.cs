@@ -56,13 +56,6 @@ public class GameManager : SingletonGame<GameManager>
         superSlowEnd = Time.time + time;
     }
 
-    /// <summary>
-    /// The boss of a clan boss fight: the battle's one boss controller.
-    /// </summary>
-    public MGBossController clanBossController
-    {
-        get { return MGBossController.instance; }
-    }
     public static List<Enemy> aliveEnemies = new List<Enemy>();
     public static int difficultLevelCampaign;
     public static float timeGameOver;
@@ -122,5 +115,13 @@ public class GameManager : SingletonGame<GameManager>
         state = State.GameOver;
         PlayerPrefs.SetInt("SaveGameNew", 0);
         UIGameplay.instance.uiEndless.SetActive(true);
+    }
+
+    /// <summary>
+    /// The boss of a clan boss fight: the battle's one boss controller.
+    /// </summary>
+    public MGBossController clanBossController
+    {
+        get { return MGBossController.instance; }
     }
 }
