@@ -57,6 +57,16 @@ public class MGBossController : MonoBehaviour
         }
     }
 
+    public int minMainShotCount;
+
+    /// <summary>
+    /// True while a jump clip (the pre-jump crouch or the jump itself) plays.
+    /// </summary>
+    public bool isJumping
+    {
+        get { return currentClipName.Contains("_Jump"); }
+    }
+
     /// <summary>
     /// Damage the boss has taken in this fight, one entry per part of its hp.
     /// </summary>
