@@ -1,4 +1,5 @@
 using BraroTo.Data;
+using Clan;
 using UnityEngine;
 
 /// <summary>
@@ -17,6 +18,13 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static CountUnreadInboxBehaviour mCountUnreadInbox;
     public static FetchGlobalInboxBehaviour mFetchGlobalInbox;
     public static FetchReceivedInboxBehaviour mFetchReceivedInbox;
+    public static JoinClanBossBehaviour mJoinClanBoss;
+    public static DameClanBossBehaviour mDameClanBosss;
+    public static ModifyClanBossBehaviour mModifyClanBoss;
+    public static ReadTopClanBossBehaviour mReadTopClanBoss;
+    public static PushDameUserBehaviour mPushDameUser;
+    public static ReadDataBossWorldBehaviour mReadDataBossWorld;
+    ReadClanBossBehaviour mReadClanBoss;
 
     ContributeClanPointBehaviour mContributeClanPoint;
 
@@ -35,6 +43,13 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mFetchGlobalInbox = gameObject.AddComponent<FetchGlobalInboxBehaviour>();
         mFetchReceivedInbox = gameObject.AddComponent<FetchReceivedInboxBehaviour>();
         mContributeClanPoint = gameObject.AddComponent<ContributeClanPointBehaviour>();
+        mJoinClanBoss = gameObject.AddComponent<JoinClanBossBehaviour>();
+        mDameClanBosss = gameObject.AddComponent<DameClanBossBehaviour>();
+        mModifyClanBoss = gameObject.AddComponent<ModifyClanBossBehaviour>();
+        mReadTopClanBoss = gameObject.AddComponent<ReadTopClanBossBehaviour>();
+        mReadClanBoss = gameObject.AddComponent<ReadClanBossBehaviour>();
+        mPushDameUser = gameObject.AddComponent<PushDameUserBehaviour>();
+        mReadDataBossWorld = gameObject.AddComponent<ReadDataBossWorldBehaviour>();
     }
 
     public User ConvertToUser(UserScore score)
@@ -76,5 +91,38 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public void InitClan()
     {
         Singleton<WaitScene>.Instance.LoadScene("Clan");
+    }
+
+    public static bool CheckLeaderClan()
+    {
+        return GAMESTATE.memberType == MemberType.LEADER;
+    }
+
+    public long SumLongArray(long[] values)
+    {
+        long sum = 0;
+        if (values != null)
+        {
+            foreach (long value in values)
+            {
+                sum += value;
+            }
+        }
+        return sum;
+    }
+
+    /// <summary>
+    /// Reads the clan boss into GAMESTATE and opens the clan boss home; a failed read is told in a
+    /// notice.
+    /// </summary>
+    public void InitClanBoss()
+    {
+        mReadClanBoss.Request(r =>
+        {
+            GAMESTATE.clanBoss = r.boss;
+            GAMESTATE.freeTurn = r.freeTurn;
+            GAMESTATE.mScore = r.score;
+            Singleton<WaitScene>.Instance.LoadScene("ClanBoss");
+        }, e => TordeFen.SingletonPopup<DialogConfirm>.Instance.Show(e));
     }
 }

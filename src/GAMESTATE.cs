@@ -69,6 +69,22 @@ public class GAMESTATE : MonoBehaviour
         return avatar >= 0 && avatar < avatars.Length ? avatars[avatar] : null;
     }
 
+    public static int clanId;
+
+    public static Clan.MemberType memberType = Clan.MemberType.NOT_JOIN;
+
+    public static ClanBossInfo clanBoss = new ClanBossInfo();
+
+    public static int freeTurn;
+
+    public static long mScore;
+
+    public static bool isBossWorld, isMaxTurnInBossWorld;
+
+    /// <summary>
+    /// Minutes to wait before the next world boss turn.
+    /// </summary>
+    public static int timeWaitForOneTurn = 30;
     public const string MUSIC_ARENA = "Arena";
     public const string CLAIM_STAGE_PVP_REWARD = "ClaimStagePvPRewardDD";
 

@@ -157,4 +157,12 @@ public class GameManager : SingletonGame<GameManager>
     {
         return aliveEnemies.FindAll(e => e != null && e.gameObject.activeInHierarchy && !exclude.Contains(e) && (range < 0 || (e.transform.position - position).magnitude <= range));
     }
+
+    /// <summary>
+    /// The boss of a clan boss fight: the battle's one boss controller.
+    /// </summary>
+    public MGBossController clanBossController
+    {
+        get { return MGBossController.instance; }
+    }
 }

@@ -516,4 +516,17 @@ public class ItemManager : MonoBehaviour
     {
         PlayerPrefs.SetInt("TimeReceiveCrystal" + Singleton<TimeFromToGoogle>.Instance.Now().ToString("yyyyMMdd"), value);
     }
+
+    /// <summary>
+    /// The world boss damage of all turns so far.
+    /// </summary>
+    public static float totalDameBossWorld;
+
+    /// <summary>
+    /// True once offset_time_spam_inter seconds have passed since the last interstitial.
+    /// </summary>
+    public bool CheckSpamInter()
+    {
+        return Time.realtimeSinceStartup - timeSpamInter >= TSingleton<FBRemoteConfigManager>.Instance.GetIntValue(FB_Prirobex.RemoteConfigKey.offset_time_spam_inter);
+    }
 }

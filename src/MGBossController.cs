@@ -66,4 +66,14 @@ public class MGBossController : MonoBehaviour
     {
         get { return currentClipName.Contains("_Jump"); }
     }
+
+    /// <summary>
+    /// Damage the boss has taken in this fight, one entry per part of its hp.
+    /// </summary>
+    public long[] damageTaken = new long[1];
+
+    public long[] Multi_GetDamageTaken()
+    {
+        return damageTaken;
+    }
 }

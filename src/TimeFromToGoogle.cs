@@ -15,8 +15,11 @@ public class TimeFromToGoogle : Singleton<TimeFromToGoogle>
         return start.AddSeconds(Time.realtimeSinceStartup - startAt);
     }
 
+    /// <summary>
+    /// The same clock in UTC.
+    /// </summary>
     public DateTime TimeGoogle()
     {
-        return start.AddSeconds(Time.realtimeSinceStartup - startAt);
+        return Now().ToUniversalTime();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using TordeFen;
 
 /// <summary>
@@ -6,10 +7,14 @@ using TordeFen;
 public class UIWating : SingletonPopup<UIWating>
 {
     /// <summary>
-    /// Hides, then tells the player the message.
+    /// Hides, then tells the player the message, if there is one, in a notice under the title.
     /// </summary>
-    public void Hide(string message)
+    public void Hide(string message, Action onClose = null, string title = "")
     {
-        Hide(() => SingletonPopup<DialogConfirm>.Instance.Show(message));
+        Hide(() =>
+        {
+            if (!string.IsNullOrEmpty(message))
+                SingletonPopup<DialogConfirm>.Instance.Show(message, null, onClose, title);
+        });
     }
 }
