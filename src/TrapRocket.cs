@@ -14,7 +14,7 @@ public class TrapRocket : MonoBehaviour
 
     System.Collections.IEnumerator WaitSpawn()
     {
-        Vector3 pos = new Vector3(Random.Range(-3.5f, 3.5f), Random.Range(7f, 7f), 0);
+        Vector3 pos = new Vector3(Random.Range(-3.5f, 3.5f), 7f, 0);
         yield return new WaitForSeconds(Random.Range(1f, 3f));
         BulletController.SpawnImpact("TrapRocket", pos, Quaternion.identity);
     }

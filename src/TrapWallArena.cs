@@ -7,14 +7,12 @@ public class TrapWallArena : MonoBehaviour
 {
     public void Active()
     {
-        int count = Random.Range(1, 2);
-        for (int i = 0; i < count; i++)
-            StartCoroutine(WaitSpawn());
+        StartCoroutine(WaitSpawn());
     }
 
     System.Collections.IEnumerator WaitSpawn()
     {
-        Vector3 pos = new Vector3(Random.Range(-2f, 2f), Random.Range(7f, 7f), 0);
+        Vector3 pos = new Vector3(Random.Range(-2f, 2f), 7f, 0);
         yield return new WaitForSeconds(Random.Range(1f, 3f));
         BulletController.SpawnImpact("WallArena", pos, Quaternion.identity);
     }
