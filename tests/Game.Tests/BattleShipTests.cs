@@ -9,7 +9,8 @@ namespace Game.Tests
         internal static Player Build(bool endless = false, int lives = 0)
         {
             GameManager.state = GameManager.State.Playing;
-            ItemManager.isInvi = ItemManager.life = ItemManager.powerUp = ItemManager.superPower = false;
+            ItemManager.isInvi = ItemManager.life = ItemManager.powerUp = ItemManager.superPower = ItemManager.isSpecialDrone = ItemManager.isSpecialSkin = false;
+            GameManager.difficultLevelCampaign = 0;
             var gm = Host.Wire(new GameObject("GameManager").AddComponent<GameManager>());
             Host.Wire(gm.hud);
             gm.endless = endless;
