@@ -7,7 +7,7 @@ namespace DG.Tweening
 {
     public enum PathType { Linear, CatmullRom }
 
-    public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+    public enum PathMode { Ignore, Full3D }
 
     public enum LoopType { Restart, Yoyo }
 

@@ -10,7 +10,7 @@ using UnityEngine.Networking;
 
 namespace Facebook.Unity
 {
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 

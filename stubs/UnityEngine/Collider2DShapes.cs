@@ -9,6 +9,5 @@ namespace UnityEngine
 
     public class EdgeCollider2D : Collider2D
     {
-        public Vector2[] points = new Vector2[0];
     }
 }

@@ -55,13 +55,7 @@ namespace UnityEngine
         {
             values.Clear();
         }
-
-        public static void Save()
-        {
-        }
     }
-
-    public enum LogType { Error, Assert, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -73,24 +67,9 @@ namespace UnityEngine
             Console.WriteLine(message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Log(message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
-        }
-
         public static void LogWarning(object message)
         {
             Console.WriteLine("Warning: " + message);
-        }
-
-        public static void LogWarning(object message, Object context)
-        {
-            LogWarning(message);
         }
 
         public static void LogError(object message)
@@ -99,45 +78,21 @@ namespace UnityEngine
             Console.WriteLine("Error: " + message);
         }
 
-        public static void LogError(object message, Object context)
-        {
-            LogError(message);
-        }
-
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            LogError(string.Format(format, args));
-        }
-
         public static void LogException(Exception exception)
         {
             LogError(exception);
         }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0)
-        {
-        }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0)
-        {
-        }
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+    public enum RuntimePlatform { OSXEditor, IPhonePlayer, LinuxPlayer }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
-    public enum SystemLanguage { English, Vietnamese, Unknown }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
-        public static string version = "1.0";
-        public static string identifier = "com.game.spaceshooter";
         public static readonly List<string> openedUrls = new List<string>();
 
         public static bool isEditor
@@ -145,42 +100,15 @@ namespace UnityEngine
             get { return false; }
         }
 
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
-
-        public static string persistentDataPath
-        {
-            get { return Path.Combine(Path.GetTempPath(), "game-data"); }
-        }
-
-        public static string dataPath
-        {
-            get { return AppContext.BaseDirectory; }
-        }
-
         public static void OpenURL(string url)
         {
             openedUrls.Add(url);
-        }
-
-        public static void Quit()
-        {
         }
     }
 
     public static class Screen
     {
         public static int width = 720, height = 1280;
-        public static int sleepTimeout;
-        public static float dpi = 320;
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Handheld
@@ -193,34 +121,12 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Space, Escape, Return, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, UpArrow, DownArrow, LeftArrow, RightArrow, Mouse0, Mouse1, F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12 }
-
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public int fingerId;
-        public Vector2 position, deltaPosition;
-        public TouchPhase phase;
-    }
+    public enum KeyCode { None, Escape, F2, F3, F4, F6, F7, F8, F9, F10, F11, F12 }
 
     public static class Input
     {
         public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         public static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
-        public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-        public static Touch[] touches = new Touch[0];
-        public static Vector3 mousePosition;
-
-        public static int touchCount
-        {
-            get { return touches.Length; }
-        }
-
-        public static Touch GetTouch(int index)
-        {
-            return touches[index];
-        }
 
         public static bool GetKeyDown(KeyCode key)
         {
@@ -230,26 +136,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key)
         {
             return keysUp.Contains(key);
-        }
-
-        public static bool GetKey(KeyCode key)
-        {
-            return keysHeld.Contains(key);
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return keysDown.Contains(button == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1);
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return keysHeld.Contains(button == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1);
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return keysUp.Contains(button == 0 ? KeyCode.Mouse0 : KeyCode.Mouse1);
         }
     }
 
@@ -264,11 +150,6 @@ namespace UnityEngine
         public TextAsset(string text)
         {
             this.text = text;
-        }
-
-        public byte[] bytes
-        {
-            get { return System.Text.Encoding.UTF8.GetBytes(text); }
         }
     }
 
@@ -297,18 +178,6 @@ namespace UnityEngine
             asset.name = Path.GetFileName(path);
             return asset;
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            return new T[0];
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Finish();
-            return op;
-        }
     }
 
     public class Sprite : Object
@@ -327,8 +196,6 @@ namespace UnityEngine
         public int width, height;
     }
 
-    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
-
     public class Texture2D : Texture
     {
         public byte[] data;
@@ -337,10 +204,6 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-        }
-
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height)
-        {
         }
 
         public bool LoadImage(byte[] bytes)
@@ -376,18 +239,6 @@ namespace UnityEngine
         }
     }
 
-    public class Font : Object
-    {
-    }
-
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new()
-        {
-            return new T();
-        }
-    }
-
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute
     {
@@ -414,69 +265,6 @@ namespace UnityEngine
     public class TooltipAttribute : PropertyAttribute
     {
         public TooltipAttribute(string tooltip)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : PropertyAttribute
-    {
-        public RangeAttribute(float min, float max)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class SpaceAttribute : PropertyAttribute
-    {
-        public SpaceAttribute()
-        {
-        }
-
-        public SpaceAttribute(float height)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TextAreaAttribute : PropertyAttribute
-    {
-        public TextAreaAttribute()
-        {
-        }
-
-        public TextAreaAttribute(int minLines, int maxLines)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class MultilineAttribute : PropertyAttribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class ExecuteInEditMode : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class DisallowMultipleComponent : Attribute
-    {
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class AddComponentMenu : Attribute
-    {
-        public AddComponentMenu(string menuName)
-        {
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Method)]
-    public class ContextMenu : Attribute
-    {
-        public ContextMenu(string itemName)
         {
         }
     }

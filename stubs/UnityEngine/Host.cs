@@ -13,16 +13,6 @@ namespace UnityEngine
         public static float time, deltaTime, unscaledTime, unscaledDeltaTime, realtimeSinceStartup, timeSinceLevelLoad;
         public static float timeScale = 1, fixedDeltaTime = 0.02f, fixedTime;
         public static int frameCount;
-
-        public static float smoothDeltaTime
-        {
-            get { return deltaTime; }
-        }
-
-        public static float fixedUnscaledDeltaTime
-        {
-            get { return fixedDeltaTime; }
-        }
     }
 
     public static class Host
@@ -204,19 +194,9 @@ namespace UnityEngine
             timers.Add(new Timer { owner = owner, method = method, due = Time.time + delay, rate = rate });
         }
 
-        internal static void Schedule(float delay, Action action)
-        {
-            timers.Add(new Timer { action = action, due = Time.time + delay, rate = -1 });
-        }
-
         internal static void CancelInvokes(MonoBehaviour owner, string method)
         {
             timers.RemoveAll(t => ReferenceEquals(t.owner, owner) && (method == null || t.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return timers.Any(t => ReferenceEquals(t.owner, owner) && (method == null || t.method == method));
         }
 
         static void RunTimers()

@@ -12,8 +12,6 @@ namespace UnityEngine
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         internal bool awoken, started, live;
 
-        public bool useGUILayout { get; set; }
-
         internal static MethodInfo FindMethod(Type type, string name, int args)
         {
             string key = type.FullName + "." + name + "/" + args;
@@ -91,24 +89,9 @@ namespace UnityEngine
             return Host.StartRoutine(this, routine, routine);
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)FindMethod(GetType(), methodName, 0).Invoke(this, null));
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null) routine.Stop();
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Host.StopRoutines(this, routine);
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            Host.StopRoutines(this, methodName);
         }
 
         public void StopAllCoroutines()
@@ -134,16 +117,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             Host.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Host.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
@@ -201,10 +174,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -228,11 +197,6 @@ namespace UnityEngine
     {
         readonly Func<bool> predicate;
 
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
         public override bool keepWaiting
         {
             get { return !predicate(); }
@@ -243,11 +207,6 @@ namespace UnityEngine
     {
         readonly Func<bool> predicate;
 
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
         public override bool keepWaiting
         {
             get { return predicate(); }
@@ -256,9 +215,7 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        internal Action onDone;
         public bool allowSceneActivation = true;
-        public int priority;
 
         public virtual bool isDone { get; internal set; }
         public virtual float progress { get; internal set; }

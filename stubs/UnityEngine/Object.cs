@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, DontSave = 52 }
+    public enum HideFlags { None = 0, HideInHierarchy = 1 }
 
     public class Object
     {
@@ -17,11 +17,6 @@ namespace UnityEngine
         readonly int instanceId = nextId++;
         public string name;
         public HideFlags hideFlags;
-
-        public int GetInstanceID()
-        {
-            return instanceId;
-        }
 
         static bool IsNull(Object o)
         {
@@ -68,12 +63,6 @@ namespace UnityEngine
             else DestroyImmediate(obj);
         }
 
-        public static void Destroy(Object obj, float t)
-        {
-            if (t <= 0) DestroyImmediate(obj);
-            else Host.Schedule(t, () => DestroyImmediate(obj));
-        }
-
         public static void DestroyImmediate(Object obj)
         {
             if (IsNull(obj)) return;
@@ -92,11 +81,6 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object
         {
             return FindObjectsOfType<T>().FirstOrDefault();
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            return FindObjectsOfType(type).FirstOrDefault();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -122,17 +106,6 @@ namespace UnityEngine
             return (T)Clone(original, null);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Instantiate(original, parent, false);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            T copy = (T)Clone(original, parent, instantiateInWorldSpace);
-            return copy;
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Instantiate(original, position, rotation, null);
@@ -146,11 +119,6 @@ namespace UnityEngine
             t.rotation = rotation;
             GameObject.Activate(t.gameObject);
             return copy;
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Clone(original, null);
         }
 
         static Object Clone(Object original, Transform parent, bool worldStays = false, bool deferActivate = false)
@@ -302,11 +270,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            return components.OfType<T>().ToArray();
-        }
-
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
@@ -399,16 +362,6 @@ namespace UnityEngine
             return all.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
 
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return all.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
-
         internal void DestroyTree()
         {
             if (destroyed) return;
@@ -459,7 +412,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         internal virtual void CopyStateTo(Component other)
         {
@@ -468,16 +420,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObject.GetComponents<T>();
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -498,11 +440,6 @@ namespace UnityEngine
         public bool CompareTag(string tag)
         {
             return gameObject.CompareTag(tag);
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            gameObject.SendMessage(methodName, value);
         }
     }
 
@@ -539,12 +476,6 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent)
         {
             m_Type0 = requiredComponent;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
         }
     }
 }

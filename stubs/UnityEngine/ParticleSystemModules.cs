@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ParticleSystemTriggerEventType { Inside, Outside, Enter, Exit }
+    public enum ParticleSystemTriggerEventType { Inside, Enter }
 
     public partial class ParticleSystem
     {
@@ -55,7 +55,6 @@ namespace UnityEngine
 
         public struct Particle
         {
-            public Vector3 position;
         }
     }
 }

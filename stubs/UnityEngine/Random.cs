@@ -36,21 +36,6 @@ namespace UnityEngine
             return Range(min, max);
         }
 
-        public static int RandomRange(int min, int max)
-        {
-            return Range(min, max);
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                double angle = generator.NextDouble() * 2.0 * Math.PI;
-                double radius = Math.Sqrt(NextInclusive());
-                return new Vector2((float)(Math.Cos(angle) * radius), (float)(Math.Sin(angle) * radius));
-            }
-        }
-
         public static Vector3 insideUnitSphere
         {
             get
@@ -67,19 +52,6 @@ namespace UnityEngine
                 double angle = generator.NextDouble() * 2.0 * Math.PI;
                 double r = Math.Sqrt(1.0 - z * z);
                 return new Vector3((float)(r * Math.Cos(angle)), (float)(r * Math.Sin(angle)), (float)z);
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get
-            {
-                double u1 = generator.NextDouble();
-                double u2 = generator.NextDouble() * 2.0 * Math.PI;
-                double u3 = generator.NextDouble() * 2.0 * Math.PI;
-                double a = Math.Sqrt(1.0 - u1);
-                double b = Math.Sqrt(u1);
-                return new Quaternion((float)(a * Math.Sin(u2)), (float)(a * Math.Cos(u2)), (float)(b * Math.Sin(u3)), (float)(b * Math.Cos(u3)));
             }
         }
 

@@ -7,17 +7,12 @@ using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         public string name;
         public int buildIndex;
-
-        public bool isLoaded
-        {
-            get { return name != null; }
-        }
     }
 
     public static class SceneManager
@@ -33,11 +28,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
             Host.pending.Add(() => Open(sceneName, mode));
-        }
-
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            LoadScene("Scene" + sceneBuildIndex);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)

@@ -26,11 +26,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
         public void RemoveAllListeners()
         {
             listeners.Clear();
@@ -45,21 +40,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
 
         public void Invoke(T0 arg0)
         {
@@ -80,9 +60,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position, delta;
-        public GameObject pointerPress;
-
         public PointerEventData(EventSystem eventSystem)
         {
         }
@@ -90,7 +67,6 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current;
     }
 
     public interface IEventSystemHandler
@@ -99,27 +75,14 @@ namespace UnityEngine.EventSystems
 
     public interface IPointerEnterHandler : IEventSystemHandler
     {
-        void OnPointerEnter(PointerEventData eventData);
     }
 
     public interface IPointerExitHandler : IEventSystemHandler
     {
-        void OnPointerExit(PointerEventData eventData);
-    }
-
-    public interface IPointerDownHandler : IEventSystemHandler
-    {
-        void OnPointerDown(PointerEventData eventData);
-    }
-
-    public interface IPointerUpHandler : IEventSystemHandler
-    {
-        void OnPointerUp(PointerEventData eventData);
     }
 
     public interface IPointerClickHandler : IEventSystemHandler
     {
-        void OnPointerClick(PointerEventData eventData);
     }
 }
 
@@ -128,13 +91,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
-        public Material material;
-
-        public RectTransform rectTransform
-        {
-            get { return (RectTransform)transform; }
-        }
 
         public virtual void SetNativeSize()
         {
@@ -145,27 +101,15 @@ namespace UnityEngine.UI
     {
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
     public class Text : MaskableGraphic
     {
         public string text = "";
         public int fontSize = 14, resizeTextMaxSize = 40;
-        public Font font;
-        public TextAnchor alignment;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-
         public Sprite sprite;
-        public Sprite overrideSprite;
-        public Type type;
-        public FillMethod fillMethod;
-        public bool preserveAspect, fillClockwise = true;
         float fill = 1;
 
         public float fillAmount
@@ -212,17 +156,10 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public class SubmitEvent : UnityEvent<string>
-        {
-        }
-
         public class OnChangeEvent : UnityEvent<string>
         {
         }
 
-        public int characterLimit;
-        public Text textComponent;
-        public SubmitEvent onEndEdit = new SubmitEvent();
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         string value = "";
 
@@ -245,7 +182,5 @@ namespace UnityEngine.UI
     public class GridLayoutGroup : LayoutGroup
     {
         public Vector2 cellSize = new Vector2(100, 100);
-        public Vector2 spacing;
-        public int constraintCount;
     }
 }
