@@ -75,14 +75,17 @@ namespace UnityEngine.EventSystems
 
     public interface IPointerEnterHandler : IEventSystemHandler
     {
+        void OnPointerEnter(PointerEventData eventData);
     }
 
     public interface IPointerExitHandler : IEventSystemHandler
     {
+        void OnPointerExit(PointerEventData eventData);
     }
 
     public interface IPointerClickHandler : IEventSystemHandler
     {
+        void OnPointerClick(PointerEventData eventData);
     }
 }
 
