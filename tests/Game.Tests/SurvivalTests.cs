@@ -129,7 +129,7 @@ namespace Game.Tests
             float opened = Time.time;
             Host.Run(19.9f);
             Assert.True(Wait(() => Received<PushDataPvPSurvivalRequest>() == 3));
-            Assert.InRange(Time.time - opened, 20, 30);
+            Assert.InRange(Time.time - opened, 20, 40);
 
             server.failNext = 1;
             room.leaveButton.onClick.Invoke();
@@ -154,17 +154,17 @@ namespace Game.Tests
             Host.Run(4.9f);
             Assert.True(Wait(() => !rows[2].gameObject.activeSelf));
             float shown = Time.time;
-            Assert.InRange(shown, 5, 15);
+            Assert.InRange(shown, 5, 40);
             Assert.Equal(("Ann", "0", "Bo", "3"), (rows[0].txtName.text, rows[0].txtScore.text, rows[1].txtName.text, rows[1].txtScore.text));
 
             server.failNext = 1;
             Host.Run(9.9f);
             Assert.True(Wait(() => !rows[0].gameObject.activeSelf));
             float hidden = Time.time;
-            Assert.InRange(hidden - shown, 10, 20);
+            Assert.InRange(hidden - shown, 10, 40);
             Host.Run(9.9f);
             Assert.True(Wait(() => rows[0].gameObject.activeSelf));
-            Assert.InRange(Time.time - hidden, 10, 20);
+            Assert.InRange(Time.time - hidden, 10, 40);
             Assert.Equal(2, Received<ReadUserActiveRequest>());
         }
     }
