@@ -4,52 +4,19 @@ using Clan;
 /// <summary>
 /// Fetches the system mails, sent to every player, newest first.
 /// </summary>
-public class FetchGlobalInboxBehaviour : ClanRequestBehaviour<FetchGlobalInboxRequest, FetchGlobalInboxResponse>
+public class FetchGlobalInboxBehaviour : FetchInboxBehaviour<FetchGlobalInboxRequest, FetchGlobalInboxResponse>
 {
-    const int Limit = 20;
-
-    private System.Action<List<Inbox>> callback;
-    private System.Action<string> callbackErr;
-
-    public void Request(System.Action<List<Inbox>> callback, System.Action<string> callbackErr)
+    protected override FetchGlobalInboxRequest MakeRequest()
     {
-        this.callback = callback;
-        this.callbackErr = callbackErr;
-
         FetchGlobalInboxRequest request = new FetchGlobalInboxRequest();
         request.userId = GAMESTATE.user_id;
         request.skip = 0;
         request.limit = Limit;
-        PostRequest(request);
+        return request;
     }
 
-    public override void OnError(string error)
+    protected override List<Inbox> Records(FetchGlobalInboxResponse data)
     {
-        base.OnError(error);
-        if (callbackErr != null)
-        {
-            callbackErr(error);
-        }
-    }
-
-    /// <summary>
-    /// A null reply or a nonzero status is reported as the generic "Error" string.
-    /// </summary>
-    public override void Process(FetchGlobalInboxResponse data)
-    {
-        if (data == null || data.status != 0)
-        {
-            if (callbackErr != null)
-            {
-                callbackErr("Error");
-            }
-        }
-        else
-        {
-            if (callback != null)
-            {
-                callback(data.records ?? new List<Inbox>());
-            }
-        }
+        return data.records;
     }
 }
