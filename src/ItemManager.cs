@@ -211,17 +211,18 @@ public class ItemManager : MonoBehaviour
 
     public void AddNormalChest(int number, CollectChest from)
     {
-        AddChest("NormalChest", number, from);
+        AddNormalChest(number);
+        LogCollectChest(number, from);
     }
 
     public void AddEpicChest(int number, CollectChest from)
     {
-        AddChest("EpicChest", number, from);
+        AddEpicChest(number);
+        LogCollectChest(number, from);
     }
 
-    void AddChest(string key, int number, CollectChest from)
+    void LogCollectChest(int number, CollectChest from)
     {
-        PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + number);
         FirebaseAnalytics.LogEvent("collect_chest", new Parameter(from.ToString(), number.ToString()));
     }
 

@@ -146,13 +146,18 @@ namespace DG.Tweening
         /// Moves to endValue while hopping numJumps times, jumpPower high.
         public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
         {
+            return Jump(target, () => target.position, v => target.position = v, endValue, jumpPower, numJumps, duration);
+        }
+
+        internal static Sequence Jump(Transform target, Func<Vector3> get, Action<Vector3> set, Vector3 endValue, float jumpPower, int numJumps, float duration)
+        {
             Vector3 from = Vector3.zero;
             return TweenDriver.Add(new Sequence
             {
                 target = target,
                 duration = duration,
-                begin = () => from = target.position,
-                update = p => target.position = from + (endValue - from) * p + Vector3.up * jumpPower * Mathf.Abs(Mathf.Sin(Mathf.PI * numJumps * p))
+                begin = () => from = get(),
+                update = p => set(from + (endValue - from) * p + Vector3.up * jumpPower * Mathf.Abs(Mathf.Sin(Mathf.PI * numJumps * p)))
             });
         }
 

@@ -103,14 +103,7 @@ namespace DG.Tweening
 
         public static Sequence DOLocalJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
         {
-            Vector3 from = Vector3.zero;
-            return TweenDriver.Add(new Sequence
-            {
-                target = target,
-                duration = duration,
-                begin = () => from = target.localPosition,
-                update = p => target.localPosition = from + (endValue - from) * p + Vector3.up * jumpPower * Mathf.Abs(Mathf.Sin(Mathf.PI * numJumps * p))
-            });
+            return ShortcutExtensions.Jump(target, () => target.localPosition, v => target.localPosition = v, endValue, jumpPower, numJumps, duration);
         }
 
         /// complete first moves each tween to its end (a finite loop count's last loop).
