@@ -57,6 +57,11 @@ public class DailyQuestManager : MonoBehaviour
         instance = this;
     }
 
+    void Start()
+    {
+        CheckTimePlay();
+    }
+
     /// <summary>
     /// On the first check of a new day: clears the video track and the milestone
     /// claims, and picks a new quest of each type at random, at zero and on go.

@@ -3,6 +3,11 @@
 /// </summary>
 public class FirebaseManager : TSingleton<FirebaseManager>
 {
+    void Start()
+    {
+        TSingleton<AdmobManager>.Instance.LoadConfig();
+    }
+
     /// <summary>
     /// Reads the ended event's award for the player (rank and whether it waits or is claimed);
     /// the callback tells whether it could be read.

@@ -66,7 +66,7 @@ public class ItemManager : MonoBehaviour
         get { return Singleton<ItemManager>.Instance; }
     }
 
-    public static int numLife, numBoom, numShield, tournamentLeague, idPackSub, packBestSaling;
+    public static int numLife, numBoom, numShield, tournamentLeague, idPackSub;
     public static bool isIphoneX, isIpad, isHome, isShowDailyQuest, isAnimGoldReceive;
     public static bool isClickTabBestSale, isDialogInappShow, isSubcriptionShow, isPVPInappShow;
 
@@ -266,11 +266,37 @@ public class ItemManager : MonoBehaviour
 
     public int secFreeSpin;
 
-    /// <summary>
-    /// Remote config values, at their defaults until the config is applied.
-    /// </summary>
-    public static string daily_quest_reward = "1000,1,11", daily_video_reward = "1000,2000,1", daily_video_number_stage = "1,5,10";
-    public static int rate_DailyTask_X2Reward = 50, on_off_DailyTask_X2Reward_Task3, on_off_DailyTask_X2Reward_Task5;
+    public static string daily_quest_reward = "1000,1,11";
+
+    public static string daily_video_reward
+    {
+        get { return FBRemoteConfigManager.Instance.GetStringValue(RemoteConfigKey.daily_video_reward); }
+    }
+
+    public static string daily_video_number_stage
+    {
+        get { return FBRemoteConfigManager.Instance.GetStringValue(RemoteConfigKey.daily_video_number_stage); }
+    }
+
+    public static int rate_DailyTask_X2Reward
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.rate_DailyTask_X2Reward); }
+    }
+
+    public static int on_off_DailyTask_X2Reward_Task3
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.on_off_DailyTask_X2Reward_Task3); }
+    }
+
+    public static int on_off_DailyTask_X2Reward_Task5
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.on_off_DailyTask_X2Reward_Task5); }
+    }
+
+    public static int packBestSaling
+    {
+        get { return FBRemoteConfigManager.Instance.GetIntValue(RemoteConfigKey.type_best_sale_crystal); }
+    }
 
     /// <summary>
     /// Rewarded videos watched today; DailyQuestManager clears it on a new day.
@@ -333,6 +359,11 @@ public class ItemManager : MonoBehaviour
     public void WriteTimestamp(string key, System.DateTime time)
     {
         PlayerPrefs.SetString(key, time.ToBinary().ToString());
+    }
+
+    void Start()
+    {
+        UpdateData();
     }
 
     /// <summary>

@@ -33,8 +33,8 @@ namespace TordeFen
             using (UnityWebRequest www = UnityWebRequest.Get(url))
             {
                 yield return www.SendWebRequest();
-                // Unreachable, the defaults keep the in-house ads off.
-                Config = www.isNetworkError ? new CrossAdsConfig() : JsonMapper.ToObject<CrossAdsConfig>(Encoding.UTF8.GetString(www.downloadHandler.data));
+                // Unreachable or refused, the defaults keep the in-house ads off.
+                Config = www.isNetworkError || www.isHttpError ? new CrossAdsConfig() : JsonMapper.ToObject<CrossAdsConfig>(Encoding.UTF8.GetString(www.downloadHandler.data));
             }
             onLoaded(Config);
         }

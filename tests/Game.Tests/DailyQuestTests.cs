@@ -23,6 +23,7 @@ namespace Game.Tests
             GAMESTATE.user_id = null;
             DecodeData.Set(GAMESTATE.VIP, 0);
             Localization.LocalizationManager.Instance.language = "en";
+            FBRemoteConfigManager.Instance.InitDefault();
             Make<LoadDataJson>();
             Make<DailyQuestManager>();
             Host.Wire(Make<UIRewardAll>(), 25);

@@ -7,28 +7,27 @@ namespace Game.Tests
 {
     public class LocalizationTests : EngineTest
     {
-        static Text Label(string key, string replace = null, string replace2 = null)
+        static Text Label(string key, string replace = null)
         {
             Text text = Make<Text>(key);
             text.text = "keep";
             var localized = text.gameObject.AddComponent<LocalizedText>();
             localized.key = key;
             localized.replaceValue = replace;
-            localized.replaceValue2 = replace2;
             return text;
         }
 
         [Fact]
         public void ShowsTheTranslationFollowsTheLanguageAndKeepsAMissingKey()
         {
-            Text mission = Label("txt_mission", "2", "5");
+            Text mission = Label("txt_mission", "S4");
             Text missing = Label("no_such_key");
             Host.Step();
-            Assert.Equal("Mission 2/5", mission.text);
+            Assert.Equal("Mission S4", mission.text);
             Assert.Equal("keep", missing.text);
 
             LocalizationManager.Instance.language = "vi";
-            Assert.Equal("Nhiệm vụ 2/5", mission.text);
+            Assert.Equal("Nhiệm vụ S4", mission.text);
             Assert.Equal("keep", missing.text);
         }
     }

@@ -13,7 +13,6 @@ namespace Game.Tests
         public ShopTests()
         {
             FirebaseRemoteConfig.SetDefaults(new Dictionary<string, object>());
-            ItemManager.packBestSaling = 0;
             ItemManager.numPower = ItemManager.numSuper = 0;
         }
 
@@ -101,7 +100,7 @@ namespace Game.Tests
         [Fact]
         public void BestSaleShowsStoreOrDefaultPricesAndSellsOnlyItsSaleProduct()
         {
-            ItemManager.packBestSaling = 7;
+            FirebaseRemoteConfig.SetDefaults(new Dictionary<string, object> { { "type_best_sale_crystal", 7 } });
             var store = OpenStore("crystal2499", "crystal7bestsale");
             store.SetPrice("crystal2499", "$24.99");
             var sale = Host.Wire(Make<BestSaleInShop>());

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Firebase.RemoteConfig;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -8,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    public class StartupTests : EngineTest
+    public class StartupTests : ServerTest
     {
         static string RunUntilOpened(List<float> bar = null, Image image = null)
         {
@@ -28,6 +29,8 @@ namespace Game.Tests
         public void OpensHomeAfterTheFourLoadsOrLevelOnAFirstRun()
         {
             PlayerPrefs.SetInt("firstTutorialPass", 1);
+            PlayerPrefs.SetInt("NumPower", 5);
+            FirebaseRemoteConfig.SetDefaults(new Dictionary<string, object>());
             LoadingController loading = FirstScene.Build();
             Host.Step();
             Assert.False(loading.loadEnable);
@@ -38,7 +41,14 @@ namespace Game.Tests
             Assert.False(GameContext.Instance.isTutorial);
             Assert.True(bar.Count(f => f == 0.99f) > 10);
             Assert.Equal(1f, bar.Last());
-            Assert.Equal(4, WeekyQuestManager.instance.listWeekyQuest.Count);
+            Assert.Equal(12, WeekyQuestManager.instance.listWeekyQuest.Count);
+            Assert.Equal(5, ItemManager.numPower);
+            Assert.Equal(Singleton<TimeFromToGoogle>.Instance.Now().ToString("yyyyMMdd"), PlayerPrefs.GetString("DailyQuestDay"));
+            // The config host answers an HTTP error here: the cross-ads defaults stand and remote config starts.
+            Assert.True(Wait(() => TordeFen.Singleton<TordeFen.CrossAdsManager>.Instance.Config != null));
+            Assert.Equal((2, 1, "1000,2000,1"), (ItemManager.firstCrystalPrice, ItemManager.packBestSaling, ItemManager.daily_video_reward));
+            IronSource.Agent.interstitialReady = true;
+            Singleton<IronSourceManager>.Instance.ShowInterAd();
 
             Host.Reset();
             PlayerPrefs.DeleteAll();
