@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows one leaderboard row per endless entry.
+/// Reads the endless leaderboard from the server, then shows one row per entry.
 /// </summary>
 public class ControllerEndLess : MonoBehaviour {
 
@@ -11,6 +11,10 @@ public class ControllerEndLess : MonoBehaviour {
 
 
 	void Start () {
+		gameObject.AddComponent<ReadTopEndlessBehaviour>().Request(ShowRows);
+	}
+
+	void ShowRows () {
 		int count = GAMESTATE.ENDLESS.Count;
 		for (int i = 0; i < count; i++)
 		{

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The timed event's clock; the start-up scene enables it with the other managers.
+/// The timed event's clock; the start-up scene enables it with the other managers, and it then
+/// reads the event from the server.
 /// </summary>
 public class TimeEvent : MonoBehaviour
 {
@@ -13,6 +14,11 @@ public class TimeEvent : MonoBehaviour
     public static int status;
     public static int seconds;
     float elapsed;
+
+    void Start()
+    {
+        gameObject.AddComponent<GetEventInfoBehaviour>().PostRequest(new GetEventInfoRequest());
+    }
 
     void Update()
     {

@@ -1,6 +1,8 @@
 // Stand-in for the game server's event calls: pushes keep each player's coins and level per event,
 // and answer the event's leaderboard (most coins first, then the higher level); the award check and
-// claim give the player's final rank, the top 20 being rewarded once each.
+// claim give the player's final rank, the top 20 being rewarded once each. The event info is worked
+// out from the schedule the host sets, and the endless board from the endless scores the host holds.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using BraroTo.Data;
@@ -14,9 +16,23 @@ namespace GameServer
 
         readonly Dictionary<string, Dictionary<string, TopEventRecord>> eventScores = new Dictionary<string, Dictionary<string, TopEventRecord>>();
         readonly HashSet<string> eventClaims = new HashSet<string>();
+        /// Host side: the event's schedule; with no name there is no event.
+        public string eventName;
+        public DateTimeOffset eventStart, eventEnd;
+        /// Host side: the endless scores the board is read from.
+        public readonly List<UserEndless> endlessScores = new List<UserEndless>();
 
         void AddEvents()
         {
+            On<GetEventInfoRequest>(AbiRequestType.GET_EVENT_INFO, r =>
+            {
+                DateTimeOffset now = DateTimeOffset.UtcNow;
+                int phase = eventName == null ? 0 : now < eventStart ? 1 : now < eventEnd ? 2 : 3;
+                DateTimeOffset next = phase == 1 ? eventStart : phase == 2 ? eventEnd : now;
+                return new GetEventInfoResponse { nameEvent = eventName, phase = phase, seconds = (int)(next - now).TotalSeconds };
+            });
+            On<ReadTopEndlessRequest>(AbiRequestType.READ_TOP_ENDLESS, r =>
+                new ReadTopEndlessResponse { top = endlessScores.OrderByDescending(s => s.hightWave).ThenBy(s => s.Second).ToList() });
             On<PushEventRequest>(AbiRequestType.PUSH_EVENT, r =>
             {
                 if (string.IsNullOrEmpty(r.id)) return new PushEventResponse { status = DataInvalid };

@@ -182,15 +182,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EventButtonShowsThePhaseAndRefusesEntryWithoutLoginOrCampaignLevel()
+        public void EventButtonShowsTheServersPhaseAndRefusesEntryWithoutLoginOrCampaignLevel()
         {
             DialogConfirm dialog = Host.Wire(Make<DialogConfirm>());
             ButtonEvent button = Host.Wire(Make<ButtonEvent>());
             button.loginface.SetActive(false);
-            TimeEvent.status = 2;
-            TimeEvent.seconds = 93784;
+            server.eventName = "ev2";
+            server.eventStart = DateTimeOffset.UtcNow.AddHours(-1);
+            server.eventEnd = DateTimeOffset.UtcNow.AddSeconds(93784.5);
+            Make<TimeEvent>();
+            Assert.True(Wait(() => TimeEvent.status == 2));
             Host.Step();
+            Assert.Equal("ev2", GAMESTATE.nameEvent);
             Assert.Equal((button.Eventstart, "1 days", "02:03"), (button.imgEvent.sprite, button.txtDay.text, button.txtMinute.text));
+            Host.Run(60);
+            Assert.Equal("02:02", button.txtMinute.text);
 
             Click(button);
             Assert.True(button.loginface.activeSelf);
@@ -209,11 +215,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EndlessBoardShowsARowPerEntry()
+        public void EndlessBoardShowsARowPerServerScoreBestFirst()
         {
-            GAMESTATE.ENDLESS.Clear();
-            GAMESTATE.ENDLESS.Add(new UserEndless { id = "a", name = "Ann", hightWave = 40, Second = 60 });
-            GAMESTATE.ENDLESS.Add(new UserEndless { id = "b", name = "Bob", hightWave = 31, Second = 90061 });
+            server.endlessScores.Add(new UserEndless { id = "b", name = "Bob", hightWave = 31, Second = 90061 });
+            server.endlessScores.Add(new UserEndless { id = "a", name = "Ann", hightWave = 40, Second = 60 });
             var board = Make<ControllerEndLess>();
             board.listUser = new GameObject[3];
             for (int i = 0; i < 3; i++)
@@ -222,7 +227,7 @@ namespace Game.Tests
                 board.listUser[i].SetActive(false);
                 Host.Wire(board.listUser[i].AddComponent<Endless>()).rank = i + 1;
             }
-            Host.Step();
+            Assert.True(Wait(() => board.listUser[0].activeSelf));
             Host.Step();
             Assert.Equal(new[] { true, true, false }, Array.ConvertAll(board.listUser, r => r.activeSelf));
             Endless bob = board.listUser[1].GetComponent<Endless>();
