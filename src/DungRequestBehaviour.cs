@@ -18,6 +18,9 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static CountUnreadInboxBehaviour mCountUnreadInbox;
     public static FetchGlobalInboxBehaviour mFetchGlobalInbox;
     public static FetchReceivedInboxBehaviour mFetchReceivedInbox;
+    public static ReadInboxBehaviour mReadInbox;
+    public static DeleteInboxBehaviour mDeleteInbox;
+    public static SendInboxBehaviour mSendInbox;
     public static JoinClanBossBehaviour mJoinClanBoss;
     public static DameClanBossBehaviour mDameClanBosss;
     public static ModifyClanBossBehaviour mModifyClanBoss;
@@ -42,6 +45,9 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mCountUnreadInbox = gameObject.AddComponent<CountUnreadInboxBehaviour>();
         mFetchGlobalInbox = gameObject.AddComponent<FetchGlobalInboxBehaviour>();
         mFetchReceivedInbox = gameObject.AddComponent<FetchReceivedInboxBehaviour>();
+        mReadInbox = gameObject.AddComponent<ReadInboxBehaviour>();
+        mDeleteInbox = gameObject.AddComponent<DeleteInboxBehaviour>();
+        mSendInbox = gameObject.AddComponent<SendInboxBehaviour>();
         mContributeClanPoint = gameObject.AddComponent<ContributeClanPointBehaviour>();
         mJoinClanBoss = gameObject.AddComponent<JoinClanBossBehaviour>();
         mDameClanBosss = gameObject.AddComponent<DameClanBossBehaviour>();

@@ -97,6 +97,21 @@ public class PopupBoxInbox : SingletonPopup<PopupBoxInbox>
         UIWating.Instance.Show();
         DungRequestBehaviour.mFetchGlobalInbox.Request(CallBackIb, CallBackIb);
     }
+    public void Reload()
+    {
+        if (crTypeIb == typeIb.User)
+        {
+            LoadMessageNormal();
+        }
+        else
+        {
+            LoadMessageSystem();
+        }
+        for (int i = 0; i < listMessage.Count; i++)
+        {
+            listMessage[i].gameObject.SetActive(false);
+        }
+    }
     private void CallBackIb(string result)
     {
         emptyMail.SetActive(true);

@@ -89,6 +89,43 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMailSentByOnePlayerReachesAnotherIsOpenedAndDeleted()
+        {
+            server.mail.Add(Mail("u2", "welcome", 1));
+            GAMESTATE.user_id = "u1";
+            GAMESTATE.name = "Ann";
+            Make<DungRequestBehaviour>();
+            var write = Host.Wire(Make<PopupSentMail>());
+            write.Show("Bo", "u2");
+            write.inputTitle.text = "hi";
+            write.inputContent.text = "race me?";
+            Host.Step();
+            write.btnSend.onClick.Invoke();
+            Assert.True(Wait(() => !write.gameObject.activeSelf));
+
+            GAMESTATE.user_id = "u2";
+            PopupBoxInbox popup = Popup();
+            popup.gameObject.SetActive(false);
+            var mailHome = Host.Wire(Make<MailHome>());
+            Assert.True(Wait(() => mailHome.countMailUnRead.text == "2"));
+            mailHome.btnOpenMail.onClick.Invoke();
+            OverViewMessage row = popup.listMessage[0];
+            Assert.True(Wait(() => row.gameObject.activeSelf));
+            Assert.Equal(("Ann", "hi", true), (row.txtSender.text, row.txtTitle.text, row.unread.activeSelf));
+            Assert.Equal("race me?", server.mail.Single(m => m.title == "hi").content);
+            Host.Step();
+
+            row.btnOpen.onClick.Invoke();
+            Assert.True(Wait(() => !row.unread.activeSelf));
+            Host.Run(31);
+            Assert.True(Wait(() => mailHome.countMailUnRead.text == "1"));
+
+            row.btnDelete.onClick.Invoke();
+            Assert.True(Wait(() => row.gameObject.activeSelf && row.txtTitle.text == "welcome"));
+            Assert.False(popup.listMessage[1].gameObject.activeSelf);
+        }
+
+        [Fact]
         public void AFailedFetchShowsTheEmptyPanelAndTheError()
         {
             GAMESTATE.user_id = null;
