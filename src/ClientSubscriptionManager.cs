@@ -44,6 +44,7 @@ public class ClientSubscriptionManager : Singleton<ClientSubscriptionManager>
 
     public void Start()
     {
+        InitSubscriptionManager();
         showSubscription = CheckHasSubscription();
         if (showSubscription != SubscriptionState.Nothing)
         {

@@ -136,7 +136,8 @@ public class InAppManager : Singleton<InAppManager>, IStoreListener
     }
 
     /// <summary>
-    /// The best-sale crystal packs (types 1 and 7 to 10) and the epic chest pack (type 5).
+    /// The best-sale crystal packs (types 1 and 7 to 10), the drone ticket pack (type 3) and the
+    /// epic chest pack (type 5).
     /// </summary>
     void GrantBestSale()
     {
@@ -156,6 +157,9 @@ public class InAppManager : Singleton<InAppManager>, IStoreListener
                 break;
             case 10:
                 Singleton<GoldInapp>.Instance.UpdateCrystal(600, CollectCrystal.Iap);
+                break;
+            case 3:
+                Singleton<ItemManager>.Instance.SetTicketMiniship(20);
                 break;
             case 5:
                 Singleton<ItemManager>.Instance.AddEpicChest(20);

@@ -243,22 +243,27 @@ public class UIPVPReward : SingletonPopup<UIPVPReward>
         if (ItemManager.combatPower >= 0 && ItemManager.combatPower < combatList[0])
         {
             currentLeague[0].SetActive(true);
+            ItemManager.tournamentLeague = 1;
         }
         else if (ItemManager.combatPower >= combatList[0] && ItemManager.combatPower < combatList[1])
         {
             currentLeague[1].SetActive(true);
+            ItemManager.tournamentLeague = 2;
         }
         else if (ItemManager.combatPower >= combatList[1] && ItemManager.combatPower < combatList[2])
         {
             currentLeague[2].SetActive(true);
+            ItemManager.tournamentLeague = 3;
         }
         else if (ItemManager.combatPower >= combatList[2] && ItemManager.combatPower < combatList[3])
         {
             currentLeague[3].SetActive(true);
+            ItemManager.tournamentLeague = 4;
         }
         else if (ItemManager.combatPower >= combatList[3])
         {
             currentLeague[4].SetActive(true);
+            ItemManager.tournamentLeague = 5;
         }
     }
 

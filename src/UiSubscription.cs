@@ -74,6 +74,7 @@ public class UiSubscription : TordeFen.SingletonPopup<UiSubscription>
         {
             ClickClose();
         });
+        btnBuy.onClick.AddListener(ClickBuy);
     }
 
     public void ClickClose()
@@ -118,10 +119,6 @@ public class UiSubscription : TordeFen.SingletonPopup<UiSubscription>
         {
             priceSubscription.text = InAppManager.Instance.GetPrice(sku);
         }
-
-        // The listener is added on every call, so showing the popup again on the same instance
-        // stacks ClickBuy handlers.
-        btnBuy.onClick.AddListener(ClickBuy);
     }
 
     private void InitGolden()

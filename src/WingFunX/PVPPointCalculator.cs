@@ -1,8 +1,8 @@
 namespace WingFunX
 {
     /// <summary>
-    /// The PvP levels: level L (1 to 15) is reached at PointDatas[L] points; below PointDatas[1] the
-    /// level is 0.
+    /// The PvP levels: level L (1 to 15) lies from PointDatas[L - 1] up to PointDatas[L] points, and
+    /// level 15 holds every score from PointDatas[14] up.
     /// </summary>
     public static class PVPPointCalculator
     {
@@ -11,7 +11,7 @@ namespace WingFunX
         public static int GetLevelPvP(int pvpPoint)
         {
             int level = 0;
-            while (level + 1 < PointDatas.Length && pvpPoint >= PointDatas[level + 1])
+            while (level + 1 < PointDatas.Length && pvpPoint >= PointDatas[level])
                 level++;
             return level;
         }

@@ -106,6 +106,11 @@ namespace UnityEngine
             return (T)Clone(original, null);
         }
 
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return (T)Clone(original, parent);
+        }
+
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Instantiate(original, position, rotation, null);
@@ -164,6 +169,7 @@ namespace UnityEngine
         static object Remap(object value, Dictionary<object, object> map)
         {
             if (value == null) return null;
+            if (value is Events.UnityEventBase) return Activator.CreateInstance(value.GetType());
             if (value is Object o) return map.TryGetValue(o, out object m) ? m : o;
             if (value is Array arr)
             {

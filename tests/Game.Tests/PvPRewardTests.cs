@@ -5,6 +5,8 @@ using BraroTo.Data;
 using Localization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using WingFunX;
 using Xunit;
 
 namespace Game.Tests
@@ -30,9 +32,9 @@ namespace Game.Tests
         public void RewardPopupShowsPointsBarAndCountdownAndPaysStageAndSeasonClaimsOnce()
         {
             ItemManager.combatPower = 2500;
-            var popup = OpenReward(250);
-            Assert.Equal("250", popup.txtPVPPoint.text);
-            Assert.Equal((51f, 375f), (popup.progress.sizeDelta.x, popup.progress.sizeDelta.y));
+            var popup = OpenReward(349);
+            Assert.Equal("349", popup.txtPVPPoint.text);
+            Assert.Equal((51f, 449f), (popup.progress.sizeDelta.x, popup.progress.sizeDelta.y));
             Assert.True(popup.currentLeague[2].activeSelf);
             Assert.StartsWith("Reward Time\n23:59:", popup.txtTimeReward.text);
             Assert.Equal(new[] { true, true, false }, popup.btnClaimStage.Take(3).Select(b => b.activeSelf));
@@ -53,7 +55,8 @@ namespace Game.Tests
         [Fact]
         public void ARefusedSeasonClaimShowsTheRefusalAndAFailedOneClosesThePopupWithTheError()
         {
-            var popup = OpenReward(250);
+            var popup = OpenReward(350);
+            Assert.Equal(450f, popup.progress.sizeDelta.y);
             var dialog = DialogConfirm.Instance;
             server.pvpScores.Clear();
             popup.ClickClaimSeason();
@@ -72,27 +75,28 @@ namespace Game.Tests
 
     public class PvPBadgeAndHistoryTests : EngineTest
     {
-        static (PvPBadge, int) Tier(int level)
+        static (PvPBadge, int) Tier(int points)
         {
-            PvPBadgeInfo info = PvPBadgeInfo.Parse(level);
+            PvPBadgeInfo info = PvPBadgeInfo.Parse(PVPPointCalculator.GetLevelPvP(points));
             return (info.badge, info.stars);
         }
 
         [Fact]
-        public void BadgeInfoGivesThreeLevelsPerTierAndBronzeOutsideTheTiers()
+        public void BadgeOfThePointsGivesThreeLevelsPerTierFromBronzeOneToDiamondThree()
         {
-            Assert.Equal((PvPBadge.Bronze, 1), Tier(1));
-            Assert.Equal((PvPBadge.Silver, 2), Tier(5));
-            Assert.Equal((PvPBadge.Diamond, 3), Tier(15));
-            Assert.Equal((PvPBadge.Bronze, 1), Tier(16));
+            Assert.Equal((PvPBadge.Bronze, 1), Tier(0));
+            Assert.Equal((PvPBadge.Silver, 2), Tier(500));
+            Assert.Equal((PvPBadge.Diamond, 3), Tier(9999));
             Assert.Equal(PvPBadge.Bronze, PvPBadgeInfo.ToPvPBadgeEnum("Copper"));
             Assert.Equal(PvPBadge.Platinum, PvPBadgeInfo.ToPvPBadgeEnum("Platinum"));
         }
 
         [Fact]
-        public void HistoryDetailMarksTheWinnersOfEachSideAndTheBet()
+        public void HistoryRowOpensItsMatchsDetailMarkingTheWinnersOfEachSideAndTheBet()
         {
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            var history = Host.Wire(Make<UiUserPvPHistory>());
+            history.btnMatch.gameObject.SetActive(false);
             var detail = Host.Wire(Make<UiDetailPvPHistory>());
             for (int i = 0; i < 4; i++)
                 detail.listUser.Add(Host.Wire(Make<DetailUserPvPHistory>()));
@@ -104,7 +108,17 @@ namespace Game.Tests
                 opBestSpaceShip = new List<int> { 1, 1, 1 }, winIds = new List<string> { "b", "c" },
                 betType = BetType.Crystal, bet = 1500, timestamp = 86400000
             };
-            detail.Show(match);
+            var duel = new PvPUserHistory
+            {
+                pvpType = PVPType.PvP1vs1, id = "me", opIds = new List<string> { "a" }, opNames = new List<string> { "A" },
+                opCp = new List<int> { 1 }, opCountryCode = new List<string> { "US" }, opBestSpaceShip = new List<int> { 1 }
+            };
+            history.Show(new List<PvPUserHistory> { duel, match }, new User { n = "Me" });
+            Button[] rows = history.GetComponentsInChildren<Button>();
+            Assert.Equal(2, rows.Length);
+            rows[0].OnPointerClick(null);
+            Assert.Equal("1vs1", detail.typePvP.text);
+            rows[1].OnPointerClick(null);
             Assert.Equal(new[] { false, false, true, true }, detail.listUser.Select(u => u.winMark.activeSelf));
             Assert.Equal(("Me", "B"), (detail.listUser[0].txtName.text, detail.listUser[2].txtName.text));
             Assert.Equal(("2vs2", "1,500", "1970/01/02 00:00:00"), (detail.typePvP.text, detail.bet.text, detail.timePlay.text));
@@ -113,7 +127,7 @@ namespace Game.Tests
             match.win = true;
             match.winIds = null;
             match.betType = BetType.Gold;
-            detail.Show(match);
+            rows[1].OnPointerClick(null);
             Assert.Equal(new[] { true, true, false, false }, detail.listUser.Select(u => u.winMark.activeSelf));
             Assert.True(detail.gold.activeSelf);
         }

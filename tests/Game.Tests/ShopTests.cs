@@ -102,7 +102,7 @@ namespace Game.Tests
         public void BestSaleShowsStoreOrDefaultPricesAndSellsOnlyItsSaleProduct()
         {
             ItemManager.packBestSaling = 7;
-            var store = OpenStore("crystal2499", "crystal7bestsale");
+            var store = OpenStore("crystal2499", "crystal7bestsale", "ticket3bestsale");
             store.SetPrice("crystal2499", "$24.99");
             var sale = Host.Wire(Make<BestSaleInShop>());
             Host.Step();
@@ -117,6 +117,14 @@ namespace Game.Tests
             store.SetPrice("crystal7bestsale", "$9.99");
             sale.ClickBuy();
             Assert.Equal(160, DecodeData.Get(GAMESTATE.CRYSTAl));
+
+            ItemManager.packBestSaling = 3;
+            var tickets = Host.Wire(Make<BestSaleInShop>());
+            tickets.type = 3;
+            tickets.skuBestSale = "ticket3bestsale";
+            store.SetPrice("ticket3bestsale", "$9.99");
+            tickets.ClickBuy();
+            Assert.Equal(20, Singleton<ItemManager>.Instance.GetTicketMiniship());
         }
 
         [Fact]
@@ -133,6 +141,7 @@ namespace Game.Tests
             FirebaseRemoteConfig.SetDefaults(new Dictionary<string, object> { { "subscription_controller", 1 } });
 
             popup.Show(SubscriptionState.GoldenSubscription);
+            Host.Step();
             Assert.Equal("20,000", popup.txtOneTimeGold.text);
             Assert.Equal("8,000", popup.txtDailyGold.text);
             Assert.Equal("100,000", popup.txtTotalGold.text);
@@ -147,14 +156,12 @@ namespace Game.Tests
             Assert.Equal("10$", popup.priceSubscription.text);
 
             FirebaseRemoteConfig.SetDefaults(new Dictionary<string, object> { { "subscription_controller", 1 } });
-            popup.btnBuy.onClick.RemoveAllListeners();
             popup.Show(SubscriptionState.GoldenSubscription);
             popup.btnBuy.OnPointerClick(null);
             Assert.Equal(0, PlayerPrefs.GetInt("Golden_Subscription"));
             Assert.Equal(Text(LocalizationKey.msg_payment_fail), confirm.txtMessage.text);
 
             store.pays = true;
-            popup.btnBuy.onClick.RemoveAllListeners();
             popup.Show(SubscriptionState.GoldenSubscription);
             popup.btnBuy.OnPointerClick(null);
             Assert.Equal(1, PlayerPrefs.GetInt("Golden_Subscription"));
@@ -162,12 +169,20 @@ namespace Game.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("NumPower"));
             Assert.Equal("x28,000", rewards.txtItems[0].text);
             Assert.False(popup.gameObject.activeSelf);
+
+            Time.realtimeSinceStartup += 86400;
+            Make<ClientSubscriptionManager>();
+            Host.Step();
+            Assert.Equal(36000, DecodeData.Get(GAMESTATE.GOLD));
         }
 
         [Fact]
         public void PvPSaleSellsThePackOfTheTournamentLeague()
         {
             Host.Wire(Make<UIMultiplayer>());
+            Host.Wire(Make<DialogConfirm>());
+            ItemManager.combatPower = 1500;
+            Host.Wire(Make<UIPVPReward>(), 5).combatList = new float[] { 1000, 2000, 3000, 4000 };
             var store = OpenStore("pvp1", "pvp2", "pvp3");
             store.SetPrice("pvp2", "$1.99");
             var sale = Host.Wire(Make<UIPVPSale>());
@@ -175,7 +190,6 @@ namespace Game.Tests
             sale.costDefault = new[] { "0.99$", "1.99$", "2.99$" };
             sale.numMatch = new[] { 5, 10, 20 };
 
-            ItemManager.tournamentLeague = 2;
             sale.Show();
             Assert.Equal("pvp2", sale.skuCurrent);
             Assert.Equal("$1.99", sale.txtCost.text);
