@@ -53,7 +53,13 @@ public class BulletController : MonoBehaviour
 
     public static void SpawnImpact(string effectName, Vector3 position, Quaternion rotation, ImpactType impactType = ImpactType.BulletImpact)
     {
-        PoolUtils.Spawn(effectName, position, rotation);
+        if (MGEffectManager.isMaxImpactCount(impactType))
+            return;
+        Transform impact = PoolUtils.Spawn(effectName, position, rotation);
+        if (impact == null)
+            return;
+        MGEffectManager.AddImpact(impactType);
+        impact.gameObject.AddComponent<MGCountedImpact>().impactType = impactType;
     }
 
     public float speed;

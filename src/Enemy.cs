@@ -207,11 +207,13 @@ public class Enemy : MonoBehaviour
 
     /// <summary>
     /// Central path for damage and healing. Damage (a negative delta) is dropped while enableDamage
-    /// is off, but healing still applies.
+    /// or its boss's canTakeDamage is off, but healing still applies; a boss part's damage is
+    /// counted by its boss.
     /// </summary>
     protected virtual void AddHealth(float delta)
     {
-        if (!enableDamage && delta < 0)
+        MGBossController bossController = GetComponentInParent<MGBossController>();
+        if ((!enableDamage || (bossController != null && !bossController.canTakeDamage)) && delta < 0)
         {
             return;
         }
@@ -222,6 +224,8 @@ public class Enemy : MonoBehaviour
             delta *= 1.25f;
         }
         health += delta;
+        if (bossController != null && delta < 0)
+            bossController.AddDamageTaken(this, -delta);
     }
 
     /// <summary>

@@ -26,7 +26,12 @@ public class GameManager : SingletonGame<GameManager>
     public GameHud hud;
     public int startShip, endlessLife, countMove;
     public bool isCampaign, endless, bossCampaign, multiPlayer, fourPvP, isEvent;
-    float superSlowEnd;
+
+    protected override void Awake()
+    {
+        base.Awake();
+        MGEffectManager.Init();
+    }
 
     public GamePlayMode GetGameMode()
     {
@@ -50,11 +55,12 @@ public class GameManager : SingletonGame<GameManager>
     }
 
     /// <summary>
-    /// Enemies and their bullets move slowly until the time has passed.
+    /// The alive enemies are slowed for the time, as a chilled hit slows one.
     /// </summary>
     public void SuperSlowAll(float time)
     {
-        superSlowEnd = Time.time + time;
+        foreach (Enemy e in aliveEnemies)
+            e.ApplySlowed(time, 0.5f);
     }
 
     public static List<Enemy> aliveEnemies = new List<Enemy>();

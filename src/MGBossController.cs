@@ -26,6 +26,7 @@ public class MGBossController : MonoBehaviour
     void Awake()
     {
         instance = this;
+        damageTaken = new long[GameManager.Instance.isClanBoss ? GAMESTATE.clanBoss.currHp.Length : 1];
     }
 
     public void EngageShield(bool isOn)
@@ -68,12 +69,23 @@ public class MGBossController : MonoBehaviour
     }
 
     /// <summary>
-    /// Damage the boss has taken in this fight, one entry per part of its hp.
+    /// Damage the boss has taken in this fight, one entry per part of its hp as the server's boss
+    /// info gives them (the clan boss's parts, else one).
     /// </summary>
     public long[] damageTaken = new long[1];
 
     public long[] Multi_GetDamageTaken()
     {
         return damageTaken;
+    }
+
+    /// <summary>
+    /// A part's damage counts in the entry of its place among the boss's parts; parts past the
+    /// last entry count in the last.
+    /// </summary>
+    public void AddDamageTaken(Enemy part, float dmg)
+    {
+        int index = System.Array.IndexOf(GetComponentsInChildren<Enemy>(true), part);
+        damageTaken[Mathf.Min(index, damageTaken.Length - 1)] += (long)dmg;
     }
 }

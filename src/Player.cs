@@ -963,6 +963,8 @@ public class Player : MonoBehaviour
             // Death event sent just above.
             if (!endless && !GameManager.Instance.fourPvP)
                 GameManager.state = GameManager.State.GameOver;
+            if (GameManager.state == GameManager.State.GameOver && !GameManager.Instance.multiPlayer)
+                UIGameplay.instance.dialogSaveMe.SetActive(true);
         }
     }
 

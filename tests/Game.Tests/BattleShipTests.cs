@@ -20,6 +20,7 @@ namespace Game.Tests
             Host.Wire(new GameObject("UIRewardAll").AddComponent<UIRewardAll>());
             var ui = new GameObject("UIGameplay").AddComponent<UIGameplay>();
             ui.mCamera = new GameObject("Main Camera").AddComponent<CameraFollow>();
+            ui.dialogSaveMe = new GameObject("SaveMe");
             Player player = Host.Wire(new GameObject("Player").AddComponent<Player>());
             Host.Step();
             return player;

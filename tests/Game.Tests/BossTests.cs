@@ -38,6 +38,39 @@ namespace Game.Tests
             return ball;
         }
 
+        /// A boss enemy with its controller and a second enemy part under it, hp 100,000 each.
+        internal static Enemy[] BossParts()
+        {
+            EnemyScene.AddPool<BonusController>("Bonus");
+            Enemy boss = EnemyScene.MakeEnemy<Enemy>(100000, active: false);
+            boss.boss = true;
+            boss.gameObject.AddComponent<MGBossController>();
+            Enemy part = EnemyScene.MakeEnemy<Enemy>(100000);
+            part.transform.SetParent(boss.transform);
+            boss.gameObject.SetActive(true);
+            Host.Step();
+            return new[] { boss, part };
+        }
+
+        [Fact]
+        public void ClanBossPartsCountTheirDamageByHpPartButNotWhileTheTutorialHoldsItOff()
+        {
+            BattleScene.Build();
+            GameManager.Instance.isClanBoss = true;
+            GAMESTATE.clanBoss.currHp = new long[] { 600000, 400000 };
+            GameContext.Instance.isTutorial = true;
+            Enemy[] parts = BossParts();
+            GameContext.Instance.isTutorial = false;
+
+            BattleScene.Hit(parts[0], "bull", 300);
+            Assert.Equal(100000f, parts[0].hp);
+            Host.Run(4.1f);
+            BattleScene.Hit(parts[0], "bull", 300);
+            BattleScene.Hit(parts[1], "bull", 200);
+            BattleScene.Hit(parts[1], "bull", 100);
+            Assert.Equal(new long[] { 300, 300 }, MGBossController.instance.Multi_GetDamageTaken());
+        }
+
         [Fact]
         public void WingBossDetachesThreeWingsThenChargesThenBlowsUpTheRest()
         {

@@ -78,6 +78,8 @@ namespace Game.Tests
         public void ElementalShieldHeatsOrCoolsByShieldTypeAndResetsWhenSwitchedOff()
         {
             Player player = BattleScene.Build();
+            EnemyScene.AddPool<MGEffectAttacher>("EnemyChilledEffect");
+            Enemy enemy = EnemyScene.MakeEnemy<Enemy>(100);
             var go = new GameObject("ElementalShield");
             go.SetActive(false);
             var shield = Host.Wire(go.AddComponent<MGElementalShield>());
@@ -92,6 +94,12 @@ namespace Game.Tests
             shield.Activate(true);
             Assert.Equal(30f, player.temperature);
             Assert.True(shield.psShieldIce.isPlaying && !shield.psShieldFire.isPlaying);
+            // The ice shield slows the alive enemies to half speed for 10 seconds.
+            Assert.Equal(0.5f, enemy.currentSpeedMult);
+            Host.Run(9.9f);
+            Assert.Equal(0.5f, enemy.currentSpeedMult);
+            Host.Run(0.2f);
+            Assert.Equal(1f, enemy.currentSpeedMult);
 
             go.SetActive(false);
             Assert.Equal(50f, player.temperature);
@@ -128,21 +136,30 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EffectManagerResetsItsCountsEachCallAndReadsItsMaximumsOnce()
+        public void ImpactsPastTheirMaximumAreNotSpawnedUntilOneIsReleasedAndEachBattleCountsAfresh()
         {
             MGEffectManager.impactCountMax.Clear();
-            MGEffectManager.Init();
+            MGEffectManager.impactCount[ImpactType.BulletImpact] = 20;
+            BattleScene.Build();
             Assert.Equal(20, MGEffectManager.impactCountMax[ImpactType.BulletImpact]);
-            MGEffectManager.impactCountMax[ImpactType.BulletImpact] = 2;
-            MGEffectManager.AddImpact(ImpactType.BulletImpact);
-            Assert.False(MGEffectManager.isMaxImpactCount(ImpactType.BulletImpact));
-            MGEffectManager.AddImpact(ImpactType.BulletImpact);
-            Assert.True(MGEffectManager.isMaxImpactCount(ImpactType.BulletImpact));
-
-            MGEffectManager.Init();
-            Assert.Equal(0, MGEffectManager.impactCount[ImpactType.BulletImpact]);
-            Assert.Equal(2, MGEffectManager.impactCountMax[ImpactType.BulletImpact]);
             Assert.Equal(10, MGBulletConfig.instance.typeScale.Length);
+            // The maximums are read once: a later battle keeps this one.
+            MGEffectManager.impactCountMax[ImpactType.BulletImpact] = 2;
+            Host.Reset();
+            BattleScene.Build();
+            EnemyScene.AddPool<MGEffectOneShot>("EffBossHit");
+            MGEnemy ship = EnemyScene.MakeEnemy<MGEnemy>(100);
+
+            for (int i = 0; i < 3; i++)
+                BattleScene.Hit(ship, "bull", 1);
+            MGEffectOneShot[] impacts = Object.FindObjectsOfType<MGEffectOneShot>();
+            Assert.Equal(2, impacts.Length);
+            impacts[0].Play();
+            Host.Run(1.1f);
+            BattleScene.Hit(ship, "bull", 1);
+            BattleScene.Hit(ship, "bull", 1);
+            Assert.Equal(2, Object.FindObjectsOfType<MGEffectOneShot>().Length);
+            MGEffectManager.impactCountMax.Clear();
         }
 
         [Fact]

@@ -83,7 +83,13 @@ namespace Game.Tests
         [Fact]
         public void TheLoseScreenSendsItsDamageOnceAndTheTopListHasIt()
         {
-            new GameObject("Boss").AddComponent<MGBossController>().damageTaken = new long[] { 1000, 500 };
+            // The boss's two parts as the server's boss info gives them take 1,000 and 500 in the fight.
+            OpenHome();
+            BattleScene.Build();
+            GameManager.Instance.isClanBoss = true;
+            Enemy[] parts = BossTests.BossParts();
+            BattleScene.Hit(parts[0], "bull", 1000);
+            BattleScene.Hit(parts[1], "bull", 500);
             var lose = WorldBossTests.Open<UiLoseClanBoss>();
             Assert.Equal("1,500", lose.txtTotalDame.text);
             Assert.True(Wait(() => server.clanBosses.ContainsKey(7) && server.clanBosses[7].currHp[0] < 600000));

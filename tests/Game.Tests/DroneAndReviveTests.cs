@@ -153,7 +153,8 @@ namespace Game.Tests
             ItemManager.isSpecialSkin = false;
             ItemManager.showLogicReviveGold = 0;
             ItemManager.showVideoTurn2Rivive = 0;
-            var game = Make<GameManager>();
+            Player player = BattleScene.Build();
+            var game = GameManager.Instance;
             game.isCampaign = true;
             GameManager.levelScene = 45;
             GameManager.difficultLevelCampaign = 2;
@@ -161,7 +162,9 @@ namespace Game.Tests
             DecodeData.Set(GAMESTATE.GOLD, 6000);
             TordeFen.Singleton<TordeFen.CrossAdsManager>.Instance.Config = new TordeFen.CrossAdsConfig();
             var panel = SaveMe();
-            panel.gameObject.SetActive(true);
+            // The death that ends the run opens the offer.
+            BattleScene.Hit(player, "Ebull");
+            Assert.True(panel.gameObject.activeSelf);
             Host.Step();
             // Level 45 at difficulty 2: 3,000 + 2 * 1,000.
             Assert.Equal("5,000", panel.txtGold.text);
@@ -187,6 +190,14 @@ namespace Game.Tests
             Assert.False(panel.gameObject.activeSelf);
             Assert.True(UIGameplay.instance.uiInapp[0].activeSelf);
             Assert.Equal(GameManager.State.GameOver, GameManager.state);
+
+            // A versus death opens none.
+            GameManager.state = GameManager.State.Playing;
+            game.multiPlayer = true;
+            BattleScene.Hit(player, "Ebull");
+            Assert.True(player.isDie);
+            Assert.False(panel.gameObject.activeSelf);
+            game.multiPlayer = false;
 
             // Endless prices by the saved milestone, events by level.
             GameManager.relifeInlevel = false;

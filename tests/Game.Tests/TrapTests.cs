@@ -20,6 +20,7 @@ namespace Game.Tests
             void OnEnable()
             {
                 log.Add((kind, Time.time, transform.position));
+                GetComponent<MGEffectOneShot>()?.Play();
             }
         }
 
@@ -44,6 +45,8 @@ namespace Game.Tests
                 var prefab = new GameObject(kind);
                 prefab.SetActive(false);
                 prefab.AddComponent<Shown>().kind = kind;
+                // A hazard goes back to its pool after a second, as the battle's effects do.
+                prefab.AddComponent<MGEffectOneShot>();
                 var pool = new PrefabPool { prefab = prefab };
                 pool.inspectorInstanceConstructor();
                 PoolUtils.AddToPool(pool);

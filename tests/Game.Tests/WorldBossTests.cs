@@ -43,7 +43,13 @@ namespace Game.Tests
             Assert.Equal((server.worldBossId, 1), (GAMESTATE.bossWorld.id, GAMESTATE.bossWorld.bossType));
             ItemManager.totalDameBossWorld = 1000;
 
-            var win = Open<UiWinBossWorld>(w => w.mgBossController.damageTaken = new long[] { 20000, 5000 });
+            // The world boss has one hp part: both of its parts' damage counts in it.
+            BattleScene.Build();
+            Enemy[] parts = BossTests.BossParts();
+            BattleScene.Hit(parts[0], "bull", 20000);
+            BattleScene.Hit(parts[1], "bull", 5000);
+            var win = Open<UiWinBossWorld>(w => w.mgBossController = parts[0].GetComponent<MGBossController>());
+            Assert.Equal(new long[] { 25000 }, win.mgBossController.damageTaken);
             Assert.Equal("25,000", win.txtTotalDame.text);
             Assert.Equal(26000f, ItemManager.totalDameBossWorld);
             Assert.Equal(26000f, PlayerPrefs.GetFloat("DamgeInBosWolrd"));
@@ -55,7 +61,7 @@ namespace Game.Tests
             // 300,000 or more in one turn resets the total and submits nothing; from 3 turns on there is no wait.
             PlayerPrefs.DeleteAll();
             PlayerPrefs.SetInt("TotalTurnPlayBossMode", 3);
-            Open<UiWinBossWorld>(w => w.mgBossController.damageTaken = new long[] { 300000 });
+            Open<UiWinBossWorld>(w => (w.mgBossController = parts[0].GetComponent<MGBossController>()).damageTaken[0] = 300000);
             Assert.Equal(0f, PlayerPrefs.GetFloat("DamgeInBosWolrd", -1));
             Assert.Equal("0", PlayerPrefs.GetString("IntervalTime", "0"));
             Host.Run(0.5f);
