@@ -72,7 +72,7 @@ public class MGBossController : MonoBehaviour
     /// Damage the boss has taken in this fight, one entry per part of its hp as the server's boss
     /// info gives them (the clan boss's parts, else one).
     /// </summary>
-    public long[] damageTaken = new long[1];
+    public long[] damageTaken;
 
     public long[] Multi_GetDamageTaken()
     {
