@@ -47,14 +47,4 @@ public class GoldInapp : Singleton<GoldInapp>
             new Parameter("value", Mathf.Abs(value).ToString()),
             new Parameter("reason", reason));
     }
-
-    void AddGold(int gold)
-    {
-        DecodeData.Set(GAMESTATE.GOLD, DecodeData.Get(GAMESTATE.GOLD, 0) + gold);
-    }
-
-    void AddCrystal(int crystal)
-    {
-        DecodeData.Set(GAMESTATE.CRYSTAl, DecodeData.Get(GAMESTATE.CRYSTAl, 0) + crystal);
-    }
 }

@@ -388,16 +388,6 @@ public class ItemManager : MonoBehaviour
         numShield = PlayerPrefs.GetInt("NumShield", 0);
     }
 
-    void SaveNum(string key, int value, bool countUse)
-    {
-        PlayerPrefs.SetInt(key, value);
-        if (countUse)
-        {
-            AchivermentManager.coutBoosterUse++;
-            Singleton<AchivermentManager>.Instance.UpdateData();
-        }
-    }
-
     /// <summary>
     /// An in-app offer may show again once its cooldown since the last one has passed.
     /// </summary>

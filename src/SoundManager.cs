@@ -65,13 +65,4 @@ public class SoundManager : Singleton<SoundManager>
         if (Context.musicSetting == 0 && music.clip != null)
             music.Play();
     }
-
-    void PlayLoop(string clipName, int setting)
-    {
-        AudioSource source = GetComponent<AudioSource>();
-        source.clip = System.Array.Find(clips, c => c.name == clipName);
-        source.loop = true;
-        if (setting == 0 && source.clip != null)
-            source.Play();
-    }
 }

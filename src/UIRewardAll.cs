@@ -89,6 +89,4 @@ public class UIRewardAll : MonoBehaviour
         if (playSound)
             SoundManager.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK_GETCOINDAILY);
     }
-
-    public Text txtReward;
 }

@@ -74,11 +74,6 @@ namespace UnityEngine
         public byte b;
         public byte a;
 
-        private static byte ToByte(float f)
-        {
-            return (byte)Math.Round(Mathf.Clamp01(f) * 255f);
-        }
-
         public bool Equals(Color32 other)
         {
             return r == other.r && g == other.g && b == other.b && a == other.a;
