@@ -89,9 +89,9 @@ public static class DecodeData
         }
         else
         {            
-            // Plain mode drops the key's last two characters, so keys must be at least two
-            // characters long.
-            PlayerPrefs.SetInt(key.Substring(0, key.Length-2), value);
+            // Plain mode drops the key's "DD" (the old plain key, with any index after it kept), or
+            // else the key's last two characters, so keys must be at least two characters long.
+            PlayerPrefs.SetInt(key.Contains("DD") ? key.Replace("DD", "") : key.Substring(0, key.Length-2), value);
         }
     }
 
@@ -118,6 +118,6 @@ public static class DecodeData
 
             return value;
         }
-        return PlayerPrefs.GetInt(key.Substring(0,key.Length - 2), defaulValue);
+        return PlayerPrefs.GetInt(key.Contains("DD") ? key.Replace("DD", "") : key.Substring(0,key.Length - 2), defaulValue);
     }
 }

@@ -447,9 +447,9 @@ public class DialogInapp : SingletonPopup<DialogInapp>
     {
         Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
 
-        // Only best-sale values 1, 7 and 8 clear the crystal notice here; 9 and 10 leave it
-        // showing.
-        if (ItemManager.packBestSaling == 1 || ItemManager.packBestSaling == 7 || ItemManager.packBestSaling == 8)
+        // The best-sale values that show the crystal pack (1, 7, 8, 9 and 10) clear its notice here.
+        if (ItemManager.packBestSaling == 1 || ItemManager.packBestSaling == 7 || ItemManager.packBestSaling == 8
+            || ItemManager.packBestSaling == 9 || ItemManager.packBestSaling == 10)
         {
             if (notiBestSaleCrystal.activeInHierarchy)
             {
@@ -496,10 +496,11 @@ public class DialogInapp : SingletonPopup<DialogInapp>
 
         //VideoWatchedReward
         DailyQuestManager.UpdateData(1, TypeDailyQuest.SOCIAL, 37);
-        // The cooldown stamp is saved before the gold is added, so leaving mid-animation still
-        // starts the cooldown.
+        // The gold is added with the cooldown stamp, before the animation, so leaving mid-animation
+        // keeps both.
         timeRemainVideo = TimeFromToGoogle.Instance.Now().AddSeconds(GetCooldownFreeGold());
         WriteTimestamp("CountDownFreeGold", timeRemainVideo);
+        Singleton<GoldInapp>.Instance.UpdateGold(gold, CollectGold.WatchVideoInShop);
         isSetFreeGold = false;
         UpdateTime();
         fxReceiveGold.SetActive(true);
@@ -516,7 +517,6 @@ public class DialogInapp : SingletonPopup<DialogInapp>
         btnFreeGold.interactable = false;
         animFreeGold.enabled = false;
         Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK_GETCOINDAILY);
-        Singleton<GoldInapp>.Instance.UpdateGold(gold, CollectGold.WatchVideoInShop);
         ItemManager.isAnimGoldReceive = false;
         fxReceiveGold.SetActive(false);
     }

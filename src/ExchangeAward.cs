@@ -116,9 +116,9 @@ public class ExchangeAward : MonoBehaviour {
             TordeFen.SingletonPopup<DialogConfirm>.Instance.Show(lc.GetLocalizedValue(LocalizationKey.txt_do_you_buy_item), delegate ()
             {
 				Singleton<AnalysticManager>.Instance.CollectAwardEvent(task);
-				// Task 8 is marked bought only after event level 10, so a refused try stays open
-				// to buy later.
-				if (task != 8 || (task == 8 && DecodeData.Get($"Level{GAMESTATE.nameEvent}", 1) > 10))
+				// Tasks 8 and 9 are marked bought only after event level 10, so a refused try stays
+				// open to buy later.
+				if ((task != 8 && task != 9) || DecodeData.Get($"Level{GAMESTATE.nameEvent}", 1) > 10)
 				{					
 					PlayerPrefs.SetInt("PackEvent" + GAMESTATE.nameEvent + acoinexchange, 1);
 				}

@@ -540,6 +540,7 @@ public class Manager : Singleton<Manager>
 
 		int coinCurrent = DecodeData.Get("coin" + GAMESTATE.nameEvent, 0) + coinRandom;
 		DecodeData.Set("coin" + GAMESTATE.nameEvent, coinCurrent);
+		Acoin = coinCurrent;
 		framecoin.text = coinCurrent.ToString();
 		int[] listItem3 = new int[] { 26 };
 		int[] listItemValue3 = new int[] { coinRandom };

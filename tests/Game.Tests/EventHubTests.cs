@@ -147,6 +147,11 @@ namespace Game.Tests
             Assert.InRange(DecodeData.Get("coinev1"), 5, 10);
             Assert.False(hub.btnFreeCoin.interactable);
             Assert.StartsWith("00:0", hub.txtCountTime.text);
+
+            // The hub's balance follows the video's coins, so a later change keeps them.
+            int coins = DecodeData.Get("coinev1");
+            hub.UpdateEventCoin(1);
+            Assert.Equal(coins + 1, DecodeData.Get("coinev1"));
         }
 
         [Fact]
@@ -179,6 +184,24 @@ namespace Game.Tests
             dialog.btnYes.onClick.Invoke();
             Assert.Equal((100, 3), (DecodeData.Get("coinev1"), DecodeData.Get(GAMESTATE.CARD_DRONE_TIME)));
             Assert.False(hub.exchange[2].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void FireShieldSlotRefusedBeforeEventLevelTenStaysOpen()
+        {
+            DialogConfirm dialog = Host.Wire(Make<DialogConfirm>());
+            dialog.gameObject.SetActive(false);
+            DecodeData.Set("coinev1", 40000);
+            Manager hub = OpenEventHub(35000);
+            hub.exchange[0].task = 9;
+            hub.ButtonExchange();
+            hub.exchange[0].ClickExchange();
+            Host.Step();
+            dialog.btnYes.onClick.Invoke();
+            Assert.Equal((40000, 0), (DecodeData.Get("coinev1"), DecodeData.Get(GAMESTATE.ITEM_SHIELD_FIRE)));
+            hub.Back();
+            hub.ButtonExchange();
+            Assert.True(hub.exchange[0].gameObject.activeSelf);
         }
 
         [Fact]

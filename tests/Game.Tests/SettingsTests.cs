@@ -61,6 +61,12 @@ namespace Game.Tests
                 Assert.Equal(40, DecodeData.Get(GAMESTATE.GOLD));
                 DecodeData.Set(GAMESTATE.GOLD, 12);
                 Assert.Equal(12, PlayerPrefs.GetInt("Gold"));
+
+                // Indexed keys keep their index: each campaign level has its own old plain key.
+                DecodeData.Set(GAMESTATE.PASS_CAMPAIGN + 1, 1);
+                DecodeData.Set(GAMESTATE.PASS_CAMPAIGN + 2, 0);
+                Assert.Equal(1, DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + 1));
+                Assert.Equal(1, PlayerPrefs.GetInt("PassCampaign1"));
             }
             finally
             {
