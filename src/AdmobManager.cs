@@ -34,13 +34,12 @@ public class AdmobManager : TSingleton<AdmobManager>
         this.videoAdRequestController = gameObject.AddComponent<AdRequestController>();
         this.interAdRequestController = gameObject.AddComponent<AdRequestController>();
 
-        // Survives scene loads. If a second copy exists, the one at index 1 of the found array is
-        // destroyed.
+        // Survives scene loads. If another copy already exists, this new one is destroyed.
         DontDestroyOnLoad(gameObject);
         AdmobManager[] objs = FindObjectsOfType<AdmobManager>();
         if (objs.Length > 1)
         {
-            Destroy(objs[1].gameObject);
+            Destroy(gameObject);
         }
     }
 
@@ -165,6 +164,8 @@ public class AdmobManager : TSingleton<AdmobManager>
 
     void HandleVideoClosing(object sender, EventArgs args)
     {
+        Time.timeScale = 1;
+        ItemManager.pausAudioListener = false;
     }
 
     /// <summary>
@@ -182,7 +183,7 @@ public class AdmobManager : TSingleton<AdmobManager>
 
     public void HandleVideoRewarded(object sender, EventArgs args)
     {
-        // Timescale is restored here, on reward, not on close.
+        // Timescale is restored here, on reward, and again on close.
         Time.timeScale = 1;
         isRewarded = true;
     }

@@ -385,9 +385,8 @@ public class ClientSubscriptionManager : Singleton<ClientSubscriptionManager>
             Singleton<ItemManager>.Instance.AddEpicChest(dailyEpic[type]);
             Singleton<ItemManager>.Instance.AddNormalChest(dailyNormal[type]);
 
-            // Lives are granted using the dailyShield amounts, not dailyHeart. Both arrays are
-            // currently equal.
-            ItemManager.numLife += dailyShield[type];
+            // Lives are granted from dailyHeart, the amounts the reward screen shows.
+            ItemManager.numLife += dailyHeart[type];
             Singleton<ItemManager>.Instance.UpdateNumLife(false);
         }
     }
@@ -418,8 +417,8 @@ public class ClientSubscriptionManager : Singleton<ClientSubscriptionManager>
             // rotations can happen on the same day as lastDay.
             lastDay = lastDay.AddDays(PlayerPrefs.GetInt("period" + dayShow, 1));
 
-            // Year, month and day are checked separately rather than comparing whole dates. For
-            // example, moving from Jan 31 to Feb 1 advances through the month check.
+            // Year, month and day are checked in turn, each later one only within the same year and
+            // month. For example, moving from Jan 31 to Feb 1 advances through the month check.
             if (now.Year > lastDay.Year)
             {
                 PlayerPrefs.SetInt("period" + dayShow, 0);
@@ -434,7 +433,7 @@ public class ClientSubscriptionManager : Singleton<ClientSubscriptionManager>
                 WriteTimestamp("lastDay", now); // set leo 1 ngày
                 return (SubscriptionState)dayShow;
             }
-            if (now.Month > lastDay.Month)
+            if (now.Year == lastDay.Year && now.Month > lastDay.Month)
             {
                 PlayerPrefs.SetInt("period" + dayShow, 0);
                 if (dayShow == 3)
@@ -448,7 +447,7 @@ public class ClientSubscriptionManager : Singleton<ClientSubscriptionManager>
                 WriteTimestamp("lastDay", now); // set leo 1 ngày
                 return (SubscriptionState)dayShow;
             }
-            if (now.Day > lastDay.Day)
+            if (now.Year == lastDay.Year && now.Month == lastDay.Month && now.Day > lastDay.Day)
             {
                 PlayerPrefs.SetInt("period" + dayShow, 0);
                 if (dayShow == 3)

@@ -57,9 +57,8 @@ public class IronSourceManager : Singleton<IronSourceManager>
 
         // Kept across scene loads so the handlers stay attached and the load timer keeps running.
         DontDestroyOnLoad(this.gameObject);
-        // The Android key is used on every platform; the iOS key and placement above are never
-        // read here.
-        IronSource.Agent.init(MY_APP_KEY_ANDROID);
+        // Each platform uses its own key and placement above.
+        IronSource.Agent.init(Application.platform == RuntimePlatform.IPhonePlayer ? MY_APP_KEY_IOS : MY_APP_KEY_ANDROID);
         LoadInterAd();
         // Load Video
         LoadVideoAds();
@@ -137,7 +136,7 @@ public class IronSourceManager : Singleton<IronSourceManager>
     public void LoadVideoAds()
     {
         // Called again after every rewarded video closes to bring up the next one.
-        IronSource.Agent.init(MY_APP_KEY_ANDROID, IronSourceAdUnits.REWARDED_VIDEO);
+        IronSource.Agent.init(Application.platform == RuntimePlatform.IPhonePlayer ? MY_APP_KEY_IOS : MY_APP_KEY_ANDROID, IronSourceAdUnits.REWARDED_VIDEO);
         IronSource.Agent.shouldTrackNetworkState(true);
     }
 
@@ -149,7 +148,7 @@ public class IronSourceManager : Singleton<IronSourceManager>
 
 		if (IronSource.Agent.isRewardedVideoAvailable())
         {
-            IronSource.Agent.showRewardedVideo(placeIdAndroid);
+            IronSource.Agent.showRewardedVideo(Application.platform == RuntimePlatform.IPhonePlayer ? placeIdiOS : placeIdAndroid);
             Singleton<AnalysticManager>.Instance.AdRewardStart();
         }
         else

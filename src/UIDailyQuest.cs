@@ -28,6 +28,10 @@ public class UIDailyQuest : MonoBehaviour
     /// crystal. Overwritten from remote config in SetInfoQuestReward.
     /// </summary>
     int[] valueRewardQuest = {1000, 1, 11};
+    /// <summary>
+    /// 2 from VIP 10, else 1: multiplies the amount each reward code pays, not the code.
+    /// </summary>
+    int rewardTimes = 1;
     List<DailyQuest> dailyQuest;
     List<int> indexQuest;
     public List<int> goScene;
@@ -367,6 +371,7 @@ public class UIDailyQuest : MonoBehaviour
     /// </summary>
     IEnumerator OpenTwitter()
     {
+        mIsAppLeft = false;
         Application.OpenURL ("twitter:///user?screen_name=ExampleStudioGame");
         yield return new WaitForSeconds(1);
         if (mIsAppLeft)
@@ -507,19 +512,21 @@ public class UIDailyQuest : MonoBehaviour
         }
     }
     /// <summary>
-    /// Decodes a reward code: 1500 pays 1500 gold, 13 pays 3 chests, 5 pays 5 crystals.
+    /// Decodes a reward code: 1500 pays 1500 gold, 13 pays 3 chests, 5 pays 5 crystals, each
+    /// times rewardTimes.
     /// </summary>
     void GetReward(int value)
     {
 
         if (value >= 100)
         {
+            value *= rewardTimes;
             Singleton<GoldInapp>.Instance.UpdateGold(value, collectGold);
             UIRewardAll.instance.ShowGold(value,false);
         }
         else if (value > 10 && value <= 20)
         {
-            value = value - 10;
+            value = (value - 10) * rewardTimes;
             // Item kind 24 is passed to the reward popup as the chest icon.
             int[]kindItem={24};
             int[] value2 = {value};
@@ -528,6 +535,7 @@ public class UIDailyQuest : MonoBehaviour
         }
         else if (value <= 10)
         {
+            value *= rewardTimes;
             Singleton<GoldInapp>.Instance.UpdateCrystal(value, collectCrystal);
             UIRewardAll.instance.ShowCrystal(value,false);
         }
@@ -639,24 +647,24 @@ public class UIDailyQuest : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             valueRewardQuest[i] = int.Parse(rewards[i]);
-            // VIP 10 or higher doubles every code before it is decoded, so crystal 5 becomes 10,
-            // and chest code 11 becomes 22, which is past the chest range and shows nothing.
+            // VIP 10 or higher doubles the amount that each code pays, so crystal 5 pays 10, and
+            // chest code 11 pays 2 chests.
             if (DecodeData.Get (GAMESTATE.VIP, 0) >= 10) {
-                valueRewardQuest [i] *= 2;
+                rewardTimes = 2;
             }
             if (valueRewardQuest[i] >= 100)
             {
                 imgQuestReward[i].sprite = sprGold;
-                txtQuestReward[i].text = valueRewardQuest[i].ToString("n0");
+                txtQuestReward[i].text = (valueRewardQuest[i] * rewardTimes).ToString("n0");
             }
             else if (valueRewardQuest[i] >= 11 && valueRewardQuest[i] <= 20)
             {
                 imgQuestReward[i].sprite = sprNormalChest;
-                txtQuestReward[i].text = "x" + (valueRewardQuest[i] - 10).ToString();
+                txtQuestReward[i].text = "x" + ((valueRewardQuest[i] - 10) * rewardTimes).ToString();
             }else if (valueRewardQuest[i] <= 10)
             {
                 imgQuestReward[i].sprite = sprCrystal;
-                txtQuestReward[i].text = "x" + valueRewardQuest[i].ToString();
+                txtQuestReward[i].text = "x" + (valueRewardQuest[i] * rewardTimes).ToString();
             }
             
         }
@@ -701,9 +709,8 @@ public class UIDailyQuest : MonoBehaviour
             {
                 valueNumberVideo [i] = int.Parse (numbers [i]);
             }
-            // The label always shows the remote config number, even in the first three days when
-            // the real threshold is a fixed value.
-            txtNumberVideo[i].text = numbers[i];
+            // The label shows the threshold in use, fixed in the first three days.
+            txtNumberVideo[i].text = valueNumberVideo[i].ToString();
             Debug.Log ("DAILY VIDEO _ valueRewardVideo:" + valueRewardVideo [i]);
             Debug.Log ("DAILY VIDEO _ valueNumberVideo:" + valueNumberVideo [i]);
             if(Singleton<ItemManager>.Instance.GetDailyVideoWatched() >= valueNumberVideo[i])

@@ -161,7 +161,7 @@ public class UIDoubleGold : MonoBehaviour {
             if (gold >= maxBonus)
                 gold = maxBonus;
             else
-                gold += gold * (int)(ItemManager.offset_percent_gold_revive / 100f * Singleton<ItemManager>.Instance.GetTurnDontWatchVideo());
+                gold += (int)(gold * ItemManager.offset_percent_gold_revive / 100f * Singleton<ItemManager>.Instance.GetTurnDontWatchVideo());
         }
 
         if (valueX != 1) {

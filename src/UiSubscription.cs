@@ -92,13 +92,13 @@ public class UiSubscription : TordeFen.SingletonPopup<UiSubscription>
     }
 
     /// <summary>
-    /// The close callback also runs when the popup is destroyed, so closeAction can run twice if
-    /// the popup is closed and then destroyed.
+    /// The close callback also runs when the popup is destroyed while still open; a popup already
+    /// closed ran it when it was hidden.
     /// </summary>
     private void OnDestroy()
     {
         ItemManager.isSubcriptionShow = false;
-        if (closeAction != null)
+        if (closeAction != null && gameObject.activeSelf)
             closeAction();
     }
 

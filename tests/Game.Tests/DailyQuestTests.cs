@@ -113,6 +113,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FromVipTenMilestonesPayTwiceWhatTheirCodesSay()
+        {
+            UIDailyQuest daily = Screen();
+            DecodeData.Set(GAMESTATE.VIP, 10);
+            ItemManager.daily_quest_reward = "1000,7,11";
+            try
+            {
+                daily.SetInfoQuestReward();
+                Assert.Equal(new[] { "2,000", "x14", "x2" }, daily.txtQuestReward.Select(t => t.text));
+                for (int i = 1; i <= 5; i++) PlayerPrefs.SetInt(GAMESTATE.PREF_CLAIM_ITEM_QUEST + i, 2);
+                daily.LoadDataToUI();
+                daily.btnClaimStep3.onClick.Invoke();
+                daily.btnClaimStep5.onClick.Invoke();
+                Assert.Equal((14, 2), (DecodeData.Get(GAMESTATE.CRYSTAl), PlayerPrefs.GetInt("NormalChest")));
+            }
+            finally
+            {
+                ItemManager.daily_quest_reward = "1000,1,11";
+            }
+        }
+
+        [Fact]
         public void TheAdsTrackCountsTodaysVideosPaysEachStageOnceAndStartsAgainNextDay()
         {
             UIDailyQuest daily = Screen();

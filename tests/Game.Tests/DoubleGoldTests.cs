@@ -70,5 +70,20 @@ namespace Game.Tests
             Assert.Equal(0, DecodeData.Get(GAMESTATE.GOLD));
             Assert.True(panel.btnBonus.gameObject.activeSelf);
         }
+
+        [Fact]
+        public void EachSkippedOfferAddsItsShareToTheMinimumBonus()
+        {
+            var panel = Panel();
+            GameManager.goldMake = 100;
+            DecodeData.Set(GAMESTATE.CRYSTAl, 1000);
+            PlayerPrefs.SetInt("TurnDontWatchVideo", 2);
+            Time.realtimeSinceStartup = 200;
+            Random.InitState(1);
+            panel.Show();
+            Assert.True(panel.btnBonus.gameObject.activeSelf);
+            // Two skipped offers at 5 percent each: 600 + 10% = 660.
+            Assert.Equal("660", panel.txtBonusGold.text);
+        }
     }
 }

@@ -176,6 +176,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ClosedSubscriptionPopupRunsItsCloseActionOnce()
+        {
+            OpenStore("golden_sub");
+            var popup = Host.Wire(Make<UiSubscription>());
+            popup.skuGolden = "golden_sub";
+            int closed = 0;
+            popup.Show(SubscriptionState.GoldenSubscription, () => closed++);
+            Host.Step();
+            popup.btnClose.onClick.Invoke();
+            Object.Destroy(popup.gameObject);
+            Host.Step();
+            Assert.Equal(1, closed);
+        }
+
+        [Fact]
         public void PvPSaleSellsThePackOfTheTournamentLeague()
         {
             Host.Wire(Make<UIMultiplayer>());
