@@ -32,8 +32,8 @@ public class FPS_CSharp : MonoBehaviour
     {
         fps_timeleft -= Time.deltaTime;
         // With timeScale 1 and 20 ms frames this adds 50 per frame; the interval's total is
-        // divided by the frame count.
-        fps_accum += Time.timeScale / Time.deltaTime;
+        // divided by the frame count. A paused frame (no delta time) adds 0.
+        fps_accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++fps_frames;
         if (fps_timeleft <= 0.0)
         {

@@ -16,6 +16,8 @@ public class MGAnimShake : MonoBehaviour
 
 	private bool isUp;
 
+	private bool isDriving;
+
 	/// <summary>
 	/// This static list is shared by all shakers, so only one instance drives a given transform at
 	/// a time.
@@ -27,6 +29,7 @@ public class MGAnimShake : MonoBehaviour
 		if (!targets.Contains(target))
 		{
 			targets.Add(target);
+			isDriving = true;
 			StartCoroutine(DelayMove());
 		}
 	}
@@ -43,8 +46,9 @@ public class MGAnimShake : MonoBehaviour
 
 	private void OnDisable()
 	{
-		if (targets.Contains(target))
+		if (isDriving)
 		{
+			isDriving = false;
 			targets.Remove(target);
 			StopAllCoroutines();
 			// Restores the rest position so the part does not stay offset.

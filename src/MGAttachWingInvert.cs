@@ -32,7 +32,7 @@ public class MGAttachWingInvert : MonoBehaviour
 			// Mirrors this part across local X into target: x position, z rotation and x scale are
 			// negated.
 			target.localPosition = new Vector3(0f - base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z);
-			rot = base.transform.eulerAngles;
+			rot = base.transform.localEulerAngles;
 			target.localRotation = Quaternion.Euler(rot.x, rot.y, 0f - rot.z);
 			target.localScale = new Vector3(0f - base.transform.localScale.x, base.transform.localScale.y, base.transform.localScale.z);
 		}

@@ -134,6 +134,7 @@ public class MGPongBall : MonoBehaviour
 
     public void StopMoving()
     {
+        StopAllCoroutines();
         isMoving = false;
         rig.velocity = Vector2.zero;
         rig.angularVelocity = 0;

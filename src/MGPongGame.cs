@@ -41,7 +41,7 @@ public class MGPongGame : MonoBehaviour
     {
         if (isGameStarted) return;
         isGameStarted = true;
-        mgbc.anim.SetBool("isPlayingPong", true);
+        if (mgbc != null) mgbc.anim.SetBool("isPlayingPong", true);
         MGPongBall.instance.transform.position = Vector3.zero;
         //Randomize the ball initial throw off.
         bool enemyFirst = false;
@@ -128,8 +128,7 @@ public class MGPongGame : MonoBehaviour
         {
             PlayerController.Instance.frontShield.Engage(false);
         }
-        // mgbc is dereferenced here without the null guard used above.
-        mgbc.anim.SetBool("isPlayingPong", false);
+        if (mgbc != null) mgbc.anim.SetBool("isPlayingPong", false);
 
         if (psScore != null) psScore.Play(true);
         if (gameFieldAnim != null) gameFieldAnim.Play("Hide");

@@ -47,6 +47,7 @@ public class MGSpawner : MGSimpleSpawner
         // the cap.
         spawnedShips = new System.Collections.Generic.List<MGEnemy>();
         isFirstSpawn = true;
+        StopAllCoroutines();
         StartCoroutine(_Spawn());
     }
     IEnumerator _Spawn()

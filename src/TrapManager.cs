@@ -309,7 +309,7 @@ public class TrapManager : MonoBehaviour
 		{
 			trapLaser.Active();
 		}
-		if (Input.GetKeyDown(KeyCode.F11))
+		if (Input.GetKeyDown(KeyCode.F5))
 		{
 			trapWeb.Active();
 		}

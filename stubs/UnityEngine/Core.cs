@@ -121,7 +121,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape, F2, F3, F4, F6, F7, F8, F9, F10, F11, F12 }
+    public enum KeyCode { None, Escape, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12 }
 
     public static class Input
     {
