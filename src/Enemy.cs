@@ -8,6 +8,7 @@ public class Enemy : MonoBehaviour
     public ParticleSystem[] psPlayOnDes;
     public bool squid;
     private bool addedToAliveEnemies;
+    private bool countedInSpawn;
     /// <summary>
     /// Every write to health goes through OnHpChanged with the delta from the current hp, so a
     /// subclass can reshape damage or healing. The health bar is refreshed only while it is shown,
@@ -368,6 +369,13 @@ public class Enemy : MonoBehaviour
         {
             hp = maxHp;
         }
+        // A pooled enemy's later lives are counted here; its first life is counted in Start, which
+        // reads bossMove. countedInSpawn keeps each life counted once.
+        if (bossMove != null && !isLucky && !countedInSpawn)
+        {
+            ++SpawnEnemy.count;
+            countedInSpawn = true;
+        }
         // The flag keeps the enemy in aliveEnemies at most once. Every path that leaves play
         // (OnDisable, Des, HideLuckyEnemy) clears it.
         if (!addedToAliveEnemies)
@@ -490,11 +498,12 @@ public class Enemy : MonoBehaviour
         maxRandomMiniByBoss = 40;
 
         bossMove = GetComponent<BossMove>();
-        if (bossMove != null && !isLucky)
+        if (bossMove != null && !isLucky && !countedInSpawn)
         {
             // Counts spawned enemies that move with BossMove, excluding lucky ones. Des decrements
             // the counter.
             ++SpawnEnemy.count;
+            countedInSpawn = true;
         }
         enemySpecial = gameObject.GetComponent<EnemySpecial>();
         checkTake = false;
@@ -1243,7 +1252,9 @@ public class Enemy : MonoBehaviour
 
         checkTake = false;
 
-        // The stored jitter is rolled in ±randomTimeShot and added to every fire interval.
+        // The stored jitter is rolled in ±randomTimeShot and added to every fire interval. A range
+        // of 0 clears the jitter of an earlier life.
+        this.randomTimeShot = 0;
         if(randomTimeShot != 0)
         {
             float random = UnityEngine.Random.Range(-randomTimeShot, randomTimeShot);
@@ -1387,8 +1398,12 @@ public class Enemy : MonoBehaviour
             isAllowSpawn = false;
         }
         // This death handling mirrors CheckDie, but without the tutorial, quest and death-count
-        // logic.
-        if (health <= 0)
+        // logic. An enemy that can't die is refilled instead.
+        if (health <= 0 && !canDie)
+        {
+            hp = maxHp;
+        }
+        else if (health <= 0)
         {
             if (isLucky)
             {
@@ -2400,8 +2415,9 @@ public class Enemy : MonoBehaviour
             addedToAliveEnemies = false;
         }
         PoolUtils.Despawn(this.mTransform, true);
-        if (!isLucky)
+        if (countedInSpawn)
         {
+            countedInSpawn = false;
             --SpawnEnemy.count;
         }
     }

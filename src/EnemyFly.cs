@@ -211,6 +211,7 @@ public class EnemyFly : MonoBehaviour
         this.durationMoveTele = durationMoveTele;
 
         this.currentSwapp = 0;
+        this.nextPosision = 1;
 
         this.delayFlyEndless = timedelayFlyEndless;
 
@@ -371,8 +372,8 @@ public class EnemyFly : MonoBehaviour
         MGUtils.KillTween(twnMove);
         if (loopPath)
         {
-            // In loop mode this tween is overwritten at once by the one below, so only the ending
-            // that calls EndMove takes effect.
+            // In loop mode the path ends by calling Move, which starts the round again; otherwise
+            // the path below ends in EndMove.
             twnMove = transform.DOMove(pathsV2[0], durationNextPointV2)
                 .OnComplete(() =>
                 {
@@ -381,7 +382,7 @@ public class EnemyFly : MonoBehaviour
                     transform.DOPath(pathsV2, durationMove2, path, PathMode.Ignore, 10, null).SetEase(Ease.Linear).OnComplete(Move);
                 });
         }
-        twnMove = transform.DOMove(pathsV2[0], durationNextPointV2)
+        else twnMove = transform.DOMove(pathsV2[0], durationNextPointV2)
                 .OnComplete(() =>
                 {
                     transform.DOPath(pathsV2, durationMove2, path, PathMode.Ignore, 10, null).SetEase(Ease.Linear).OnComplete(EndMove);
@@ -569,8 +570,7 @@ public class EnemyFly : MonoBehaviour
         for (; i < parent.GetChildCount(); i++)
         {
             // This makes at most one random draw per child, so if no eligible partner turns up,
-            // target keeps the last child drawn. It may be this enemy itself or another that fails
-            // the checks above.
+            // target is left null and the swap is tried again after nextSwad.
             int index = Random.Range(0, parent.GetChildCount());
             target = parent.GetChild(index).GetComponent<EnemyFly>();
             if (target != null && !target.isSwapped && index != lastIndexSwapped && !target.swapping)
@@ -579,6 +579,8 @@ public class EnemyFly : MonoBehaviour
                 lastIndexSwapped = index;
                 i = parent.GetChildCount();
             }
+            else
+                target = null;
         }
         if (target != null && gameObject.activeInHierarchy)
         {
@@ -615,7 +617,7 @@ public class EnemyFly : MonoBehaviour
     void EndMoveAroundChar()
     {
         transform.position = new Vector3(transform.position.x, 10, 0);
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
         MGUtils.KillTween(twnMove);
         twnMove = transform.DOLocalMove(localPos, 1f);
         twnMove.timeScale = moveSpdMult;

@@ -84,13 +84,13 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 	private IEnumerator EndBoom()
 	{
 		// Slow motion is restored after 2 s only if the buttons were shown again meanwhile;
-		// HiddenItem clears checkShow.
+		// HiddenItem clears checkShow. A shield still up keeps the player invincible.
 		yield return new WaitForSeconds(2f);
 		if (this.checkShow)
 		{
 			Time.timeScale = ItemManager.rate_Slow_Motion;
 		}
-		ItemManager.isInvi = false;
+		ItemManager.isInvi = this.objShied.activeSelf;
 		this.ShowItem();
 		yield break;
 	}

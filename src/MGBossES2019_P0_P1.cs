@@ -92,10 +92,11 @@ public class MGBossES2019_P0_P1 : MonoBehaviour
 
     public void DetachRandomWing()
     {
-        Transform w = wings.GetRandomElement();
+        // A missing wing (null, or none left) detaches nothing, and the step still counts.
+        Transform w = wings.Count > 0 ? wings.GetRandomElement() : null;
         wings.Remove(w);
 
-        if(psDetach != null)
+        if(psDetach != null && w != null)
         {
             psDetach.transform.position = w.position;
         }

@@ -215,7 +215,7 @@ public class MGBossMove : BossMove
 
 	public void ReturnToStart()
 	{
-		StopMoving();
+		StopMoving(false);
 		// The path restarts from the first waypoint once the boss is back at oriPoint.
 		CurrrentPoint = 0;
 		currentMove = mTransform.DOMove(oriPoint.position, speed * moveDurMult).SetEase(Ease.OutQuint).OnComplete(OnComplete_ReturnToStart);

@@ -110,12 +110,12 @@ public class MGBossMovePong : MonoBehaviour
     {
         if (isPlaying) return;
         isPlaying = true;
-        // With NewBossMove, normal movement is stopped and isUsingBeam is set. Stop only clears
-        // that flag instead of resuming movement.
+        // With NewBossMove, isUsingBeam is set before normal movement is stopped, so the next
+        // move waits queued. Stop only clears that flag instead of resuming movement.
         if (owner.mgBossMove.NewBossMove)
         {
-            owner.mgBossMove.StopMoving(true);
             owner.isUsingBeam = true;
+            owner.mgBossMove.StopMoving(true);
         }
         else owner.mgBossMove.StopMoving(false);
         owner.mgBossMove.KeepStraight(true);

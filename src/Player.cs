@@ -93,10 +93,10 @@ public class Player : MonoBehaviour
                         psTempBurned.Stop();
                         psTempChilled.Play();
                         psTempFrozen.Stop();
-                        // Entering chilled only touches fire rate when an Ice elemental shield is
-                        // up. It then restores the normal multiplier, for example after a frozen
-                        // state set the speed to 0.
-                        if (_eleShieldOn && playerCtrl.shieldType == ShieldType.Ice)
+                        // Entering chilled restores the normal fire-rate multiplier, for example
+                        // after a frozen state set the speed to 0, unless an elemental shield other
+                        // than Ice is up.
+                        if (!_eleShieldOn || playerCtrl.shieldType == ShieldType.Ice)
                             playerCtrl.currentMGShipSkin.SetSpeed(TEMP_CHILLED_ATKSPDMULT);
                         GameManager.Instance.hud.SetScreenColorTemp(tempState);
                     }
@@ -723,9 +723,10 @@ public class Player : MonoBehaviour
     {
         isDieOnTutorial = true;
         Singleton<SoundManager>.Instance.PlaySoundFx(GAMESTATE.SOUND_EXPLOSE1);
+        // The vibration runs on ItemManager because this ship is deactivated below.
         if (mIVibrate != null)
-            StopCoroutine(mIVibrate);
-        mIVibrate = StartCoroutine(IVibrate());
+            ItemManager.Instance.StopCoroutine(mIVibrate);
+        mIVibrate = ItemManager.Instance.StartCoroutine(IVibrate());
         Instantiate(explo, mTransform.position, Quaternion.identity);
         MGSkin_Die();
         savePosition = mTransform.position;

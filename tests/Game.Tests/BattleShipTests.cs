@@ -74,6 +74,7 @@ namespace Game.Tests
             Host.Run(0.5f);
             Assert.True(player.temperature > 0);
             Assert.Equal(TemperatureState.chilled, player.tempState);
+            Assert.Equal(1f, gun.speed);
 
             player.temperature = 40;
             Assert.Equal(1f, gun.speed);
@@ -117,6 +118,21 @@ namespace Game.Tests
             Assert.False(items.objShied.activeSelf);
             BattleScene.Hit(player, "Ebull");
             Assert.True(player.isDie);
+        }
+
+        [Fact]
+        public void ABombDuringTheShieldLeavesThePlayerShielded()
+        {
+            Player player = BattleScene.Build();
+            ItemInGamePlay items = Host.Wire(new GameObject("Items").AddComponent<ItemInGamePlay>());
+            items.objShied.SetActive(false);
+            Host.Step();
+
+            items.InviClick();
+            items.BoomClick();
+            Host.Run(2.1f);
+            BattleScene.Hit(player, "Ebull");
+            Assert.False(player.isDie);
         }
     }
 }

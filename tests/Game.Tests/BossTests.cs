@@ -1,3 +1,4 @@
+using DG.Tweening;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -25,6 +26,20 @@ namespace Game.Tests
             boss.mgBossMovePong = boss.gameObject.AddComponent<MGBossMovePong>();
             boss.mgBossMovePong.owner = boss;
             boss.mgBossMovePong.offset = 0;
+            return boss;
+        }
+
+        /// A NewBossMove boss heading for one of its two waypoints.
+        static MGBossController MovingBoss()
+        {
+            MGBossController boss = MakeBoss();
+            MGBossMove move = boss.mgBossMove;
+            move.NewBossMove = true;
+            move.listtranform = new List<Transform> { new GameObject("A").transform, new GameObject("B").transform };
+            move.listtranform[0].position = new Vector3(-2, 3);
+            move.listtranform[1].position = new Vector3(2, 3);
+            move.InitWaypoints();
+            move.OnCompleteMove();
             return boss;
         }
 
@@ -115,6 +130,45 @@ namespace Game.Tests
             Assert.Equal(3, boss.minMainShotCount);
             Host.Run(1.6f);
             Assert.All(wings, w => Assert.False(w.gameObject.activeSelf));
+        }
+
+        [Fact]
+        public void AWingStepWithNoWingLeftStillAdvancesThePhase()
+        {
+            BattleScene.Build();
+            var boss = Make<MGBossController>("Boss");
+            Transform box = Child(boss.transform, "Mirror");
+            box.gameObject.AddComponent<MGMirrorContainer>();
+            Child(box, "Side");
+            var phase = Child(boss.transform, "P0_P1").gameObject.AddComponent<MGBossES2019_P0_P1>();
+            phase.psCharge = Make<ParticleSystem>();
+            phase.psDetach = Make<ParticleSystem>();
+
+            for (int i = 0; i < 4; i++) phase.Next();
+            Assert.True(phase.psCharge.isPlaying);
+        }
+
+        [Fact]
+        public void PongAndReturnToStartStopThePathMoveWithoutStartingAnother()
+        {
+            BattleScene.Build();
+            MGBossController boss = MovingBoss();
+            boss.mgBossMove.oriPoint = new GameObject("Origin").transform;
+            boss.mgBossMove.speed = 1;
+            Host.Run(0.5f);
+            boss.mgBossMove.ReturnToStart();
+            Assert.Equal(1, boss.transform.DOKill());
+
+            boss = MovingBoss();
+            MakeBall(null);
+            Host.Run(0.5f);
+            boss.mgBossMovePong.Play();
+            Vector3 at = boss.transform.position;
+            Host.Run(2.5f);
+            Assert.Equal(at, boss.transform.position);
+            boss.mgBossMovePong.Stop();
+            Host.Run(0.5f);
+            Assert.NotEqual(at, boss.transform.position);
         }
 
         [Fact]

@@ -45,6 +45,24 @@ namespace Game.Tests
         {
             e.SetInfo((int)e.hp, 100, 1, 0, 0, 0, false, false, false, 0, false, 0, false, 0, 0, kind);
         }
+
+        /// A flying enemy under parent, started as a wave starts it, from its own fields.
+        internal static EnemyFly MakeFly(Transform parent = null)
+        {
+            Enemy e = MakeEnemy<Enemy>(100);
+            e.transform.SetParent(parent);
+            var fly = e.gameObject.AddComponent<EnemyFly>();
+            fly.enemy = e;
+            return fly;
+        }
+
+        internal static void Fly(EnemyFly f)
+        {
+            f.StartFly(f.paths, f.loopPath, f.isCuver, f.durationMove, f.hitTofly, f.durationHit, f.jumpToChar, f.delayJump, f.moveToChar, f.durationMoveToChar, f.newType, f.delayTimeStart,
+                f.isSquidMove, f.timeDelayMoveSquid, f.durationSquidMove, f.durationBetweentSquidMove, f.isMoveRound, f.isLoopMoveAroud, f.delayStartMoveAround, f.delayNextMoveAround,
+                f.nextSwad, f.isSwapped, f.isMoveType2, f.durationNextPointV2, f.durationTransit, f.durationMove2, f.speedMove2, f.pathsV2, f.isNewApear,
+                f.isSwappedEnemy, f.durationSwap, f.totalPointSwapp, f.pathsIDSwap, f.idSwapp, f.isTeleEnemy, f.timeBetwenMove, f.durationMoveTele);
+        }
     }
 
     public class EnemySpawnerTests : EngineTest
@@ -100,6 +118,98 @@ namespace Game.Tests
             Assert.False(e.objShield.activeSelf);
             BattleScene.Hit(e, "bull", 30);
             Assert.Equal(70f, e.hp);
+        }
+
+        [Fact]
+        public void ALaserRefillsAnEnemyThatCannotDie()
+        {
+            BattleScene.Build();
+            Enemy e = EnemyScene.MakeEnemy<Enemy>(100);
+            e.canDie = false;
+
+            e.TakeDamageByLazer(150);
+            Assert.True(e.gameObject.activeSelf);
+            Assert.Equal(100f, e.hp);
+        }
+
+        [Fact]
+        public void TheBossMoveCountFollowsEachPooledLife()
+        {
+            BattleScene.Build();
+            SpawnEnemy.count = 0;
+            Enemy prefab = EnemyScene.MakeEnemy<Enemy>(100, active: false);
+            prefab.gameObject.AddComponent<BossMove>();
+            var pool = new PrefabPool { prefab = prefab.gameObject };
+            pool.inspectorInstanceConstructor();
+            PoolUtils.AddToPool(pool);
+            Enemy plain = EnemyScene.MakeEnemy<Enemy>(100);
+
+            for (int life = 0; life < 2; life++)
+            {
+                Enemy e = PoolUtils.Spawn<Enemy>("Enemy", Vector3.zero, Quaternion.identity);
+                Host.Step();
+                Assert.Equal(1, SpawnEnemy.count);
+                e.Des();
+            }
+            plain.Des();
+            Assert.Equal(0, SpawnEnemy.count);
+        }
+
+        [Fact]
+        public void FlyingEnemiesKeepTheirMoveLoopsAndRestartCleanly()
+        {
+            BattleScene.Build();
+            Make<Camera>();
+            // A looping second path keeps looping and never ends the move (which would jump).
+            EnemyFly loop = EnemyScene.MakeFly();
+            loop.loopPath = loop.isMoveType2 = loop.jumpToChar = true;
+            loop.delayJump = 0.1f;
+            loop.durationHit = 0.5f;
+            loop.paths = new[] { new Vector3(-2, 5), new Vector3(2, 5) };
+            loop.pathsV2 = new[] { new Vector3(2, 5), new Vector3(-2, 5) };
+            loop.durationMove = loop.durationMove2 = 1;
+            loop.durationTransit = loop.durationNextPointV2 = 0.5f;
+            // A teleport enemy started again begins at its first point.
+            EnemyFly tele = EnemyScene.MakeFly();
+            tele.isTeleEnemy = true;
+            tele.paths = new[] { new Vector3(-1, 4), new Vector3(1, 4) };
+            tele.durationMoveTele = 0.5f;
+            tele.enemeGunCtr = Make<EnemyGunCtr>();
+            tele.enemeGunCtr.anim = tele.enemeGunCtr.gameObject.AddComponent<Animator>();
+            // A circling enemy that leaves the screen is set upright again.
+            EnemyFly round = EnemyScene.MakeFly();
+            round.isMoveRound = true;
+            round.delayStartMoveAround = round.durationMove = 0.1f;
+            round.paths = new[] { new Vector3(0, 5) };
+            EnemyScene.Fly(loop);
+            EnemyScene.Fly(tele);
+            EnemyScene.Fly(round);
+
+            Host.Run(1f);
+            Assert.Equal(1f, tele.transform.position.x, 2);
+            Assert.Equal(Quaternion.identity, round.transform.rotation);
+            EnemyScene.Fly(tele);
+            Host.Run(0.25f);
+            Assert.True(tele.transform.position.x < 0);
+            Assert.False(Host.RunUntil(() => Mathf.Abs(loop.transform.position.y - 5) > 0.1f, 6));
+        }
+
+        [Fact]
+        public void ASwapperWithNoPartnerKeepsTryingUntilOneIsFree()
+        {
+            BattleScene.Build();
+            var parent = new GameObject("Wave").transform;
+            EnemyFly swapper = EnemyScene.MakeFly(parent), other = EnemyScene.MakeFly(parent);
+            swapper.transform.localPosition = new Vector3(-1, 0);
+            other.transform.localPosition = new Vector3(1, 0);
+            swapper.isSwapped = other.isSwapped = true;
+
+            swapper.Swapped();
+            Host.Run(10f);
+            Assert.True((swapper.transform.localPosition - new Vector3(-1, 0)).magnitude < 0.01f);
+            Assert.True((other.transform.localPosition - new Vector3(1, 0)).magnitude < 0.01f);
+            other.isSwapped = false;
+            Assert.True(Host.RunUntil(() => (swapper.transform.localPosition - new Vector3(1, 0)).magnitude < 0.01f, 10));
         }
 
         [Fact]
