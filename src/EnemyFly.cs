@@ -688,13 +688,13 @@ public class EnemyFly : MonoBehaviour
             if (playerFly != null)
             {
                 MGUtils.KillTween(twnMove);
+                // Jump length equals durationHit × (1 + speedEnemySlow − 0.2 × difficulty). For
+                // example, durationHit 2, slow card level 2 (0.15) and difficulty 1 give 2 × 0.95 =
+                // 1.9 s. A difficulty of 5 or more gives zero or less.
+                twnMove = mTransform.DOJump(playerFly.TransformPref.position, mTransform.position.y + 1, 1,
+                    durationHit * speedEnemySlow + durationHit - (GameManager.difficultLevelCampaign * 2 / 10f * durationHit)).SetEase(Ease.OutSine).OnComplete(EndJump);
+                twnMove.timeScale = moveSpdMult;
             }
-            // Jump length equals durationHit × (1 + speedEnemySlow − 0.2 × difficulty). For
-            // example, durationHit 2, slow card level 2 (0.15) and difficulty 1 give 2 × 0.95 =
-            // 1.9 s. A difficulty of 5 or more gives zero or less.
-            twnMove = mTransform.DOJump(playerFly.TransformPref.position, mTransform.position.y + 1, 1,
-                durationHit * speedEnemySlow + durationHit - (GameManager.difficultLevelCampaign * 2 / 10f * durationHit)).SetEase(Ease.OutSine).OnComplete(EndJump);
-            twnMove.timeScale = moveSpdMult;
         }
     }
 
