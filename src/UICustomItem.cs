@@ -745,14 +745,15 @@ public class UICustomItem : SingletonPopup<UICustomItem>
         {
             ItemManager.superPower = false;
             imgSuper.sprite = sprUnSelect;
-            ItemManager.numSuper++;
+            if (ItemManager.vip < 9)
+                ItemManager.numSuper++;
         }
         else if (ItemManager.numSuper > 0 || ItemManager.vip > 8)
         {
             ItemManager.superPower = true;
             imgSuper.sprite = sprSelect;
-            // VIP 9 and above selects Super without consuming stock. The deselect branch above
-            // still adds 1 back, whatever the VIP tier.
+            // VIP 9 and above selects Super without consuming stock, so the deselect branch above
+            // adds nothing back there either.
             if (ItemManager.vip < 9)
                 ItemManager.numSuper--;
         }
@@ -798,7 +799,8 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             {
                 ItemManager.life = false;
                 imgHealth.sprite = sprUnSelect;
-                ItemManager.numLife++;
+                if (ItemManager.vip < 10)
+                    ItemManager.numLife++;
             }
             else if (ItemManager.numLife > 0 || ItemManager.vip > 9)
             {
@@ -949,7 +951,7 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             Debug.Log("activeInvi:" + ItemManager.activeInvi);
             if (ItemManager.activeInvi == true)
             {
-                imgBomb.sprite = sprUnSelect;
+                imgShield.sprite = sprUnSelect;
                 if (ItemManager.typeActiveInvi == 0)
                 {
                     if (DecodeData.Get(GAMESTATE.VIP, 0) <= 7)
@@ -974,13 +976,15 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             {
                 ItemManager.activeInvi = false;
                 imgShield.sprite = sprUnSelect;
-                // In this branch the refund happens whatever the VIP tier.
-                ItemManager.numShield++;
+                // VIP 8 and above took no stock, so nothing is returned there.
+                if (ItemManager.vip < 8)
+                    ItemManager.numShield++;
             }
             else if (ItemManager.numShield > 0 || ItemManager.vip > 7)
             {
                 ItemManager.activeInvi = true;
                 imgShield.sprite = sprSelect;
+                ItemManager.typeActiveInvi = 0;
                 // VIP 8 and above activates the basic shield without consuming stock.
                 if (ItemManager.vip < 8)
                     ItemManager.numShield--;
@@ -994,6 +998,7 @@ public class UICustomItem : SingletonPopup<UICustomItem>
                         Singleton<AnalysticManager>.Instance.CustomItem("Shield", string.Empty);
                         Singleton<GoldInapp>.Instance.UpdateGold(-costShield, SpendGold.ItemInGame);
                         ItemManager.activeInvi = true;
+                        ItemManager.typeActiveInvi = 0;
                         imgShield.sprite = sprSelect;
                     }
                     else
@@ -1054,7 +1059,8 @@ public class UICustomItem : SingletonPopup<UICustomItem>
                 if (ItemManager.life == true)
                 {
                     ItemManager.life = false;
-                    ItemManager.numLife++;
+                    if (ItemManager.vip < 10)
+                        ItemManager.numLife++;
                     Singleton<ItemManager>.Instance.UpdateNumLife(false);
                 }
                 if (ItemManager.powerUp == true)
@@ -1066,29 +1072,30 @@ public class UICustomItem : SingletonPopup<UICustomItem>
                 if (ItemManager.superPower == true)
                 {
                     ItemManager.superPower = false;
-                    ItemManager.numSuper++;
+                    if (ItemManager.vip < 9)
+                        ItemManager.numSuper++;
                     Singleton<ItemManager>.Instance.UpdateNumSuper(false);
                 }
                 if (ItemManager.activeBoom == true)
                 {
                     ItemManager.activeBoom = false;
-                    // Type 0 takes 1 unit and thunder takes 2, so this mirrors the amounts
-                    // deducted in SelectUniqueBomb.
+                    // Type 0 takes 1 unit (none at VIP 7 and above) and thunder takes 2, so this
+                    // mirrors the amounts deducted in SelectUniqueBomb.
                     if (ItemManager.typeActiveBomb == 0)
 
-                    {ItemManager.numBoom++;}
+                    {if (ItemManager.vip <= 6) ItemManager.numBoom++;}
                     else
                     {
                         ItemManager.numBoom +=2;
                     }
                     Singleton<ItemManager>.Instance.UpdateNumBoom(false);
                 }
-                // Only a basic shield is returned on this path. The in-scene path below returns
-                // one unit whatever the type.
-                if (ItemManager.activeInvi == true && ItemManager.typeActiveInvi == 0)
+                // Type t took t + 1 units, except a basic shield that VIP 8 and above got free.
+                if (ItemManager.activeInvi == true)
                 {
                     ItemManager.activeInvi = false;
-                    ItemManager.numShield++;
+                    if (ItemManager.typeActiveInvi != 0 || ItemManager.vip <= 7)
+                        ItemManager.numShield += ItemManager.typeActiveInvi + 1;
                     Singleton<ItemManager>.Instance.UpdateNumShield(false);
                 }
                 Singleton<WaitScene>.Instance.LoadScene("Home");
@@ -1102,7 +1109,8 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             if (ItemManager.life == true)
             {
                 ItemManager.life = false;
-                ItemManager.numLife++;
+                if (ItemManager.vip < 10)
+                    ItemManager.numLife++;
                 Singleton<ItemManager>.Instance.UpdateNumLife(false);
             }
             if (ItemManager.powerUp == true)
@@ -1114,19 +1122,22 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             if (ItemManager.superPower == true)
             {
                 ItemManager.superPower = false;
-                ItemManager.numSuper++;
+                if (ItemManager.vip < 9)
+                    ItemManager.numSuper++;
                 Singleton<ItemManager>.Instance.UpdateNumSuper(false);
             }
             if (ItemManager.activeBoom == true)
             {
                 ItemManager.activeBoom = false;
-                ItemManager.numBoom++;
+                if (ItemManager.typeActiveBomb != 0 || ItemManager.vip <= 6)
+                    ItemManager.numBoom += ItemManager.typeActiveBomb + 1;
                 Singleton<ItemManager>.Instance.UpdateNumBoom(false);
             }
             if (ItemManager.activeInvi == true)
             {
                 ItemManager.activeInvi = false;
-                ItemManager.numShield++;
+                if (ItemManager.typeActiveInvi != 0 || ItemManager.vip <= 7)
+                    ItemManager.numShield += ItemManager.typeActiveInvi + 1;
                 Singleton<ItemManager>.Instance.UpdateNumShield(false);
             }
             base.Hide();
@@ -1473,6 +1484,7 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             {
                 ItemManager.activeBoom = true;
                 imgBomb.sprite = sprSelect;
+                ItemManager.typeActiveBomb = 0;
                 if (ItemManager.vip < 7)
                     ItemManager.numBoom--;
                 Singleton<ItemManager>.Instance.UpdateNumBoom(false);
@@ -1605,15 +1617,15 @@ public class UICustomItem : SingletonPopup<UICustomItem>
         }
 
         var finalCost = costBomb * (index + 1);
-        // If any bomb is already active, this call only deselects it. The refund uses the index
-        // just clicked, not the active type.
+        // If any bomb is already active, this call only deselects it and returns what the active
+        // type took: 2 for thunder, and 1 for basic unless VIP 7 and above got it free.
         if (ItemManager.activeBoom == true)
         {
             ItemManager.activeBoom = false;
             imgBomb.sprite = sprUnSelect;
-            if (ItemManager.vip <= 6)
+            if (ItemManager.typeActiveBomb != 0 || ItemManager.vip <= 6)
             {
-                ItemManager.numBoom += index + 1;
+                ItemManager.numBoom += ItemManager.typeActiveBomb + 1;
             }
         }
         else

@@ -472,13 +472,15 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         if (UIGameplay.instance != null)
         {
             // Refunds run inside the hide callback, just before the Home scene loads, so every
-            // selected booster goes back to stock instead of being lost.
+            // selected booster goes back to stock instead of being lost. Each refund is what its
+            // selection took, so a booster that VIP made free gives nothing back.
             Hide(() =>
             {
                 if (ItemManager.life == true)
                 {
                     ItemManager.life = false;
-                    ItemManager.numLife++;
+                    if (ItemManager.vip < 10)
+                        ItemManager.numLife++;
                     Singleton<ItemManager>.Instance.UpdateNumLife(false);
                 }
                 if (ItemManager.powerUp == true)
@@ -490,22 +492,23 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
                 if (ItemManager.superPower == true)
                 {
                     ItemManager.superPower = false;
-                    ItemManager.numSuper++;
+                    if (ItemManager.vip < 9)
+                        ItemManager.numSuper++;
                     Singleton<ItemManager>.Instance.UpdateNumSuper(false);
                 }
 
                 if (ItemManager.activeBoom == true)
                 {
                     ItemManager.activeBoom = false;
-                    ItemManager.numBoom++;
+                    if (ItemManager.typeActiveBomb != 0 || ItemManager.vip <= 6)
+                        ItemManager.numBoom += ItemManager.typeActiveBomb + 1;
                     Singleton<ItemManager>.Instance.UpdateNumBoom(false);
                 }
-                // On this path only a basic shield (type 0) is refunded, while the other branch
-                // refunds any active shield.
-                if (ItemManager.activeInvi == true && ItemManager.typeActiveInvi == 0)
+                if (ItemManager.activeInvi == true)
                 {
                     ItemManager.activeInvi = false;
-                    ItemManager.numShield++;
+                    if (ItemManager.typeActiveInvi != 0 || ItemManager.vip <= 7)
+                        ItemManager.numShield += ItemManager.typeActiveInvi + 1;
                     Singleton<ItemManager>.Instance.UpdateNumShield(false);
                 }
 
@@ -517,7 +520,8 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
             if (ItemManager.life == true)
             {
                 ItemManager.life = false;
-                ItemManager.numLife++;
+                if (ItemManager.vip < 10)
+                    ItemManager.numLife++;
                 Singleton<ItemManager>.Instance.UpdateNumLife(false);
             }
             if (ItemManager.powerUp == true)
@@ -529,22 +533,25 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
             if (ItemManager.superPower == true)
             {
                 ItemManager.superPower = false;
-                ItemManager.numSuper++;
+                if (ItemManager.vip < 9)
+                    ItemManager.numSuper++;
                 Singleton<ItemManager>.Instance.UpdateNumSuper(false);
             }
 
             if (ItemManager.activeBoom == true)
             {
                 ItemManager.activeBoom = false;
-                ItemManager.numBoom++;
+                if (ItemManager.typeActiveBomb != 0 || ItemManager.vip <= 6)
+                    ItemManager.numBoom += ItemManager.typeActiveBomb + 1;
                 Singleton<ItemManager>.Instance.UpdateNumBoom(false);
             }
-            // Every booster picked in this popup is handed back so that closing without starting
-            // costs nothing.
+            // Every booster picked in this popup is handed back, as on the path above, so that
+            // closing without starting costs nothing.
             if (ItemManager.activeInvi == true)
             {
                 ItemManager.activeInvi = false;
-                ItemManager.numShield++;
+                if (ItemManager.typeActiveInvi != 0 || ItemManager.vip <= 7)
+                    ItemManager.numShield += ItemManager.typeActiveInvi + 1;
                 Singleton<ItemManager>.Instance.UpdateNumShield(false);
             }
             Hide();
@@ -604,13 +611,15 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         {
             ItemManager.superPower = false;
             imgSuper.sprite = sprUnSelect;
-            ItemManager.numSuper++;
+            if (ItemManager.vip < 9)
+                ItemManager.numSuper++;
         }
         else if (ItemManager.numSuper > 0 || ItemManager.vip > 8)
         {
             ItemManager.superPower = true;
             imgSuper.sprite = sprSelect;
-            // A VIP above 8 selects the super booster without using any stock.
+            // A VIP above 8 selects the super booster without using any stock, and deselecting
+            // it returns none.
             if (ItemManager.vip < 9)
                 ItemManager.numSuper--;
         }
@@ -648,7 +657,8 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         {
             ItemManager.life = false;
             imgHealth.sprite = sprUnSelect;
-            ItemManager.numLife++;
+            if (ItemManager.vip < 10)
+                ItemManager.numLife++;
         }
         else if (ItemManager.numLife > 0 || ItemManager.vip > 9)
         {
@@ -778,7 +788,7 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
 
     void ClickShield()
     {
-        panelUniqueItemShield.SetActive(false);
+        panelUniqueItem.SetActive(false);
         RecommentItem recommentItem = RecommentItem.ItemShield;
         // The enum value is used as an index into animatorItem, so that list's order in the
         // inspector must follow RecommentItem.
@@ -818,12 +828,13 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
             {
                 ItemManager.activeInvi = false;
                 imgShield.sprite = sprUnSelect;
-                ItemManager.numShield++;
+                if (ItemManager.vip < 8)
+                    ItemManager.numShield++;
             }
             else if (ItemManager.numShield > 0 || ItemManager.vip > 7)
             {
                 ItemManager.activeInvi = true;
-                
+                ItemManager.typeActiveInvi = 0;
                 imgShield.sprite = sprSelect;
                 if(ItemManager.vip < 8)
                     ItemManager.numShield--;
@@ -837,6 +848,7 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
                         Singleton<AnalysticManager>.Instance.CustomItem("Shield", string.Empty);
                         Singleton<GoldInapp>.Instance.UpdateGold(-costShield, SpendGold.ItemInGame);
                         ItemManager.activeInvi = true;
+                        ItemManager.typeActiveInvi = 0;
                         imgShield.sprite = sprSelect;
                     }
                     else
@@ -927,11 +939,10 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         {
             ItemManager.activeBoom = false;
             imgBomb.sprite = sprUnSelect;
-            if (ItemManager.vip <= 6)
+            if (ItemManager.typeActiveBomb == 1 || ItemManager.vip <= 6)
             {
-                // Deselecting returns index + 1 bombs, so this refund only matches the earlier
-                // charge when index equals the active typeActiveBomb.
-                ItemManager.numBoom += (index + 1);
+                // Deselecting returns what the active type took, whichever variant is tapped.
+                ItemManager.numBoom += (ItemManager.typeActiveBomb + 1);
             }
         }
         else if((index == 0 && (ItemManager.numBoom > 0 || ItemManager.vip > 6)) || (index == 1 && ItemManager.numBoom >= 2))
@@ -1016,9 +1027,9 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         {
             ItemManager.activeInvi = false;
             imgShield.sprite = sprUnSelect;
-            if (ItemManager.vip <= 7)
+            if (ItemManager.typeActiveInvi >= 1 || ItemManager.vip <= 7)
             {
-                ItemManager.numShield += (index + 1);
+                ItemManager.numShield += (ItemManager.typeActiveInvi + 1);
             }
         }
         else if ((index == 0 && (ItemManager.numShield > 0 || ItemManager.vip > 7)) || (index == 1 && ItemManager.numShield >= 2) || (index == 2 && ItemManager.numShield >= 3))

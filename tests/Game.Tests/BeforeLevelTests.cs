@@ -134,6 +134,66 @@ namespace Game.Tests
             Assert.False(popup.gameObject.activeSelf);
         }
 
+        [Fact]
+        public void ItemRefundsGiveBackWhatEachChoiceTook()
+        {
+            ResetItems();
+            ItemManager.rateRecommendPopup = -1;
+            GameManager.levelScene = 3;
+            DecodeData.Set(GAMESTATE.VIP, 10);
+            var popup = CustomItem();
+            popup.Show(false);
+            Host.Step();
+            // VIP 10 takes nothing for Super, Health, shield and bomb, so neither a toggle nor close gives any back.
+            foreach (Button b in new[] { popup.btnSuper, popup.btnHealth, popup.btnShield, popup.btnBomb })
+            {
+                Click(b);
+                Click(b);
+                Click(b);
+            }
+            Click(popup.btnClose);
+            Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { ItemManager.numSuper, ItemManager.numLife, ItemManager.numShield, ItemManager.numBoom });
+
+            // Thunder and ice take two each, and give two back on a variant tap or on close.
+            DecodeData.Set(GAMESTATE.ITEM_BOMB_THUNDER, 1);
+            DecodeData.Set(GAMESTATE.ITEM_SHIELD_ICE, 1);
+            ItemManager.numBoom = ItemManager.numShield = 2;
+            popup.Show(false);
+            popup.SelectUniqueBomb(1);
+            Assert.Equal(0, ItemManager.numBoom);
+            popup.SelectUniqueBomb(0);
+            Assert.Equal(2, ItemManager.numBoom);
+            popup.SelectUniqueBomb(1);
+            popup.SelectUniqueShield(1);
+            Assert.Equal(0, ItemManager.numShield);
+            Click(popup.btnClose);
+            Assert.Equal(2, PlayerPrefs.GetInt("NumBoom"));
+            Assert.Equal(2, PlayerPrefs.GetInt("NumShield"));
+        }
+
+        [Fact]
+        public void ChoosingAnotherShipReturnsTheCopyOfTheFirst()
+        {
+            ResetItems();
+            GameManager.levelScene = 3;
+            PlayerPrefs.SetInt("NumSpaceship2", 1);
+            PlayerPrefs.SetInt("NumSpaceship3", 1);
+            var chooser = Host.Wire(new GameObject("Ships").AddComponent<UIChooseSpaceship>(), 9);
+            chooser.gameObject.SetActive(false);
+            var popup = CustomItem();
+            popup.Show(false);
+            Host.Step();
+            Click(popup.btnSpaceship);
+            Host.Step();
+            Click(chooser.btnSpaceship[0]);
+            Assert.Equal(0, PlayerPrefs.GetInt("NumSpaceship2"));
+            Click(popup.btnSpaceship);
+            Click(chooser.btnSpaceship[1]);
+            Assert.Equal(2, ItemManager.startShip);
+            Assert.Equal(1, PlayerPrefs.GetInt("NumSpaceship2"));
+            Assert.Equal(0, PlayerPrefs.GetInt("NumSpaceship3"));
+        }
+
         static UILevelSpecial SpecialLevel()
         {
             var popup = Host.Wire(new GameObject("Special").AddComponent<UILevelSpecial>(), 22);
@@ -175,6 +235,34 @@ namespace Game.Tests
             Assert.Equal(2, ItemManager.levelSpecial);
             Assert.False(ItemManager.isSpecialSkin);
             Assert.Equal("Loading", Opened());
+        }
+
+        [Fact]
+        public void SpecialLevelRefundsTheActiveVariantWhicheverIsTappedOrOnClose()
+        {
+            ResetItems();
+            DecodeData.Set(GAMESTATE.ITEM_BOMB_THUNDER, 1);
+            DecodeData.Set(GAMESTATE.ITEM_SHIELD_ICE, 1);
+            DecodeData.Set(UpgradeWP.GetSpaceShipPrefsNew(2), 1);
+            Make<UIGameplay>();
+            var popup = SpecialLevel();
+            popup.Show(2);
+            Host.Step();
+            ItemManager.numBoom = ItemManager.numShield = 2;
+            popup.SelectUniqueBomb(1);
+            popup.SelectUniqueBomb(0);
+            popup.SelectUniqueShield(1);
+            popup.SelectUniqueShield(0);
+            Assert.Equal(2, ItemManager.numBoom);
+            Assert.Equal(2, ItemManager.numShield);
+
+            // Closed over gameplay, thunder and ice each give their two back before Home opens.
+            popup.SelectUniqueBomb(1);
+            popup.SelectUniqueShield(1);
+            Click(popup.btnClose);
+            Assert.Equal(2, PlayerPrefs.GetInt("NumBoom"));
+            Assert.Equal(2, PlayerPrefs.GetInt("NumShield"));
+            Assert.Equal("Home", Opened());
         }
 
         [Fact]
