@@ -132,6 +132,9 @@ public class UIChooseSpaceship : SingletonPopup<UIChooseSpaceship> {
         Hide();
     }
     void SetStartSpaceShip(int index) {
+        // The ship chosen before, if any, has its copy returned first.
+        if (ItemManager.startShip != 0)
+            PlayerPrefs.SetInt("NumSpaceship" + (ItemManager.startShip + 1), PlayerPrefs.GetInt("NumSpaceship" + (ItemManager.startShip + 1), 0) + 1);
         // Button index i is stored as i+1, so that 0 can mean no ship.
         ItemManager.startShip = index + 1;
         UpdateValue(index);
@@ -150,8 +153,8 @@ public class UIChooseSpaceship : SingletonPopup<UIChooseSpaceship> {
             UpdateItem();
             SingletonPopup<UICustomItem>.Instance.ChangeImageSpaceship(ItemManager.startShip, false);
         } else {
-            // Choosing another ship here does not refund the ship already selected. Only
-            // deselecting it, or the next Start, returns that copy.
+            // Choosing another ship here returns the copy of the ship already selected, in
+            // SetStartSpaceShip.
             if (PlayerPrefs.GetInt("NumSpaceship2", 0) > 0 || ItemManager.vip > 2) {
                 // When the choice is VIP-free, this still takes one from the count, so a stored
                 // count of 0 becomes -1. Deselecting later adds it back to 0.

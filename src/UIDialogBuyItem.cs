@@ -52,6 +52,11 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
         this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_do_you_buy_item);
 
         txtGold.text = gold.ToString("n0");
+        // A shortfall popup shown before may have hidden the price or disabled Buy.
+        iconBuy.gameObject.SetActive(true);
+        txtGold.gameObject.SetActive(true);
+        txtBuyNow.SetActive(false);
+        btnBuy.interactable = true;
 
         this.Show();
     }
@@ -59,6 +64,7 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
     public void ShowEnough(TypeEnough typeEnough, int valueItem, int crystal, System.Action OnYesAction)
     {
         this.YesAction = OnYesAction;
+        this.NoAction = null;
         // listSprEnough must be ordered to match the TypeEnough values.
         this.imgItem.sprite = listSprEnough[(int)typeEnough];
         imgItem.SetNativeSize();
@@ -72,6 +78,7 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
             iconBuy.gameObject.SetActive(false);
             txtGold.gameObject.SetActive(false);
             txtBuyNow.SetActive(true);
+            btnBuy.interactable = true;
         }
         else if (typeEnough == TypeEnough.TICKET)
         {
@@ -80,6 +87,7 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
             iconBuy.gameObject.SetActive(false);
             txtGold.gameObject.SetActive(false);
             txtBuyNow.SetActive(true);
+            btnBuy.interactable = true;
         }
         else if(typeEnough == TypeEnough.PIECE)
         {
@@ -88,6 +96,7 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
             iconBuy.gameObject.SetActive(false);
             txtGold.gameObject.SetActive(false);
             txtBuyNow.SetActive(true);
+            btnBuy.interactable = true;
         }
         else
         {
@@ -108,8 +117,8 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
     public void CallShowGoldEnough(int goldCost)
     {
         int goldNotEnough = goldCost - DecodeData.Get(GAMESTATE.GOLD);
-        // Buy stays disabled when the crystals can't cover the gold cost.
-        if (Singleton<GoldInapp>.Instance.CheckCrystal(Singleton<ItemManager>.Instance.GetCrystalFromGold(goldCost)))
+        // Buy stays disabled when the crystals can't cover the missing gold.
+        if (Singleton<GoldInapp>.Instance.CheckCrystal(Singleton<ItemManager>.Instance.GetCrystalFromGold(goldNotEnough)))
         {
             btnBuy.interactable = true;
 
@@ -118,12 +127,12 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
         {
             btnBuy.interactable = false;
         }
-        ShowEnough(TypeEnough.GOLD, goldNotEnough, Singleton<ItemManager>.Instance.GetCrystalFromGold(goldCost), () =>
+        ShowEnough(TypeEnough.GOLD, goldNotEnough, Singleton<ItemManager>.Instance.GetCrystalFromGold(goldNotEnough), () =>
         {
 
-            // Converts crystals to gold: the crystal price is for the whole cost, but only the
-            // missing gold is added.
-            Singleton<GoldInapp>.Instance.UpdateCrystal(-Singleton<ItemManager>.Instance.GetCrystalFromGold(goldCost), SpendCrystal.NotEnoughGold);
+            // Converts crystals to gold: the crystal price is for the missing gold, which is
+            // added.
+            Singleton<GoldInapp>.Instance.UpdateCrystal(-Singleton<ItemManager>.Instance.GetCrystalFromGold(goldNotEnough), SpendCrystal.NotEnoughGold);
 
             Singleton<GoldInapp>.Instance.UpdateGold(goldNotEnough, CollectGold.NotEnoughGold);
             UIRewardAll.instance.ShowGold(goldNotEnough, false);

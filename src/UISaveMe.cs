@@ -60,6 +60,7 @@ public class UISaveMe : MonoBehaviour
             SpawnEnemyBomb.instance.StopAction();
         }
         Singleton<AnalysticManager>.Instance.ShowSaveMe();
+        timeRun = totalSecond;
         // With no cross-ads config loaded, the static resurrect text is shown instead of the
         // countdown, the same as when the config turns the countdown off.
         if (TordeFen.Singleton<TordeFen.CrossAdsManager>.Instance.Config != null)
@@ -292,8 +293,8 @@ public class UISaveMe : MonoBehaviour
     }
 
     /// <summary>
-    /// Drains the ring from timeRun over totalSecond (5 s). timeRun is never set in this class, so
-    /// whatever sets it controls where the ring starts.
+    /// Drains the ring from timeRun over totalSecond (5 s). Each showing starts timeRun at
+    /// totalSecond, so the ring drains from full.
     /// </summary>
     private void Update()
     {

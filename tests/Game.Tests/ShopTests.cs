@@ -234,6 +234,7 @@ namespace Game.Tests
             var rewards = Host.Wire(Make<UIRewardAll>(), 5);
             var popup = Host.Wire(Make<UIDialogBuyItem>());
             popup.listSprEnough = new List<Sprite> { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
+            popup.listSprItem = new List<Sprite> { new Sprite() };
             var texts = new Dictionary<TypeEnough, string>
             {
                 { TypeEnough.CRYSTAL, LocalizationKey.msg_not_enough_crystal },
@@ -251,19 +252,29 @@ namespace Game.Tests
             }
 
             DecodeData.Set(GAMESTATE.GOLD, 1000);
-            DecodeData.Set(GAMESTATE.CRYSTAl, 10);
+            DecodeData.Set(GAMESTATE.CRYSTAl, 4);
             popup.CallShowGoldEnough(1450);
             Assert.Equal(Text(LocalizationKey.msg_not_enough_gold), popup.txtContent.text);
             Assert.Equal("450", popup.txtValueItem.text);
-            Assert.Equal("x15", popup.txtGold.text);
+            Assert.Equal("x5", popup.txtGold.text);
             Assert.False(popup.txtBuyNow.activeSelf);
             Assert.False(popup.btnBuy.interactable);
+
+            // A plain item popup after a shortfall can be bought and shows its price again.
+            popup.Show(0, 1000, null);
+            Assert.True(popup.btnBuy.interactable);
+            popup.ShowEnough(TypeEnough.PIECE, 20, 0, null);
+            popup.Show(0, 1000, null);
+            Assert.Equal("1,000", popup.txtGold.text);
+            Assert.True(popup.txtGold.gameObject.activeSelf);
+            Assert.True(popup.iconBuy.gameObject.activeSelf);
+            Assert.False(popup.txtBuyNow.activeSelf);
 
             DecodeData.Set(GAMESTATE.CRYSTAl, 20);
             popup.CallShowGoldEnough(1450);
             Assert.True(popup.btnBuy.interactable);
             popup.OnClickYes();
-            Assert.Equal(5, DecodeData.Get(GAMESTATE.CRYSTAl));
+            Assert.Equal(15, DecodeData.Get(GAMESTATE.CRYSTAl));
             Assert.Equal(1450, DecodeData.Get(GAMESTATE.GOLD));
             Assert.Equal("x450", rewards.txtItems[0].text);
         }
