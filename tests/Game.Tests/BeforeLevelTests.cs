@@ -141,9 +141,18 @@ namespace Game.Tests
             ItemManager.rateRecommendPopup = -1;
             GameManager.levelScene = 3;
             DecodeData.Set(GAMESTATE.VIP, 10);
+            // The last run's thunder bomb is picked again as a basic one, free at VIP 10.
+            ItemManager.typeActiveBomb = 1;
+            PlayerPrefs.SetInt("RecordItemActiveBoom", 1);
             var popup = CustomItem();
             popup.Show(false);
             Host.Step();
+            Assert.True(ItemManager.activeBoom);
+            Click(popup.btnClose);
+            Assert.Equal(0, ItemManager.numBoom);
+            popup.Show(false);
+            // A fire shield tried in the event leaves its type behind; the shield picked below is still basic.
+            ItemManager.typeActiveInvi = 2;
             // VIP 10 takes nothing for Super, Health, shield and bomb, so neither a toggle nor close gives any back.
             foreach (Button b in new[] { popup.btnSuper, popup.btnHealth, popup.btnShield, popup.btnBomb })
             {
