@@ -69,14 +69,18 @@ public class ClanBossHome : MonoBehaviour
         }
     }
     /// <summary>
-    /// Also called from Update on every state change, so each call adds the button listeners again
-    /// and a click can fire its handler more than once.
+    /// Also called from Update on every state change, so the button listeners are cleared before
+    /// they are added and a click fires its handler once.
     /// </summary>
     private void Start()
     {
+        btnTopScore.onClick.RemoveAllListeners();
         btnTopScore.onClick.AddListener(TopScore);
+        btnPlay.onClick.RemoveAllListeners();
         btnPlay.onClick.AddListener(PlayBossClan);
+        btnModifyBoss.onClick.RemoveAllListeners();
         btnModifyBoss.onClick.AddListener(ModifyClan);
+        videoFree.onClick.RemoveAllListeners();
         videoFree.onClick.AddListener(FreeTurnByVideo);
         beginTime = ItemManager.ConvertTimestampToUTCtime(GAMESTATE.clanBoss.beginTime);
         endTime = ItemManager.ConvertTimestampToUTCtime(GAMESTATE.clanBoss.endTime);
@@ -124,11 +128,10 @@ public class ClanBossHome : MonoBehaviour
         }
         else
         {
-            // The check asks for 2 crystals but only 1 is spent, and the shortfall below is also
-            // measured against 2.
+            // A play costs 2 crystals: the check, the spending and the shortfall below all use 2.
             if (Singleton<GoldInapp>.Instance.CheckCrystal(2))
             {
-                Singleton<GoldInapp>.Instance.UpdateCrystal(-1, SpendCrystal.PlayClanBoss);
+                Singleton<GoldInapp>.Instance.UpdateCrystal(-2, SpendCrystal.PlayClanBoss);
                 DungRequestBehaviour.mJoinClanBoss.Request();
                 Singleton<WaitScene>.Instance.LoadScene("ClanBossPlay");
             }

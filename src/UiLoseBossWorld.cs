@@ -94,12 +94,10 @@ public class UiLoseBossWorld : MonoBehaviour {
     }
 
     /// <summary>
-    /// CheckShowAdClickHome already starts loading BossWorldLoopy, and the branches below load
-    /// scenes as well.
+    /// Loads one scene: Home offline, on a failed read or for a defeated boss; otherwise
+    /// CheckShowAdClickHome goes back to BossWorldLoopy, after an ad where one is due.
     /// </summary>
     public void HomeBossWorld() {
-        CheckShowAdClickHome();
-
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             GAMESTATE.isBossWorld = false;
@@ -110,7 +108,7 @@ public class UiLoseBossWorld : MonoBehaviour {
             DungRequestBehaviour.mReadDataBossWorld.RequestDataBoss((callback) => {
                 if (callback == true) {
                     Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
-                    Singleton<WaitScene>.Instance.LoadScene("BossWorldLoopy");
+                    CheckShowAdClickHome();
                 }
                 else
                 {
@@ -123,7 +121,8 @@ public class UiLoseBossWorld : MonoBehaviour {
     }
     void Error(string x)
     {
-
+        GAMESTATE.isBossWorld = false;
+        Singleton<WaitScene>.Instance.LoadScene("Home");
     }
 
     public void CheckShowAdClickHome()

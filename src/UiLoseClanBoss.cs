@@ -62,11 +62,10 @@ public class UiLoseClanBoss : MonoBehaviour
         Ui.SetActive(true);
     }
     /// <summary>
-    /// InitClanBoss runs twice per click: once inside CheckShowAdClickHome and once here.
+    /// InitClanBoss runs once per click, inside CheckShowAdClickHome.
     /// </summary>
     void ClickHome()
     {
         CheckShowAdClickHome();
-        Singleton<DungRequestBehaviour>.Instance.InitClanBoss();
     }
 }

@@ -30,7 +30,7 @@ public class UiWinBossWorld : MonoBehaviour {
         ShowTotalTime();
 
         // Cleared before Home is pressed. HomeBossWorld loads BossWorldLoopy whatever the read
-        // result is.
+        // result is, and Home when the read fails.
         GAMESTATE.isBossWorld = false;
         if (GAMESTATE.bossWorld.bossType == 1)
         {
@@ -94,7 +94,8 @@ public class UiWinBossWorld : MonoBehaviour {
     }
     void Error(string x)
     {
-
+        GAMESTATE.isBossWorld = false;
+        Singleton<WaitScene>.Instance.LoadScene("Home");
     }
     void ShowTotalDame() {
         if (GAMESTATE.bossWorld.bossType == 1)

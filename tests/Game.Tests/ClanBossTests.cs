@@ -20,13 +20,13 @@ namespace Game.Tests
         }
 
         /// Reads the clan boss and waits for its home scene to open, then builds the home as the scene holds it.
-        ClanBossHome OpenHome(Action send = null, int loads = 1)
+        ClanBossHome OpenHome(Action send = null)
         {
             int loaded = 0;
             UnityAction<Scene, LoadSceneMode> count = (scene, mode) => loaded++;
             SceneManager.sceneLoaded += count;
             (send ?? Singleton<DungRequestBehaviour>.Instance.InitClanBoss)();
-            Assert.True(Wait(() => loaded == loads));
+            Assert.True(Wait(() => loaded == 1));
             SceneManager.sceneLoaded -= count;
             Assert.Equal("ClanBoss", SceneManager.GetActiveScene().name);
             return WorldBossTests.Open<ClanBossHome>();
@@ -81,6 +81,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PlayWhenTheFightBeginsOnTheOpenHomeSpendsTwoCrystalsOnce()
+        {
+            GAMESTATE.freeTurn = 0;
+            DecodeData.Set(GAMESTATE.CRYSTAl, 5);
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            GAMESTATE.clanBoss = new ClanBossInfo { beginTime = now + 1000, endTime = now + 3600000, startHp = new long[] { 10 }, currHp = new long[] { 10 } };
+            ClanBossHome home = WorldBossTests.Open<ClanBossHome>();
+            Assert.True(home.wating.activeSelf);
+            Host.Run(2);
+            Assert.True(home.onGoing.activeSelf && home.feePlay.activeSelf);
+
+            home.btnPlay.onClick.Invoke();
+            Assert.Equal(3, DecodeData.Get(GAMESTATE.CRYSTAl));
+        }
+
+        [Fact]
         public void TheLoseScreenSendsItsDamageOnceAndTheTopListHasIt()
         {
             // The boss's two parts as the server's boss info gives them take 1,000 and 500 in the fight.
@@ -98,9 +114,10 @@ namespace Game.Tests
             Assert.Single(server.received.OfType<ClanBossRequest>(), r => r.type == ClanRequestType.DAMAGE_CLAN_BOSS);
             Assert.Equal(new long[] { 599000, 399500 }, server.clanBosses[7].currHp);
 
-            // Home reads the boss again (twice: ClickHome also calls it through the ad check), with this
-            // member's damage; the home's top list shows it.
-            ClanBossHome home = OpenHome(lose.Home.onClick.Invoke, 2);
+            // Home reads the boss again once, with this member's damage; the home's top list shows it.
+            ClanBossHome home = OpenHome(lose.Home.onClick.Invoke);
+            Host.Run(1);
+            Assert.Equal(2, server.received.OfType<ClanBossRequest>().Count(r => r.type == ClanRequestType.READ_CLAN_BOSS_CONFIG));
             Assert.Equal((1500L, 599000L), (GAMESTATE.mScore, GAMESTATE.clanBoss.currHp[0]));
             var topList = WorldBossTests.Open<UiTopClanBoss>(t => t.listUser.AddRange(new[] { Row(), Row() }));
             topList.gameObject.SetActive(false);

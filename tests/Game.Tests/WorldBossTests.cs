@@ -17,6 +17,7 @@ namespace Game.Tests
             GAMESTATE.clanId = 7;
             ItemManager.totalDameBossWorld = 0;
             ItemManager.totalDameInTurn = 0;
+            AchivermentManager.playWorldBoss = 0;
             DecodeData.Set(GAMESTATE.VIP, 0);
         }
 
@@ -100,6 +101,33 @@ namespace Game.Tests
             Assert.True(Wait(() => lose == null));
             Host.Run(2);
             Assert.Equal("BossWorldLoopy", SceneManager.GetActiveScene().name);
+        }
+
+        [Fact]
+        public void HomeOfflineOrOnAFailedBossReadLoadsOnlyTheHomeScene()
+        {
+            GAMESTATE.bossWorld = new BossWorldInfo { bossType = 2 };
+            int loads = 0;
+            SceneManager.sceneLoaded += (scene, mode) => loads++;
+            var lose = Open<UiLoseBossWorld>();
+            Application.internetReachability = NetworkReachability.NotReachable;
+            try
+            {
+                lose.Home.onClick.Invoke();
+            }
+            finally
+            {
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
+            Host.Run(2);
+            Assert.Equal((1, "Home"), (loads, SceneManager.GetActiveScene().name));
+
+            var win = Open<UiWinBossWorld>();
+            Assert.True(Wait(() => server.received.OfType<DamageWorldBossRequest>().Count() == 2));
+            server.failNext = 1;
+            win.Home.onClick.Invoke();
+            Assert.True(Wait(() => loads == 2));
+            Assert.Equal("Home", SceneManager.GetActiveScene().name);
         }
     }
 }
