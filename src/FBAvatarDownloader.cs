@@ -77,8 +77,8 @@ public class FBAvatarDownloader : Singleton<FBAvatarDownloader>
             Texture2D tex = new Texture2D(2, 2);
             www.LoadImageIntoTexture(tex);
             Sprite sprAvatar = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), Vector2.one * 0.5f);
-            // The texture is cached even when the download failed, since tex is never null here.
-            if(tex != null && !cachedTexture.ContainsKey(id))
+            // A failed download is not cached, so the next call tries again.
+            if(string.IsNullOrEmpty(www.error) && !cachedTexture.ContainsKey(id))
             {
                 cachedTexture.Add(id,tex);
             }

@@ -36,7 +36,10 @@ public class PopupBoxInbox : SingletonPopup<PopupBoxInbox>
             notiGlobal.SetActive(false);
         }
         Show();
-        ClickUser();
+        if (crTypeIb == typeIb.User)
+            Reload();
+        else
+            ClickUser();
     }
 
     private void ClickSystem()

@@ -1,3 +1,5 @@
+using Localization;
+using TordeFen;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -76,10 +78,13 @@ public class UIArenaProgress : MonoBehaviour
             TSingleton<PvPGameFlowHandler>.Instance.SetPhotoEventCallback(PVPMode.PVPSingle);
             TSingleton<PvPGameFlowHandler>.Instance.Connect(success => 
             {
-                // The overlay is hidden and quick play starts whether or not Connect reported
-                // success.
+                // The overlay is hidden either way; quick play starts only on a connection, else
+                // the player is told to check it.
                 Singleton<WaitScene>.Instance.HideLoading();
-                TSingleton<PvPGameFlowHandler>.Instance.QuickPlay(config);
+                if (success)
+                    TSingleton<PvPGameFlowHandler>.Instance.QuickPlay(config);
+                else
+                    SingletonPopup<DialogConfirm>.Instance.Show(LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_check_internet));
             }); 
     
 

@@ -22,7 +22,7 @@ public class UiDetailPvPHistory : SingletonPopup<UiDetailPvPHistory>
 
     public void Show(PvPUserHistory data)
     {
-        if(data.pvpType == PVPType.PvP1vs1 || data.pvpType == PVPType.PvP1vs1Chat ||data.pvpType == PVPType.PvP1vs1Super || data.pvpType == PVPType.PVPArena || data.pvpType == PVPType.PVP1vs1ClanTour)
+        if(data.pvpType == PVPType.PvP1vs1 || data.pvpType == PVPType.PvP1vs1Chat ||data.pvpType == PVPType.PvP1vs1Super || data.pvpType == PVPType.PVPArena || data.pvpType == PVPType.PVP1vs1ClanTour || data.pvpType == PVPType.PvP1vs1Clan || data.pvpType == PVPType.PVP1vs1Random)
         {
             listUser[0].Show(data.win, data.id, data.name, data.cp,data.countryCode ,data.bestSpaceShip);
             listUser[1].Show(!data.win, data.opIds[0], data.opNames[0], data.opCp[0],data.opCountryCode[0], data.opBestSpaceShip[0]);
@@ -92,7 +92,7 @@ public class UiDetailPvPHistory : SingletonPopup<UiDetailPvPHistory>
             }
 
         }
-        else if(data.pvpType == PVPType.PvP1vs3 || data.pvpType == PVPType.PvP1vs3Super)
+        else if(data.pvpType == PVPType.PvP1vs3 || data.pvpType == PVPType.PvP1vs3Super || data.pvpType == PVPType.PVP1vs3Random)
         {
             listUser[0].Show(data.win, data.id, data.name, data.cp, data.countryCode, data.bestSpaceShip);
             if (data.win)

@@ -20,6 +20,11 @@ namespace UnityEngine
             get { return !operation.isDone; }
         }
 
+        public string error
+        {
+            get { return operation.isDone ? request.error : null; }
+        }
+
         public void LoadImageIntoTexture(Texture2D texture)
         {
             if (operation.isDone && request.error == null)

@@ -80,6 +80,23 @@ namespace Game.Tests
             }
             Assert.Equal(LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_check_internet), dialog.txtMessage.text);
             Assert.Equal(2, server.received.OfType<PvPArenaMatchingRequest>().Count());
+
+            // A connection lost while matching ends the loading with the same notice, and nothing is played.
+            dialog.gameObject.SetActive(false);
+            PlayerPrefs.SetInt("ArenaHeart", 2);
+            progress.playButton.onClick.Invoke();
+            Application.internetReachability = NetworkReachability.NotReachable;
+            try
+            {
+                Wait(() => !wait.loading.activeSelf);
+            }
+            finally
+            {
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
+            Assert.Equal(3, server.received.OfType<PvPArenaMatchingRequest>().Count());
+            Assert.True(dialog.gameObject.activeSelf);
+            Assert.Same(config, TSingleton<PvPGameFlowHandler>.Instance.QuickPlayConfig);
         }
 
         [Fact]

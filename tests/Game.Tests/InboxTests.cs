@@ -86,6 +86,13 @@ namespace Game.Tests
             popup.btnUser.onClick.Invoke();
             Assert.True(Wait(() => popup.emptyMail.activeSelf));
             Assert.All(popup.listMessage, m => Assert.False(m.gameObject.activeSelf));
+
+            // Opened again on the user tab, the inbox fetches the new mail.
+            server.mail.Add(Mail("u1", "latest", 4000));
+            popup.btnClose.onClick.Invoke();
+            popup.Show(1, 0);
+            Assert.True(Wait(() => popup.listMessage[0].gameObject.activeSelf));
+            Assert.Equal("latest", popup.listMessage[0].txtTitle.text);
         }
 
         [Fact]

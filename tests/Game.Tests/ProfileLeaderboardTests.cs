@@ -79,5 +79,19 @@ namespace Game.Tests
             Host.Run(0.5f);
             Assert.Single(server.received);
         }
+
+        [Fact]
+        public void AFailedGoogleAvatarDownloadIsTriedAgainOnTheNextCall()
+        {
+            FBAvatarDownloader avatars = Singleton<FBAvatarDownloader>.Instance;
+            Image image = Make<Image>();
+            server.failNext = 1;
+            avatars.LoadOrDownloadGoogleAvatar(image, "g1", "http://avatars.example/g1/picture");
+            Assert.True(Wait(() => image.sprite != null));
+            Assert.Empty(server.received);
+
+            avatars.LoadOrDownloadGoogleAvatar(image, "g1", "http://avatars.example/g1/picture");
+            Assert.True(Wait(() => server.received.Count == 1));
+        }
     }
 }

@@ -130,6 +130,15 @@ namespace Game.Tests
             rows[1].OnPointerClick(null);
             Assert.Equal(new[] { true, true, false, false }, detail.listUser.Select(u => u.winMark.activeSelf));
             Assert.True(detail.gold.activeSelf);
+
+            // Clan and random matches fill their rows as the other duels and 1vs3 matches do.
+            duel.pvpType = PVPType.PvP1vs1Clan;
+            duel.opNames[0] = "Z";
+            rows[0].OnPointerClick(null);
+            Assert.Equal("Z", detail.listUser[1].txtName.text);
+            match.pvpType = PVPType.PVP1vs3Random;
+            rows[1].OnPointerClick(null);
+            Assert.Equal(new[] { true, false, false, false }, detail.listUser.Select(u => u.winMark.activeSelf));
         }
 
         [Fact]
