@@ -70,6 +70,7 @@ public class ARRequestBehaviour<Req, Res> : MonoBehaviour where Req : ARBaseRequ
     public void PostRequest(Req request, int timeout = 10, int tryRequestMax = 1)
     {
         InitUrl();
+        tryRequest = 1;
         this.tryRequestMax = tryRequestMax;
         this.request = request;
         this.timeout = timeout;

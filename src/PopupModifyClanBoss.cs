@@ -95,7 +95,7 @@ public class PopupModifyClanBoss : SingletonPopup<PopupModifyClanBoss>
     }
 
     /// <summary>
-    /// On success the boss data is reloaded; on a false result the waiting popup stays open.
+    /// On success the boss data is reloaded; on a false result only the waiting popup closes.
     /// </summary>
     void ModifyCallBack(bool result)
     {
@@ -105,6 +105,8 @@ public class PopupModifyClanBoss : SingletonPopup<PopupModifyClanBoss>
             Singleton<DungRequestBehaviour>.Instance.InitClanBoss();
             Hide();
         }
+        else
+            SingletonPopup<UIWating>.Instance.Hide(null);
     }
     void ModifyCallBack(string result)
     {

@@ -40,6 +40,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     public List<Image> iconCard;
     public List<Sprite> activeIconCard;
     public List<Sprite> typeCard;
+    private List<Sprite> emptyBorderCard, emptyIconCard;
     [Header("Space")]
     public List<Image> spaceShip;
     public List<SkinSpaceShip> skinSpaceShip;
@@ -193,8 +194,9 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
         {
             user.h = 2;
         }
-        // Objects enabled by earlier calls are not disabled here.
-        listSpaceshipObject[user.h].SetActive(true);
+        // Only this profile's main ship is active; one enabled by an earlier call is disabled.
+        for (int i = 0; i < listSpaceshipObject.Count; i++)
+            listSpaceshipObject[i].SetActive(i == user.h);
         // Example: f = 5 shows a limit of 15.
         txtLimit.text = (user.f + 10).ToString();
         txtPower.text = (user.g + startPower[user.h]).ToString();
@@ -243,6 +245,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             }
             btnMail.gameObject.SetActive(false);
             btnAccount.gameObject.SetActive(true);
+            btnShare.gameObject.SetActive(true);
             // check sub store
             // check gold sub
             if (PlayerPrefs.GetInt("Golden_Subscription", 0) == 1 && DecodeData.Get("NewGoldSub", 0) == 1)
@@ -282,8 +285,8 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     }
     /// <summary>
     /// Each decimal digit of the packed value is one drone slot, most significant first; a non-zero
-    /// digit marks the slot as owned by turning its icon white. Slots are never set back, so
-    /// earlier colours persist.
+    /// digit marks the slot as owned by turning its icon white. Every slot is first set back to
+    /// black, not owned, as the ships are.
     /// </summary>
     void HandleListMiniship(int listMiniShip, ref List<Image> _MiniShip)
     {
@@ -297,6 +300,10 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
         }else
         {
             index = listMiniShip;
+        }
+        for (int i = 0; i < _MiniShip.Count; i++)
+        {
+            _MiniShip[i].color = Color.black;
         }
 
         if (index == 0)
@@ -318,13 +325,24 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     }
     /// <summary>
     /// Ten decimal digits, most significant first, give each card's tier: 1 to 4 pick
-    /// typeCard[tier-1] and the lit icon; 0 or any other digit leaves the slot untouched. Example:
+    /// typeCard[tier-1] and the lit icon; 0 or any other digit leaves the sprites the slot had
+    /// before the first profile was shown. Example:
     /// 2000000001 sets card 1 to tier 2 and card 10 to tier 1.
     /// </summary>
     void HandleListCard(long _listCard, ref List<Image> _border, ref List<Image> _iconCard)
     {
         long div = 1000000000;
         long index = _listCard;
+        if (emptyBorderCard == null)
+        {
+            emptyBorderCard = _border.ConvertAll(b => b.sprite);
+            emptyIconCard = _iconCard.ConvertAll(c => c.sprite);
+        }
+        for (int i = 0; i < _border.Count; i++)
+        {
+            _border[i].sprite = emptyBorderCard[i];
+            _iconCard[i].sprite = emptyIconCard[i];
+        }
         if (index == 0)
         {
             return;
@@ -370,8 +388,13 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     {
         long div = 1000000000;
         long index = listSpaceShip;
-        // A zero value returns before the loop, so skins and effects from a previous profile stay
-        // visible.
+        // Every ship is first set back to not owned, so a zero value shows none of a previous
+        // profile's skins or effects.
+        for (int i = 0; i < _listSpaceShip.Count; i++)
+        {
+            _listSpaceShip[i].color = Color.black;
+            fxSkinShip[i].SetActive(false);
+        }
         if (index == 0)
         {
             return;

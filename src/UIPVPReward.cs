@@ -144,9 +144,8 @@ public class UIPVPReward : SingletonPopup<UIPVPReward>
         {
             if (isShowTimeEnd)
             {
-                // Days are not shown in this format, so a span of a day or more shows only its
-                // hours remainder. For example, 1 day 2 hours shows "02:00:00".
-                txtTimeReward.text = String.Format("Reward Time\n{0:D2}:{1:D2}:{2:D2}", timeSpanEnd.Hours, timeSpanEnd.Minutes, timeSpanEnd.Seconds);
+                // The hours count the whole span, so 1 day 2 hours shows "26:00:00".
+                txtTimeReward.text = String.Format("Reward Time\n{0:D2}:{1:D2}:{2:D2}", (int)timeSpanEnd.TotalHours, timeSpanEnd.Minutes, timeSpanEnd.Seconds);
             }
             else
             {

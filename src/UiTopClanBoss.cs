@@ -18,11 +18,13 @@ public class UiTopClanBoss : SingletonPopup<UiTopClanBoss>
 
     /// <summary>
     /// Rows beyond listUser.Count raise an exception that is swallowed, so extra records are
-    /// dropped. Rows left from a longer earlier list stay active.
+    /// dropped. Rows left from a longer earlier list are hidden first.
     /// </summary>
     public void Show(List<TopClanBossRecord> list)
     {
         int countRank = list.Count;
+        for (int i = 0; i < listUser.Count; i++)
+            listUser[i].gameObject.SetActive(false);
         try
         {
             for (int i = 0; i < countRank ; i++)

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using BraroTo.Data;
 using TordeFen;
 using UnityEngine;
@@ -18,9 +20,37 @@ namespace Game.Tests
         static UIFriendLeaderboard ProfilePopup()
         {
             UIFriendLeaderboard popup = Host.Wire(Make<UIFriendLeaderboard>());
-            popup.listSpaceshipObject = new List<GameObject> { new GameObject(), new GameObject(), new GameObject() };
+            popup.listSpaceshipObject = Many(4, () => new GameObject());
+            popup.spaceShip = Many(10, () => Make<Image>());
+            popup.fxSkinShip = Many(10, () => new GameObject());
+            popup.skinSpaceShip = Many(10, () => new SkinSpaceShip { defaultSkin = new Sprite(), Skin1 = new Sprite(), Skin2 = new Sprite(), Skin3 = new Sprite() });
+            popup.miniShip = Many(SyncDataUtil.MAX_DRONE, () => Make<Image>());
+            popup.borderCard = Many(10, () => Make<Image>());
+            popup.iconCard = Many(10, () => Make<Image>());
+            popup.activeIconCard = Many(10, () => new Sprite());
+            popup.typeCard = Many(4, () => new Sprite());
             popup.gameObject.SetActive(false);
             return popup;
+        }
+
+        static List<T> Many<T>(int count, Func<T> make)
+        {
+            return Enumerable.Range(0, count).Select(i => make()).ToList();
+        }
+
+        [Fact]
+        public void AProfileShowsNoneOfThePreviousProfilesShipsDronesOrCards()
+        {
+            UIFriendLeaderboard popup = ProfilePopup();
+            Sprite blankCard = popup.borderCard[0].sprite = new Sprite();
+            popup.Show(new User { n = "Bo", h = 2, listSpaceShip = 1000000003, listMiniShip = 11111111, listCard = 4000000001 }, null, false);
+            Assert.Equal((true, popup.typeCard[3]), (popup.fxSkinShip[9].activeSelf, popup.borderCard[0].sprite));
+
+            popup.Show(new User { n = "Me", h = 3, listMiniShip = 1000000, listCard = 1 }, null, true);
+            Assert.Equal(new[] { false, false, false, true }, popup.listSpaceshipObject.Select(o => o.activeSelf));
+            Assert.Equal((false, Color.black), (popup.fxSkinShip[9].activeSelf, popup.spaceShip[0].color));
+            Assert.Equal((Color.white, Color.black), (popup.miniShip[0].color, popup.miniShip[1].color));
+            Assert.Equal((blankCard, null, popup.typeCard[0]), (popup.borderCard[0].sprite, popup.iconCard[0].sprite, popup.borderCard[9].sprite));
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace Game.Tests
             Assert.Equal("349", popup.txtPVPPoint.text);
             Assert.Equal((51f, 449f), (popup.progress.sizeDelta.x, popup.progress.sizeDelta.y));
             Assert.True(popup.currentLeague[2].activeSelf);
-            Assert.StartsWith("Reward Time\n23:59:", popup.txtTimeReward.text);
+            Assert.StartsWith("Reward Time\n167:59:", popup.txtTimeReward.text);
             Assert.Equal(new[] { true, true, false }, popup.btnClaimStage.Take(3).Select(b => b.activeSelf));
 
             popup.ClickClaimProgress(0);
