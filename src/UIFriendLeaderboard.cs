@@ -251,8 +251,8 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             if (PlayerPrefs.GetInt("Golden_Subscription", 0) == 1 && DecodeData.Get("NewGoldSub", 0) == 1)
             {
                 subGold.gameObject.SetActive(true);
-                // AddListener runs on every Show of the local profile, so listeners accumulate and
-                // one click can open the benefit popup several times.
+                // Cleared first, as Show runs for every profile opened.
+                subGold.onClick.RemoveAllListeners();
                 subGold.onClick.AddListener(()=>
                 {
                     TordeFen.SingletonPopup<UiSubscriptionBenefit>.Instance.Show(SubscriptionState.GoldenSubscription);
@@ -261,6 +261,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             if (PlayerPrefs.GetInt("Crystal_Subcription", 0) == 1 && DecodeData.Get("NewCrystalSub", 0) == 1)
             {
                 subCrystal.gameObject.SetActive(true);
+                subCrystal.onClick.RemoveAllListeners();
                 subCrystal.onClick.AddListener(() =>
                 {
                     TordeFen.SingletonPopup<UiSubscriptionBenefit>.Instance.Show(SubscriptionState.CrystalSubcription);
@@ -269,6 +270,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             if (PlayerPrefs.GetInt("Legendary_Subscription", 0) == 1 && DecodeData.Get("NewLegendarySub", 0) == 1)
             {
                 subLegendary.gameObject.SetActive(true);
+                subLegendary.onClick.RemoveAllListeners();
                 subLegendary.onClick.AddListener(() =>
                 {
                     TordeFen.SingletonPopup<UiSubscriptionBenefit>.Instance.Show(SubscriptionState.LegendarySubscription);
@@ -280,6 +282,10 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             btnShare.gameObject.SetActive(false);
             btnMail.gameObject.SetActive(true);
             btnAccount.gameObject.SetActive(false);
+            // The badges are the local player's own subscriptions.
+            subGold.gameObject.SetActive(false);
+            subCrystal.gameObject.SetActive(false);
+            subLegendary.gameObject.SetActive(false);
         }
         Show();
     }
