@@ -939,7 +939,7 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         {
             ItemManager.activeBoom = false;
             imgBomb.sprite = sprUnSelect;
-            if (ItemManager.typeActiveBomb == 1 || ItemManager.vip <= 6)
+            if (ItemManager.typeActiveBomb != 0 || ItemManager.vip <= 6)
             {
                 // Deselecting returns what the active type took, whichever variant is tapped.
                 ItemManager.numBoom += (ItemManager.typeActiveBomb + 1);
@@ -1027,7 +1027,7 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         {
             ItemManager.activeInvi = false;
             imgShield.sprite = sprUnSelect;
-            if (ItemManager.typeActiveInvi >= 1 || ItemManager.vip <= 7)
+            if (ItemManager.typeActiveInvi != 0 || ItemManager.vip <= 7)
             {
                 ItemManager.numShield += (ItemManager.typeActiveInvi + 1);
             }
