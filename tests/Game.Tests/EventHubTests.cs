@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// J19: the event hub (Manager), its exchange slots, the event button and the endless rows.
+    /// The event hub (Manager), its exchange slots, the event button and the endless rows.
     public class EventHubTests : ServerTest
     {
         public EventHubTests()

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// J20: leaderboard rows open the profile the server holds; avatars are downloaded once.
+    /// Leaderboard rows open the profile the server holds; avatars are downloaded once.
     public class ProfileLeaderboardTests : ServerTest
     {
         public ProfileLeaderboardTests()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// J10 the shop dialog's tabs and free gold, J12 the cards.
+    /// The shop dialog's tabs and free gold, the cards.
     public class ShopDialogTests : EngineTest
     {
         static DialogInapp OpenShop()

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// J10 shop packs, J11 subscriptions and the PvP sale, J12 the gold item shop.
+    /// Shop packs, subscriptions and the PvP sale, the gold item shop.
     public class ShopTests : EngineTest
     {
         public ShopTests()

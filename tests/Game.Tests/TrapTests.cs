@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// J30: arena traps on a timer, each trap's hazards, the ship skills.
+    /// Arena traps on a timer, each trap's hazards, the ship skills.
     public class TrapTests : EngineTest
     {
         static readonly string[] Hazards = { "BlackHole", "FxTrapExplose", "Drone1_Gift", "PoisonArena", "TrapRocket", "TotemArena", "WallArena", "WebSpider" };
