@@ -48,10 +48,10 @@ namespace Game.Tests
             daily.btnClaimVideo = Enumerable.Range(0, 3).Select(i => Ui("video" + i).AddComponent<Button>()).ToArray();
             daily.objWatchNow = Enumerable.Range(0, 3).Select(i => Ui("watch" + i).AddComponent<Text>().gameObject).ToArray();
             Host.Wire(daily);
-            foreach (var step in new[] { (daily.btnClaimStep1, 1), (daily.btnClaimStep3, 3), (daily.btnClaimStep5, 5) })
+            foreach (var (button, milestone) in new[] { (daily.btnClaimStep1, 1), (daily.btnClaimStep3, 3), (daily.btnClaimStep5, 5) })
             {
-                step.Item1.interactable = false;
-                step.Item1.onClick.AddListener(() => daily.ClickClaimDailyQuest(step.Item2));
+                button.interactable = false;
+                button.onClick.AddListener(() => daily.ClickClaimDailyQuest(milestone));
             }
             go.SetActive(true);
             Host.Step();
