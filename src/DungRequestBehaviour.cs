@@ -10,7 +10,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
 {
     public static PushEventBehaviour mPushEvent;
     public static GetAwardEventBehaviour mGetAwardEvent;
-    public static ClaimAwardEventBehaviour clamAwardEvent;
+    public static ClaimAwardEventBehaviour mClaimAwardEvent;
     public static ProfileBehaviour mProfileBehaviour;
     public static ReadUserPvPHistoryBehaviour mReadUserPvPHistory;
     public static Clan.ReadFullClanInfoBehaviour mReadFullClanInfor;
@@ -22,7 +22,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static DeleteInboxBehaviour mDeleteInbox;
     public static SendInboxBehaviour mSendInbox;
     public static JoinClanBossBehaviour mJoinClanBoss;
-    public static DameClanBossBehaviour mDameClanBosss;
+    public static DameClanBossBehaviour mDameClanBoss;
     public static ModifyClanBossBehaviour mModifyClanBoss;
     public static ReadTopClanBossBehaviour mReadTopClanBoss;
     public static PushDameUserBehaviour mPushDameUser;
@@ -37,7 +37,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         DontDestroyOnLoad(gameObject);
         mPushEvent = gameObject.AddComponent<PushEventBehaviour>();
         mGetAwardEvent = gameObject.AddComponent<GetAwardEventBehaviour>();
-        clamAwardEvent = gameObject.AddComponent<ClaimAwardEventBehaviour>();
+        mClaimAwardEvent = gameObject.AddComponent<ClaimAwardEventBehaviour>();
         mProfileBehaviour = gameObject.AddComponent<ProfileBehaviour>();
         mReadUserPvPHistory = gameObject.AddComponent<ReadUserPvPHistoryBehaviour>();
         mReadFullClanInfor = gameObject.AddComponent<Clan.ReadFullClanInfoBehaviour>();
@@ -50,7 +50,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mSendInbox = gameObject.AddComponent<SendInboxBehaviour>();
         mContributeClanPoint = gameObject.AddComponent<ContributeClanPointBehaviour>();
         mJoinClanBoss = gameObject.AddComponent<JoinClanBossBehaviour>();
-        mDameClanBosss = gameObject.AddComponent<DameClanBossBehaviour>();
+        mDameClanBoss = gameObject.AddComponent<DameClanBossBehaviour>();
         mModifyClanBoss = gameObject.AddComponent<ModifyClanBossBehaviour>();
         mReadTopClanBoss = gameObject.AddComponent<ReadTopClanBossBehaviour>();
         mReadClanBoss = gameObject.AddComponent<ReadClanBossBehaviour>();

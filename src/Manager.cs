@@ -206,7 +206,7 @@ public class Manager : Singleton<Manager>
         Title.text = TSingleton<Localization.LocalizationManager>.Instance.GetLocalizedValue("ev_givegift");
         GAMESTATE.CheckClamGive = 2;
         
-        DungRequestBehaviour.clamAwardEvent.RequestAwardEvent((bool callback) =>
+        DungRequestBehaviour.mClaimAwardEvent.RequestAwardEvent((bool callback) =>
         {
 
             

@@ -26,7 +26,7 @@ public class UiLoseClanBoss : MonoBehaviour
         ShowTotalDame();
         ShowTotalTime();
         StartCoroutine(WaitShowUi());
-        DungRequestBehaviour.mDameClanBosss.Request(GameManager.Instance.clanBossController.Multi_GetDamageTaken());
+        DungRequestBehaviour.mDameClanBoss.Request(GameManager.Instance.clanBossController.Multi_GetDamageTaken());
     }
 
     /// <summary>
