@@ -119,7 +119,7 @@ public class Manager : Singleton<Manager>
 
 		int coin=	DecodeData.Get("coin"+GAMESTATE.nameEvent,0);
 		int lv=DecodeData.Get("Level"+GAMESTATE.nameEvent,0);
-		DungRequestBehaviour.mPushEvent.Requestt(coin,lv);
+		DungRequestBehaviour.mPushEvent.Request(coin,lv);
 
 		UpdateTime();
 

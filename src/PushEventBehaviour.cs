@@ -3,7 +3,7 @@
 /// </summary>
 public class PushEventBehaviour : RequestBehaviour<PushEventRequest, PushEventResponse>
 {
-    public void Requestt(int coin, int level)
+    public void Request(int coin, int level)
     {
         PushEventRequest req = new PushEventRequest();
         req.id = GAMESTATE.user_id;

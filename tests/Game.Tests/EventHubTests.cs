@@ -80,7 +80,7 @@ namespace Game.Tests
             foreach (var (id, coin) in new[] { ("a", 900), ("me", 700), ("b", 500) })
             {
                 GAMESTATE.user_id = id;
-                DungRequestBehaviour.mPushEvent.Requestt(coin, 5);
+                DungRequestBehaviour.mPushEvent.Request(coin, 5);
                 Assert.True(Wait(() => GAMESTATE.EV.Exists(r => r.userId == id)));
             }
             Assert.Equal(new[] { "a", "me", "b" }, GAMESTATE.EV.ConvertAll(r => r.userId));
