@@ -135,8 +135,8 @@ public class ARRequestBehaviour<Req, Res> : MonoBehaviour where Req : ARBaseRequ
                 else
                 {
                     Debug.Log(data.Length);
-                    MemoryStream data2 = new MemoryStream(data);
-					Res res = MsgPack.Deserialize<Res>(data2);
+                    MemoryStream replyStream = new MemoryStream(data);
+					Res res = MsgPack.Deserialize<Res>(replyStream);
                     Debug.Log("Request status: " + res.status);
                     Process(res);
                 }
