@@ -23,14 +23,8 @@ namespace BraroTo.Message
         /// </summary>
         public IDictionary<String, Object> ToDictionary()
         {
-            var dict = ObjectExtensions.ToDictionary(this, BindingFlags.Instance | BindingFlags.Public);
-            return dict;
+            return ObjectExtensions.ToDictionary(this, BindingFlags.Instance | BindingFlags.Public);
         }
-
-
-
-
-
 
     }
 }
