@@ -44,8 +44,7 @@ public class TestScripts :Singleton<TestScripts>
 
             byte[] data = stream.ToArray();
             Debug.Log("Send: " + data.Length);
-            UploadHandler uploadHandler = new UploadHandlerRaw(data);
-            uwr.uploadHandler = uploadHandler;
+            uwr.uploadHandler = new UploadHandlerRaw(data);
             uwr.downloadHandler = new DownloadHandlerBuffer();
             uwr.SetRequestHeader("Content-Type", "application/json");
             yield return uwr.SendWebRequest();
@@ -57,11 +56,9 @@ public class TestScripts :Singleton<TestScripts>
             }
             else
             {
-                var resultB = uwr.downloadHandler.data;
-                var resultMsStream = new MemoryStream(resultB);
                 // Res must be assigned before a reply arrives, since it is invoked without a null
                 // check.
-                Res(resultMsStream);
+                Res(new MemoryStream(uwr.downloadHandler.data));
             }
         }
     }
