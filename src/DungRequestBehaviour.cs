@@ -13,7 +13,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static ClaimAwardEventBehaviour mClaimAwardEvent;
     public static ProfileBehaviour mProfileBehaviour;
     public static ReadUserPvPHistoryBehaviour mReadUserPvPHistory;
-    public static Clan.ReadFullClanInfoBehaviour mReadFullClanInfor;
+    public static ReadFullClanInfoBehaviour mReadFullClanInfor;
     public static ReadUserActiveBehaviour mReadUserActive;
     public static CountUnreadInboxBehaviour mCountUnreadInbox;
     public static FetchGlobalInboxBehaviour mFetchGlobalInbox;
@@ -40,7 +40,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mClaimAwardEvent = gameObject.AddComponent<ClaimAwardEventBehaviour>();
         mProfileBehaviour = gameObject.AddComponent<ProfileBehaviour>();
         mReadUserPvPHistory = gameObject.AddComponent<ReadUserPvPHistoryBehaviour>();
-        mReadFullClanInfor = gameObject.AddComponent<Clan.ReadFullClanInfoBehaviour>();
+        mReadFullClanInfor = gameObject.AddComponent<ReadFullClanInfoBehaviour>();
         mReadUserActive = gameObject.AddComponent<ReadUserActiveBehaviour>();
         mCountUnreadInbox = gameObject.AddComponent<CountUnreadInboxBehaviour>();
         mFetchGlobalInbox = gameObject.AddComponent<FetchGlobalInboxBehaviour>();
