@@ -10,10 +10,10 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
 {
     public static PushEventBehaviour mPushEvent;
     public static GetAwardEventBehaviour mGetAwardEvent;
-    public static ClaimAwardEventBehaviour clamAwardEvent;
+    public static ClaimAwardEventBehaviour mClaimAwardEvent;
     public static ProfileBehaviour mProfileBehaviour;
     public static ReadUserPvPHistoryBehaviour mReadUserPvPHistory;
-    public static Clan.ReadFullClanInfoBehaviour mReadFullClanInfor;
+    public static ReadFullClanInfoBehaviour mReadFullClanInfor;
     public static ReadUserActiveBehaviour mReadUserActive;
     public static CountUnreadInboxBehaviour mCountUnreadInbox;
     public static FetchGlobalInboxBehaviour mFetchGlobalInbox;
@@ -22,7 +22,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public static DeleteInboxBehaviour mDeleteInbox;
     public static SendInboxBehaviour mSendInbox;
     public static JoinClanBossBehaviour mJoinClanBoss;
-    public static DameClanBossBehaviour mDameClanBosss;
+    public static DameClanBossBehaviour mDameClanBoss;
     public static ModifyClanBossBehaviour mModifyClanBoss;
     public static ReadTopClanBossBehaviour mReadTopClanBoss;
     public static PushDameUserBehaviour mPushDameUser;
@@ -37,10 +37,10 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         DontDestroyOnLoad(gameObject);
         mPushEvent = gameObject.AddComponent<PushEventBehaviour>();
         mGetAwardEvent = gameObject.AddComponent<GetAwardEventBehaviour>();
-        clamAwardEvent = gameObject.AddComponent<ClaimAwardEventBehaviour>();
+        mClaimAwardEvent = gameObject.AddComponent<ClaimAwardEventBehaviour>();
         mProfileBehaviour = gameObject.AddComponent<ProfileBehaviour>();
         mReadUserPvPHistory = gameObject.AddComponent<ReadUserPvPHistoryBehaviour>();
-        mReadFullClanInfor = gameObject.AddComponent<Clan.ReadFullClanInfoBehaviour>();
+        mReadFullClanInfor = gameObject.AddComponent<ReadFullClanInfoBehaviour>();
         mReadUserActive = gameObject.AddComponent<ReadUserActiveBehaviour>();
         mCountUnreadInbox = gameObject.AddComponent<CountUnreadInboxBehaviour>();
         mFetchGlobalInbox = gameObject.AddComponent<FetchGlobalInboxBehaviour>();
@@ -50,7 +50,7 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
         mSendInbox = gameObject.AddComponent<SendInboxBehaviour>();
         mContributeClanPoint = gameObject.AddComponent<ContributeClanPointBehaviour>();
         mJoinClanBoss = gameObject.AddComponent<JoinClanBossBehaviour>();
-        mDameClanBosss = gameObject.AddComponent<DameClanBossBehaviour>();
+        mDameClanBoss = gameObject.AddComponent<DameClanBossBehaviour>();
         mModifyClanBoss = gameObject.AddComponent<ModifyClanBossBehaviour>();
         mReadTopClanBoss = gameObject.AddComponent<ReadTopClanBossBehaviour>();
         mReadClanBoss = gameObject.AddComponent<ReadClanBossBehaviour>();
