@@ -61,15 +61,15 @@ public class DungRequestBehaviour : Singleton<DungRequestBehaviour>
     public User ConvertToUser(UserScore score)
     {
         User user = new User();
-        user.n = score.nickname;
-        user.k = score.id;
-        user.b = score.endless;
-        user.c = score.level;
-        user.d = score.stars;
-        user.e = score.combat;
-        user.f = score.limit;
-        user.g = score.power;
-        user.h = score.mainShip;
+        user.name = score.nickname;
+        user.id = score.id;
+        user.endless = score.endless;
+        user.level = score.level;
+        user.stars = score.stars;
+        user.combat = score.combat;
+        user.limit = score.limit;
+        user.power = score.power;
+        user.mainShip = score.mainShip;
         user.pvpPoint = score.pvpPoint;
         user.listSpaceShip = score.spaceShips;
         user.listMiniShip = score.miniShips;

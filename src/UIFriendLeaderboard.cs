@@ -55,8 +55,8 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
 
     private User user = new User();
     /// <summary>
-    /// Base power per main-ship index; Show adds user.g to startPower[user.h], so h must stay
-    /// within 0..9.
+    /// Base power per main-ship index; Show adds user.power to startPower[user.mainShip], so mainShip
+    /// must stay within 0..9.
     /// </summary>
     private int[] startPower = new int[] { 10, 11, 11, 12, 12, 13, 14, 15, 16, 17 };
     
@@ -80,7 +80,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
         // Sending mail needs a local user id; without one the name input popup opens instead.
         if (!string.IsNullOrEmpty(GAMESTATE.user_id))
         {
-            TordeFen.SingletonPopup<PopupSentMail>.Instance.Show(user.n,user.k);
+            TordeFen.SingletonPopup<PopupSentMail>.Instance.Show(user.name,user.id);
         }
         else
         {
@@ -93,7 +93,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     {
         Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
         TordeFen.SingletonPopup<UIWating>.Instance.Show();
-        DungRequestBehaviour.mReadUserPvPHistory.Request(user.k, CallBackShowHistory, CallBackShowHistory);
+        DungRequestBehaviour.mReadUserPvPHistory.Request(user.id, CallBackShowHistory, CallBackShowHistory);
     }
 
     void CallBackShowHistory(string result)
@@ -112,7 +112,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     {
         Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
         TordeFen.SingletonPopup<UIWating>.Instance.Show();
-        DungRequestBehaviour.mReadFullClanInfor.Request(user.k,0, CallbackShowData, CallBackError);
+        DungRequestBehaviour.mReadFullClanInfor.Request(user.id,0, CallbackShowData, CallBackError);
        
     }
     void CallbackShowData(Clan.ReadFullClanInfoResponse data)
@@ -176,32 +176,32 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     {
         this.user = user;
         imgAvatar.sprite = avatar;
-        string nameUser = user.n;
+        string nameUser = user.name;
         // Names are cut to 16 characters to fit the label; a null name is passed through to the
         // label as is.
-        if (user.n != null && user.n.Length>16)
+        if (user.name != null && user.name.Length>16)
         {
-            nameUser = user.n.Substring(0, 16);
+            nameUser = user.name.Substring(0, 16);
         }
         txtName.text = nameUser;
 
-        txtEndless.text = user.b.ToString("n0");
-        txtLevel.text = "Lv <color=Yellow>" + user.c.ToString() + "</color>";
-        txtStar.text = user.d.ToString();
+        txtEndless.text = user.endless.ToString("n0");
+        txtLevel.text = "Lv <color=Yellow>" + user.level.ToString() + "</color>";
+        txtStar.text = user.stars.ToString();
         // Indices below 2 are raised to 2 before indexing listSpaceshipObject and startPower. This
         // writes back into the passed User object.
-        if(user.h <2)
+        if(user.mainShip <2)
         {
-            user.h = 2;
+            user.mainShip = 2;
         }
         // Only this profile's main ship is active; one enabled by an earlier call is disabled.
         for (int i = 0; i < listSpaceshipObject.Count; i++)
-            listSpaceshipObject[i].SetActive(i == user.h);
-        // Example: f = 5 shows a limit of 15.
-        txtLimit.text = (user.f + 10).ToString();
-        txtPower.text = (user.g + startPower[user.h]).ToString();
+            listSpaceshipObject[i].SetActive(i == user.mainShip);
+        // Example: limit = 5 shows a limit of 15.
+        txtLimit.text = (user.limit + 10).ToString();
+        txtPower.text = (user.power + startPower[user.mainShip]).ToString();
         
-        txtCombat.text = user.e.ToString("n0");
+        txtCombat.text = user.combat.ToString("n0");
         txtPvpPoint.text = user.pvpPoint.ToString("n0");
         HandleListSpaceSHip(user.listSpaceShip, ref spaceShip);
         HandleListMiniship(user.listMiniShip, ref miniShip);

@@ -17,7 +17,7 @@ public class UiUserPvPHistory : SingletonPopup<UiUserPvPHistory>
 
     public void Show(List<PvPUserHistory> histories, User user)
     {
-        txtName.text = user.n;
+        txtName.text = user.name;
         txtCount.text = histories.Count.ToString();
         foreach (Button row in rows)
             Destroy(row.gameObject);

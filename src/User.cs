@@ -1,13 +1,12 @@
 /// <summary>
-/// A player's profile as the profile popup shows it: n name, k id, b endless score, c level, d
-/// stars, e combat power, f power limit, g power, h main ship; the lists pack one decimal digit per
-/// ship, drone or card.
+/// A player's profile as the profile popup shows it: endless is the endless score, combat the
+/// combat power, limit the power limit; the lists pack one decimal digit per ship, drone or card.
 /// </summary>
 public class User
 {
-    public string n;
-    public string k;
-    public int b, c, d, e, f, g, h;
+    public string name;
+    public string id;
+    public int endless, level, stars, combat, limit, power, mainShip;
     public int pvpPoint;
     public long listSpaceShip;
     public int listMiniShip;

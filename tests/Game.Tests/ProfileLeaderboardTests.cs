@@ -43,18 +43,18 @@ namespace Game.Tests
         {
             UIFriendLeaderboard popup = ProfilePopup();
             Sprite blankCard = popup.borderCard[0].sprite = new Sprite();
-            popup.Show(new User { n = "Bo", h = 2, listSpaceShip = 1000000003, listMiniShip = 11111111, listCard = 4000000001 }, null, false);
+            popup.Show(new User { name = "Bo", mainShip = 2, listSpaceShip = 1000000003, listMiniShip = 11111111, listCard = 4000000001 }, null, false);
             Assert.Equal((true, popup.typeCard[3]), (popup.fxSkinShip[9].activeSelf, popup.borderCard[0].sprite));
 
             PlayerPrefs.SetInt("Golden_Subscription", 1);
             DecodeData.Set("NewGoldSub", 1);
-            popup.Show(new User { n = "Me", h = 3, listMiniShip = 1000000, listCard = 1 }, null, true);
+            popup.Show(new User { name = "Me", mainShip = 3, listMiniShip = 1000000, listCard = 1 }, null, true);
             Assert.Equal(new[] { false, false, false, true }, popup.listSpaceshipObject.Select(o => o.activeSelf));
             Assert.Equal((false, Color.black), (popup.fxSkinShip[9].activeSelf, popup.spaceShip[0].color));
             Assert.Equal((Color.white, Color.black), (popup.miniShip[0].color, popup.miniShip[1].color));
             Assert.Equal((blankCard, null, popup.typeCard[0]), (popup.borderCard[0].sprite, popup.iconCard[0].sprite, popup.borderCard[9].sprite));
             Assert.True(popup.subGold.gameObject.activeSelf);
-            popup.Show(new User { n = "Bo" }, null, false);
+            popup.Show(new User { name = "Bo" }, null, false);
             Assert.False(popup.subGold.gameObject.activeSelf);
         }
 

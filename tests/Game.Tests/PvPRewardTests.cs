@@ -113,7 +113,7 @@ namespace Game.Tests
                 pvpType = PVPType.PvP1vs1, id = "me", opIds = new List<string> { "a" }, opNames = new List<string> { "A" },
                 opCp = new List<int> { 1 }, opCountryCode = new List<string> { "US" }, opBestSpaceShip = new List<int> { 1 }
             };
-            history.Show(new List<PvPUserHistory> { duel, match }, new User { n = "Me" });
+            history.Show(new List<PvPUserHistory> { duel, match }, new User { name = "Me" });
             Button[] rows = history.GetComponentsInChildren<Button>();
             Assert.Equal(2, rows.Length);
             rows[0].OnPointerClick(null);
