@@ -105,7 +105,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
         Debug.Log(result.Count);
         TordeFen.SingletonPopup<UIWating>.Instance.Hide(() =>
         {
-            TordeFen.SingletonPopup<UiUserPvPHistory>.Instance.Show(result, this.user);
+            TordeFen.SingletonPopup<UiUserPvPHistory>.Instance.Show(result, user);
         });
     }
     void ClickAvatarClan()
@@ -297,22 +297,22 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     void HandleListMiniship(int listMiniShip, ref List<Image> _MiniShip)
     {
         int div = 10000000;
-        int index;
+        int remaining;
         // Values below 1111112 are scaled by ten so a shorter number is read as eight digits.
         // Example: 1011011 becomes 10110110, lighting slots 0, 2, 3, 5 and 6.
         if (listMiniShip < 1111112)
         {
-            index = listMiniShip * 10;
+            remaining = listMiniShip * 10;
         }else
         {
-            index = listMiniShip;
+            remaining = listMiniShip;
         }
         for (int i = 0; i < _MiniShip.Count; i++)
         {
             _MiniShip[i].color = Color.black;
         }
 
-        if (index == 0)
+        if (remaining == 0)
         {
             return;
         }
@@ -320,12 +320,12 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
         // zero and divides by zero.
         for (int i = 0; i < SyncDataUtil.MAX_DRONE; i++)
         {
-            int modType = index / div;
-            if (modType != 0)
+            int digit = remaining / div;
+            if (digit != 0)
             {
                 _MiniShip[i].color = Color.white;
             }
-            index = index % div;
+            remaining = remaining % div;
             div = div / 10;
         }
     }
@@ -338,7 +338,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     void HandleListCard(long _listCard, ref List<Image> _border, ref List<Image> _iconCard)
     {
         long div = 1000000000;
-        long index = _listCard;
+        long remaining = _listCard;
         if (emptyBorderCard == null)
         {
             emptyBorderCard = _border.ConvertAll(b => b.sprite);
@@ -349,16 +349,16 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             _border[i].sprite = emptyBorderCard[i];
             _iconCard[i].sprite = emptyIconCard[i];
         }
-        if (index == 0)
+        if (remaining == 0)
         {
             return;
         }
         for (int i = 1; i <= 10; i++)
         {
-            long modType = index / div;
-            if (modType >= 1 && modType <= 4)
+            long digit = remaining / div;
+            if (digit >= 1 && digit <= 4)
             {
-                switch (modType - 1)
+                switch (digit - 1)
                 {
                     case 0:
                         _border[i - 1].sprite = typeCard[0];
@@ -381,7 +381,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
                         break;
                 }
             }
-            index = index % div;
+            remaining = remaining % div;
             div = div / 10;
         }
     }
@@ -393,7 +393,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     void HandleListSpaceSHip(long listSpaceShip, ref List<Image> _listSpaceShip)
     {
         long div = 1000000000;
-        long index = listSpaceShip;
+        long remaining = listSpaceShip;
         // Every ship is first set back to not owned, so a zero value shows none of a previous
         // profile's skins or effects.
         for (int i = 0; i < _listSpaceShip.Count; i++)
@@ -401,17 +401,17 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             _listSpaceShip[i].color = Color.black;
             fxSkinShip[i].SetActive(false);
         }
-        if (index == 0)
+        if (remaining == 0)
         {
             return;
         }
         for (int i = 1; i <= 10; i++)
         {
-            long modType = index / div;
+            long digit = remaining / div;
             fxSkinShip[i - 1].SetActive(false);
-            if(modType >= 0 && modType <= 4)
+            if(digit >= 0 && digit <= 4)
             {
-                switch (modType)
+                switch (digit)
                 {
                     case 0:
                         _listSpaceShip[i - 1].color = Color.black;
@@ -445,7 +445,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
                         break;
                 }
             }
-            index = index % div;
+            remaining = remaining % div;
             div = div / 10;
         }
     }
