@@ -20,9 +20,9 @@ public class PvPBadgeInfo
 
         // Three levels per badge: level 1 gives badge 1 with 1 star, and level 5 gives badge 2
         // with 2 stars.
-        int badgep = (pvpLevel - 1) / 3 + 1;
-        int starp   =  (pvpLevel - 1)  % 3 + 1;
-        return new PvPBadgeInfo(  badgep,  starp);
+        int badge = (pvpLevel - 1) / 3 + 1;
+        int stars   =  (pvpLevel - 1)  % 3 + 1;
+        return new PvPBadgeInfo(  badge,  stars);
     }
 
 
