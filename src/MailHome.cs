@@ -47,16 +47,16 @@ public class MailHome : MonoBehaviour
     {
         countUser = normal;
         countGlobal = global;
-        int read = normal + global;
-        if (read > 0)
+        int unread = normal + global;
+        if (unread > 0)
         {
-            if(read > 99)
+            if(unread > 99)
             {
                 countMailUnRead.text = "99+";
             }
             else
             {
-                countMailUnRead.text = read.ToString("N0");
+                countMailUnRead.text = unread.ToString("N0");
             }
             ojNoti.SetActive(true);
         }
