@@ -52,11 +52,11 @@ public class ControlUserActive : MonoBehaviour
     void ShowListUserActive(List<TopClanBossRecord> topClanBosses)
     {
         int lengthList = listActive.Count;
-        int ListApi = topClanBosses.Count;
+        int recordCount = topClanBosses.Count;
 
         for (int i = 0; i < lengthList; i++)
         {
-            if (i < ListApi)
+            if (i < recordCount)
             {
                 Debug.Log("name" + topClanBosses[i].name);
                 listActive[i].gameObject.SetActive(true);
