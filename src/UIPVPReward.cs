@@ -177,7 +177,7 @@ public class UIPVPReward : SingletonPopup<UIPVPReward>
             levelRank = PVPPointCalculator.GetLevelPvP(myPvPPoint);
         }
         MGDebug.Log(DevId.Quarelix, "levelRank:" + levelRank);
-        float posNew = 0;
+        float barHeight = 0;
         if(levelRank > 0 && levelRank < 15)
         {
             // Fraction of the way from the current rank threshold to the next one. For example,
@@ -189,23 +189,23 @@ public class UIPVPReward : SingletonPopup<UIPVPReward>
             {
                 // Each rank takes 150 units of bar height; at rank 15 or above the bar is fixed at
                 // its full height of 2246.
-                posNew = (150 * levelRank) + (150f * (value - 1));
+                barHeight = (150 * levelRank) + (150f * (value - 1));
             }
             else
-                posNew = (150 * (levelRank - 1)) + (150f * value);  
+                barHeight = (150 * (levelRank - 1)) + (150f * value);  
         }
         else if(levelRank == 0)
         {
-            posNew = 0;
+            barHeight = 0;
         }
         else
         {
-            posNew = 2246f;
+            barHeight = 2246f;
         }
         CheckStageClaim();
-        MGDebug.Log(DevId.Quarelix, "posNew:" + posNew);
+        MGDebug.Log(DevId.Quarelix, "posNew:" + barHeight);
         // The bar grows by height only; its width stays at 51.
-        progress.sizeDelta = new Vector2(51, posNew);
+        progress.sizeDelta = new Vector2(51, barHeight);
     }
 
     private void CheckStageClaim()
