@@ -49,8 +49,8 @@ public class UiLoseBossWorld : MonoBehaviour {
         // Turns with more than 300,000 damage skip clan points, the server push and the local
         // save. Clan points are damage/100, so 250,000 gives 2500.
         if (ItemManager.totalDameInTurn <= 300000) {       
-            int add = (int)ItemManager.totalDameInTurn / 100;
-            Singleton<DungRequestBehaviour>.Instance.ContributeClanPoint(ClanPointSupply.BossWorld, add);
+            int clanPoint = (int)ItemManager.totalDameInTurn / 100;
+            Singleton<DungRequestBehaviour>.Instance.ContributeClanPoint(ClanPointSupply.BossWorld, clanPoint);
             int playCount = PlayerPrefs.GetInt("TimePlayBossWorld", 0);
             // Submission needs a user id; offline or anonymous play is only saved locally.
             if (!string.IsNullOrEmpty(GAMESTATE.user_id))

@@ -122,13 +122,13 @@ public class UiWinBossWorld : MonoBehaviour {
     {
         // A missing key reads as "0" and returns defaultValue. Non-numeric text throws from
         // Convert.
-        long temp = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
-        if (temp == 0)
+        long binary = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
+        if (binary == 0)
         {
             return defaultValue;
         }
 
-        return DateTime.FromBinary(temp);
+        return DateTime.FromBinary(binary);
     }
 
     private void WriteTimestamp(string key, DateTime time)
