@@ -27,14 +27,14 @@ public class UIPlayerElement : MonoBehaviour
     public Image imgRank;
     public List<Image> imgStar;
   
-    private Sprite avatarTex;
+    private Sprite defaultAvatar;
 
     ProfileBehaviour mProfileBehaviour;
     // Use this for initialization
     private void Start()
     {
         // The first sprite is kept so ResetAvatar can restore it when the row is reused.
-        avatarTex = imgAvatar.sprite;
+        defaultAvatar = imgAvatar.sprite;
         if(txtNumber != null)
             txtNumber.text = this.id + "";
 
@@ -45,7 +45,7 @@ public class UIPlayerElement : MonoBehaviour
 
     public void ResetAvatar()
     {
-        imgAvatar.sprite = avatarTex;
+        imgAvatar.sprite = defaultAvatar;
     }
 
     public void OnAvatarClick()
