@@ -27,7 +27,7 @@ public class PopupModifyClanBoss : SingletonPopup<PopupModifyClanBoss>
     void Start()
     {
         btnLeft.onClick.AddListener(LeftClick);
-        btnRight.onClick.AddListener(RigthClick);
+        btnRight.onClick.AddListener(RightClick);
         btnApply.onClick.AddListener(Apply); 
         btnClose.onClick.AddListener(Close);
     }
@@ -62,7 +62,7 @@ public class PopupModifyClanBoss : SingletonPopup<PopupModifyClanBoss>
         }
         View();
     }
-    void RigthClick()
+    void RightClick()
     {
         if(indexTime == 23)
         {
