@@ -93,8 +93,7 @@ public class FBAvatarDownloader : Singleton<FBAvatarDownloader>
         FlushCacheSprite();
         if (cachedTextureImage.ContainsKey(userId))
         {
-            Sprite sprite = cachedTextureImage[userId];
-            ava.sprite = sprite;
+            ava.sprite = cachedTextureImage[userId];
         }
         else
         {
@@ -113,10 +112,9 @@ public class FBAvatarDownloader : Singleton<FBAvatarDownloader>
 
                     Sprite spriteUser = Sprite.Create(result.Texture, new Rect(0, 0, result.Texture.width, result.Texture.height), Vector2.one * 0.5f);
                     ava.sprite = spriteUser;
-                    Sprite cachedSprite = spriteUser;
                     if(!cachedTextureImage.ContainsKey(userId))
                     {
-                        cachedTextureImage.Add(userId,cachedSprite );
+                        cachedTextureImage.Add(userId, spriteUser);
                     }
                 }
             });
