@@ -40,7 +40,7 @@ public class TopClanBoss : MonoBehaviour {
         // sprite already loaded for this row.
         TordeFen.SingletonPopup<UIWating>.Instance.Hide(() => {
             User user = Singleton<DungRequestBehaviour>.Instance.ConvertToUser(result.user);
-            TordeFen.SingletonPopup<UIFriendLeaderboard>.Instance.Show(user, this.avatar.sprite, false, result.rankGlobal, result.rankCountry);
+            TordeFen.SingletonPopup<UIFriendLeaderboard>.Instance.Show(user, avatar.sprite, false, result.rankGlobal, result.rankCountry);
         });
     }
 

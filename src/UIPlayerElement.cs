@@ -36,7 +36,7 @@ public class UIPlayerElement : MonoBehaviour
         // The first sprite is kept so ResetAvatar can restore it when the row is reused.
         defaultAvatar = imgAvatar.sprite;
         if(txtNumber != null)
-            txtNumber.text = this.id + "";
+            txtNumber.text = id + "";
 
         imgAvatar.GetComponent<Button>().onClick.AddListener( ()=> { OnAvatarClick(); });
 
