@@ -33,7 +33,7 @@ public class ClanBossHome : MonoBehaviour
     public Button btnModifyBoss;
     static Action bgf;
 
-    TimeSpan count = new TimeSpan();
+    TimeSpan remaining = new TimeSpan();
     /// <summary>
     /// Counts down each frame; once the target time passes, Start is run again to pick the next
     /// state.
@@ -42,12 +42,12 @@ public class ClanBossHome : MonoBehaviour
     {
         if (state == ClanBossState.OnGoing)
         {
-            count = endTime - Singleton<TimeFromToGoogle>.Instance.TimeGoogle();
-            if (count.TotalSeconds > 0)
+            remaining = endTime - Singleton<TimeFromToGoogle>.Instance.TimeGoogle();
+            if (remaining.TotalSeconds > 0)
             {
                 // Hours is the hours component only, so a span of a day or more drops the days
                 // from the display.
-                txtTimeRemaining.text = string.Format("{0:D2}:{1:D2}:{2:D2}", count.Hours, count.Minutes, count.Seconds);
+                txtTimeRemaining.text = string.Format("{0:D2}:{1:D2}:{2:D2}", remaining.Hours, remaining.Minutes, remaining.Seconds);
             }
             else
             {
@@ -57,10 +57,10 @@ public class ClanBossHome : MonoBehaviour
         }
         else if (state == ClanBossState.Waiting)
         {
-            count = beginTime - Singleton<TimeFromToGoogle>.Instance.TimeGoogle();
-            if (count.TotalSeconds > 0)
+            remaining = beginTime - Singleton<TimeFromToGoogle>.Instance.TimeGoogle();
+            if (remaining.TotalSeconds > 0)
             {
-                txtTimeWaiting.text = string.Format("{0:D2}:{1:D2}:{2:D2}", count.Hours, count.Minutes, count.Seconds);
+                txtTimeWaiting.text = string.Format("{0:D2}:{1:D2}:{2:D2}", remaining.Hours, remaining.Minutes, remaining.Seconds);
             }
             else
             {
