@@ -12,7 +12,7 @@ public class SurvivalHomeManager : MonoBehaviour
 
     JoinPvPSurvivalBehaviour mJoinPvPSurvivalBehaviour;
     PvPSurvivalTrafficBehaviour mPvPSurvivalTrafficBehaviour;
-    int rangId;
+    int rangeId;
 
     void Awake()
     {
@@ -35,10 +35,10 @@ public class SurvivalHomeManager : MonoBehaviour
     private void OnSurvivalTrafficSuccess( PvPSurvivalTrafficResponse res )
     {
         Debug.LogError("OnSurvivalTrafficSuccess rangId = " + res.rangeId);
-        rangId = res.rangeId;
+        rangeId = res.rangeId;
         PvPSurvivalUser user = SurvivalManager.GetSuvivalUserInfo(); 
         // Join is sent only after the traffic reply supplies the range id.
-        mJoinPvPSurvivalBehaviour.Send(user.id, user.name, rangId, OnJoinRoomSuccess, OnJoindRoomFaild);
+        mJoinPvPSurvivalBehaviour.Send(user.id, user.name, rangeId, OnJoinRoomSuccess, OnJoindRoomFaild);
     }
     
     private void OnSurvivalTrafficFaild( string errors )

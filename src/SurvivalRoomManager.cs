@@ -10,7 +10,7 @@ public class SurvivalRoomManager : SurviveBase
     private LeavePvPSurvivalBehaviour mLeavePvPSurvivalBehaviour;
 
     bool isStartGame;
-    int rangId;
+    int rangeId;
 
     /// <summary>
     /// The leave behaviour is added before base.Awake so it exists before any base setup runs.
