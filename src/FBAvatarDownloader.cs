@@ -12,7 +12,7 @@ public class FBAvatarDownloader : Singleton<FBAvatarDownloader>
 {
     private bool isFlushing;
     Dictionary<string, Texture2D> cachedTexture = new Dictionary<string, Texture2D>();
-    Dictionary<string, Sprite> cachedTextureImage = new Dictionary<string, Sprite>();
+    Dictionary<string, Sprite> cachedSprite = new Dictionary<string, Sprite>();
     /// <summary>
     /// Also the cache size limit: a cache with more than 110 entries is cleared whole before the
     /// next lookup.
@@ -91,9 +91,9 @@ public class FBAvatarDownloader : Singleton<FBAvatarDownloader>
     public void DownloadAvatar(Image ava, string userId)
     {
         FlushCacheSprite();
-        if (cachedTextureImage.ContainsKey(userId))
+        if (cachedSprite.ContainsKey(userId))
         {
-            ava.sprite = cachedTextureImage[userId];
+            ava.sprite = cachedSprite[userId];
         }
         else
         {
@@ -112,9 +112,9 @@ public class FBAvatarDownloader : Singleton<FBAvatarDownloader>
 
                     Sprite spriteUser = Sprite.Create(result.Texture, new Rect(0, 0, result.Texture.width, result.Texture.height), Vector2.one * 0.5f);
                     ava.sprite = spriteUser;
-                    if(!cachedTextureImage.ContainsKey(userId))
+                    if(!cachedSprite.ContainsKey(userId))
                     {
-                        cachedTextureImage.Add(userId, spriteUser);
+                        cachedSprite.Add(userId, spriteUser);
                     }
                 }
             });
@@ -153,9 +153,9 @@ public class FBAvatarDownloader : Singleton<FBAvatarDownloader>
 
     public  void FlushCacheSprite()
     {
-        if (cachedTextureImage.Count > dimention)
+        if (cachedSprite.Count > dimention)
         {
-            cachedTextureImage.Clear();
+            cachedSprite.Clear();
         }
     }
     public static string Getpicture(string facebookID, int? width = null, int? height = null, string type = null, bool onlyURL = false)
