@@ -11,7 +11,7 @@ public class SurvivalManager : SurviveBase
     public SurvivalGameManager SurvivalGameManager;
     PvPSurvivalRoom room;
 
-	int dumpMyWave = 0;
+	int myWave = 0;
     public int waveStep = 1;
 
     /// <summary>
@@ -70,8 +70,8 @@ public class SurvivalManager : SurviveBase
     /// </summary>
     private int GetMyWave()
     {
-        dumpMyWave += waveStep;
-        return dumpMyWave;
+        myWave += waveStep;
+        return myWave;
     }
 
     /// <summary>
