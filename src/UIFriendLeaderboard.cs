@@ -55,8 +55,8 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
 
     private User user = new User();
     /// <summary>
-    /// Base power per main-ship index; Show adds user.g to startPower[user.h], so h must stay
-    /// within 0..9.
+    /// Base power per main-ship index; Show adds user.power to startPower[user.mainShip], so mainShip
+    /// must stay within 0..9.
     /// </summary>
     private int[] startPower = new int[] { 10, 11, 11, 12, 12, 13, 14, 15, 16, 17 };
     
@@ -80,7 +80,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
         // Sending mail needs a local user id; without one the name input popup opens instead.
         if (!string.IsNullOrEmpty(GAMESTATE.user_id))
         {
-            TordeFen.SingletonPopup<PopupSentMail>.Instance.Show(user.n,user.k);
+            TordeFen.SingletonPopup<PopupSentMail>.Instance.Show(user.name,user.id);
         }
         else
         {
@@ -93,7 +93,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     {
         Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
         TordeFen.SingletonPopup<UIWating>.Instance.Show();
-        DungRequestBehaviour.mReadUserPvPHistory.Request(user.k, CallBackShowHistory, CallBackShowHistory);
+        DungRequestBehaviour.mReadUserPvPHistory.Request(user.id, CallBackShowHistory, CallBackShowHistory);
     }
 
     void CallBackShowHistory(string result)
@@ -105,14 +105,14 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
         Debug.Log(result.Count);
         TordeFen.SingletonPopup<UIWating>.Instance.Hide(() =>
         {
-            TordeFen.SingletonPopup<UiUserPvPHistory>.Instance.Show(result, this.user);
+            TordeFen.SingletonPopup<UiUserPvPHistory>.Instance.Show(result, user);
         });
     }
     void ClickAvatarClan()
     {
         Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
         TordeFen.SingletonPopup<UIWating>.Instance.Show();
-        DungRequestBehaviour.mReadFullClanInfor.Request(user.k,0, CallbackShowData, CallBackError);
+        DungRequestBehaviour.mReadFullClanInfor.Request(user.id,0, CallbackShowData, CallBackError);
        
     }
     void CallbackShowData(Clan.ReadFullClanInfoResponse data)
@@ -176,32 +176,32 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     {
         this.user = user;
         imgAvatar.sprite = avatar;
-        string nameUser = user.n;
+        string nameUser = user.name;
         // Names are cut to 16 characters to fit the label; a null name is passed through to the
         // label as is.
-        if (user.n != null && user.n.Length>16)
+        if (user.name != null && user.name.Length>16)
         {
-            nameUser = user.n.Substring(0, 16);
+            nameUser = user.name.Substring(0, 16);
         }
         txtName.text = nameUser;
 
-        txtEndless.text = user.b.ToString("n0");
-        txtLevel.text = "Lv <color=Yellow>" + user.c.ToString() + "</color>";
-        txtStar.text = user.d.ToString();
+        txtEndless.text = user.endless.ToString("n0");
+        txtLevel.text = "Lv <color=Yellow>" + user.level.ToString() + "</color>";
+        txtStar.text = user.stars.ToString();
         // Indices below 2 are raised to 2 before indexing listSpaceshipObject and startPower. This
         // writes back into the passed User object.
-        if(user.h <2)
+        if(user.mainShip <2)
         {
-            user.h = 2;
+            user.mainShip = 2;
         }
         // Only this profile's main ship is active; one enabled by an earlier call is disabled.
         for (int i = 0; i < listSpaceshipObject.Count; i++)
-            listSpaceshipObject[i].SetActive(i == user.h);
-        // Example: f = 5 shows a limit of 15.
-        txtLimit.text = (user.f + 10).ToString();
-        txtPower.text = (user.g + startPower[user.h]).ToString();
+            listSpaceshipObject[i].SetActive(i == user.mainShip);
+        // Example: limit = 5 shows a limit of 15.
+        txtLimit.text = (user.limit + 10).ToString();
+        txtPower.text = (user.power + startPower[user.mainShip]).ToString();
         
-        txtCombat.text = user.e.ToString("n0");
+        txtCombat.text = user.combat.ToString("n0");
         txtPvpPoint.text = user.pvpPoint.ToString("n0");
         HandleListSpaceSHip(user.listSpaceShip, ref spaceShip);
         HandleListMiniship(user.listMiniShip, ref miniShip);
@@ -297,22 +297,22 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     void HandleListMiniship(int listMiniShip, ref List<Image> _MiniShip)
     {
         int div = 10000000;
-        int index;
+        int remaining;
         // Values below 1111112 are scaled by ten so a shorter number is read as eight digits.
         // Example: 1011011 becomes 10110110, lighting slots 0, 2, 3, 5 and 6.
         if (listMiniShip < 1111112)
         {
-            index = listMiniShip * 10;
+            remaining = listMiniShip * 10;
         }else
         {
-            index = listMiniShip;
+            remaining = listMiniShip;
         }
         for (int i = 0; i < _MiniShip.Count; i++)
         {
             _MiniShip[i].color = Color.black;
         }
 
-        if (index == 0)
+        if (remaining == 0)
         {
             return;
         }
@@ -320,12 +320,12 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
         // zero and divides by zero.
         for (int i = 0; i < SyncDataUtil.MAX_DRONE; i++)
         {
-            int modType = index / div;
-            if (modType != 0)
+            int digit = remaining / div;
+            if (digit != 0)
             {
                 _MiniShip[i].color = Color.white;
             }
-            index = index % div;
+            remaining = remaining % div;
             div = div / 10;
         }
     }
@@ -338,7 +338,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     void HandleListCard(long _listCard, ref List<Image> _border, ref List<Image> _iconCard)
     {
         long div = 1000000000;
-        long index = _listCard;
+        long remaining = _listCard;
         if (emptyBorderCard == null)
         {
             emptyBorderCard = _border.ConvertAll(b => b.sprite);
@@ -349,16 +349,16 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             _border[i].sprite = emptyBorderCard[i];
             _iconCard[i].sprite = emptyIconCard[i];
         }
-        if (index == 0)
+        if (remaining == 0)
         {
             return;
         }
         for (int i = 1; i <= 10; i++)
         {
-            long modType = index / div;
-            if (modType >= 1 && modType <= 4)
+            long digit = remaining / div;
+            if (digit >= 1 && digit <= 4)
             {
-                switch (modType - 1)
+                switch (digit - 1)
                 {
                     case 0:
                         _border[i - 1].sprite = typeCard[0];
@@ -381,7 +381,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
                         break;
                 }
             }
-            index = index % div;
+            remaining = remaining % div;
             div = div / 10;
         }
     }
@@ -393,7 +393,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
     void HandleListSpaceSHip(long listSpaceShip, ref List<Image> _listSpaceShip)
     {
         long div = 1000000000;
-        long index = listSpaceShip;
+        long remaining = listSpaceShip;
         // Every ship is first set back to not owned, so a zero value shows none of a previous
         // profile's skins or effects.
         for (int i = 0; i < _listSpaceShip.Count; i++)
@@ -401,17 +401,17 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
             _listSpaceShip[i].color = Color.black;
             fxSkinShip[i].SetActive(false);
         }
-        if (index == 0)
+        if (remaining == 0)
         {
             return;
         }
         for (int i = 1; i <= 10; i++)
         {
-            long modType = index / div;
+            long digit = remaining / div;
             fxSkinShip[i - 1].SetActive(false);
-            if(modType >= 0 && modType <= 4)
+            if(digit >= 0 && digit <= 4)
             {
-                switch (modType)
+                switch (digit)
                 {
                     case 0:
                         _listSpaceShip[i - 1].color = Color.black;
@@ -445,7 +445,7 @@ public class UIFriendLeaderboard : TordeFen.SingletonPopup<UIFriendLeaderboard>
                         break;
                 }
             }
-            index = index % div;
+            remaining = remaining % div;
             div = div / 10;
         }
     }
