@@ -20,12 +20,12 @@ namespace ZalnoTra
         /// <param name="progressValue">Progress value.</param>
         public void LogEventGameModeProgress(GameMode gameMode, ModeProgress modeProgress, object progressValue)
         {
-            Parameter[] LevelTimeIntervaleParameters = {
+            Parameter[] parameters = {
 			    new Parameter ("game_mode", "" + gameMode.ToString ()),
 			    new Parameter ("mode_progress", "" + modeProgress.ToString ()),
 			    new Parameter ("progress", "" + progressValue.ToString ())
 		    };
-            FirebaseAnalytics.LogEvent("game_mode_progress", LevelTimeIntervaleParameters);
+            FirebaseAnalytics.LogEvent("game_mode_progress", parameters);
         }
         /// <summary>
         /// Log the event unlock item.
@@ -34,11 +34,11 @@ namespace ZalnoTra
         /// <param name="itemValue">Item value.</param>
         public void LogEventUnlockItem(ItemType itemType, object itemValue)
         {
-            Parameter[] LevelTimeIntervaleParameters = {
+            Parameter[] parameters = {
 			    new Parameter ("item_type", "" + itemType.ToString ()),
 			    new Parameter ("item_value", "" + itemValue.ToString ()),
 		    };
-            FirebaseAnalytics.LogEvent("unlock_item", LevelTimeIntervaleParameters);
+            FirebaseAnalytics.LogEvent("unlock_item", parameters);
         }
         /// <summary>
         /// Log the event reward video impresion.
@@ -47,11 +47,11 @@ namespace ZalnoTra
         public void LogEventRewardVideoImpresion (VideoIn videoIn)
         {
 
-            Parameter[] LevelTimeIntervaleParameters = {
+            Parameter[] parameters = {
 				new Parameter ("video_in", "" + videoIn.ToString ()),
 				new Parameter ("status", "imp")
 			};
-            FirebaseAnalytics.LogEvent("reward_video", LevelTimeIntervaleParameters);
+            FirebaseAnalytics.LogEvent("reward_video", parameters);
         }
         /// <summary>
         /// Log the event reward video available.
@@ -59,11 +59,11 @@ namespace ZalnoTra
         /// <param name="place">Video place.</param>
         public void LogEventRewardVideoAvailable(VideoIn place)
         {
-            Parameter[] LevelTimeIntervaleParameters = {
+            Parameter[] parameters = {
 				    new Parameter ("video_place", place.ToString()),
 				    new Parameter ("status", "avail"),
 		    };
-            FirebaseAnalytics.LogEvent("reward_video", LevelTimeIntervaleParameters);
+            FirebaseAnalytics.LogEvent("reward_video", parameters);
         }
 
         /// <summary>
@@ -73,11 +73,11 @@ namespace ZalnoTra
         /// <param name="gameCurrency">Game utility</param>
         public void LogEventEarnCurrency(EarnSource source, GameCurrency gameCurrency)
         {
-            Parameter[] LevelTimeIntervaleParameters = {
+            Parameter[] parameters = {
 				new Parameter ("earn_source", source.ToString()),
 				new Parameter ("game_currency", "" + gameCurrency.ToString()),
 			};
-            FirebaseAnalytics.LogEvent("user_earn", LevelTimeIntervaleParameters);
+            FirebaseAnalytics.LogEvent("user_earn", parameters);
         }
 
         /// <summary>
@@ -87,11 +87,11 @@ namespace ZalnoTra
         /// <param name="gameCurrency">Game currency.</param>
         public void LogEventSpendCurrency(SpendSource source, GameCurrency gameCurrency)
         {
-            Parameter[] LevelTimeIntervaleParameters = {
+            Parameter[] parameters = {
 				new Parameter ("spend_source", source.ToString()),
 				new Parameter ("game_currency", ""+ gameCurrency.ToString()),
 			};
-            FirebaseAnalytics.LogEvent("user_spend", LevelTimeIntervaleParameters);
+            FirebaseAnalytics.LogEvent("user_spend", parameters);
         }
 
         /// <summary>
@@ -101,12 +101,12 @@ namespace ZalnoTra
         /// <param name="state">State</param>
         public void LogEventWinrate(GameMode gameMode, int level, EndGameState state)
         {
-            Parameter[] LevelTimeIntervaleParameters = {
+            Parameter[] parameters = {
 				new Parameter ("game_mode", gameMode.ToString()),
 				new Parameter ("level", "" + level.ToString()),
 				new Parameter ("end_state", "" + state.ToString())
 			};
-            FirebaseAnalytics.LogEvent("win_rate", LevelTimeIntervaleParameters);
+            FirebaseAnalytics.LogEvent("win_rate", parameters);
         }
 
         #endregion
