@@ -129,10 +129,10 @@ public class FBRemoteConfigManager : TSingleton<FBRemoteConfigManager>
     }
     void InitializeFirebase(string firebaseUrl, int reloadCycleInDay, Action OnFetchCompleted)
     {
-        var dependency = FirebaseApp.DefaultInstance;
-        FirebaseEditorExtensions.SetEditorDatabaseUrl(dependency, firebaseUrl);
-        if (dependency.Options.DatabaseUrl != null)
-            FirebaseEditorExtensions.SetEditorDatabaseUrl(dependency, dependency.Options.DatabaseUrl);
+        var app = FirebaseApp.DefaultInstance;
+        FirebaseEditorExtensions.SetEditorDatabaseUrl(app, firebaseUrl);
+        if (app.Options.DatabaseUrl != null)
+            FirebaseEditorExtensions.SetEditorDatabaseUrl(app, app.Options.DatabaseUrl);
         InitRemoteConfig(reloadCycleInDay, OnFetchCompleted);
     }
 
@@ -140,7 +140,7 @@ public class FBRemoteConfigManager : TSingleton<FBRemoteConfigManager>
     {
         this.OnFetchCompleted = OnFetchCompleted;
         InitDefault();
-        bool completely = false;
+        bool needsFetch = false;
         if (FirebaseRemoteConfig.Info.LastFetchStatus == LastFetchStatus.Success)
         {
             // Uses local time against the fetch time. For example, with a 1-day cycle, data
@@ -148,7 +148,7 @@ public class FBRemoteConfigManager : TSingleton<FBRemoteConfigManager>
             // without a network call.
             if (DateTime.Compare(DateTime.Now, FirebaseRemoteConfig.Info.FetchTime + new TimeSpan(reloadCycleInDay, 0, 0, 0)) > 0)
             {
-                completely = true;
+                needsFetch = true;
             }
             else
             {
@@ -157,9 +157,9 @@ public class FBRemoteConfigManager : TSingleton<FBRemoteConfigManager>
         }
         else
         {
-            completely = true;
+            needsFetch = true;
         }
-        if (completely)
+        if (needsFetch)
         {
             FetchAsync();
         }
