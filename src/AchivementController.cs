@@ -56,21 +56,21 @@ public class AchivementController : Singleton<AchivementController> {
 				listAchivement [i].SetUpFull (titles [i*6 + levelAchivement -1].ToString (),System.Convert.ToInt32(maxNum [i*6 + levelAchivement -1]));
 				continue;
 			}
-            int tmpNum = System.Convert.ToInt32(maxNum[i * 6 + levelAchivement]);
+            int target = System.Convert.ToInt32(maxNum[i * 6 + levelAchivement]);
             bool success = false;
             Debug.Log("perform[i]:" + perform[i]);
-            Debug.Log("tmpNum" + tmpNum);
-            if (perform[i] >= tmpNum)
+            Debug.Log("tmpNum" + target);
+            if (perform[i] >= target)
             {
                 success = true;
             }
             else if (perform[i] <= -1)       //Riêng 3 nhiệm vụ: thắng boss với tất cả nhân vật
             {
                 // A negative perform marks a boss goal. It is met once the StarBoss value stored
-                // under tmpNum*4 reaches -perform. For example, perform -3 with tmpNum 2 reads
+                // under target*4 reaches -perform. For example, perform -3 with target 2 reads
                 // "StarBoss8" and needs at least 3.
                 int starBoss = 0;
-                starBoss = PlayerPrefs.GetInt("StarBoss" + tmpNum * 4);
+                starBoss = PlayerPrefs.GetInt("StarBoss" + target * 4);
                 if (starBoss >= perform[i] * -1)
                 {
                     success = true;

@@ -22,9 +22,9 @@ public class AchivementNotiController : Singleton<AchivementNotiController> {
             int levelAchivement = PlayerPrefs.GetInt(ids[i * 6].ToString(), 0);
             if (levelAchivement < 6)
             {
-                int tmpNum = System.Convert.ToInt32(maxNum[i * 6 + levelAchivement]);
+                int target = System.Convert.ToInt32(maxNum[i * 6 + levelAchivement]);
                 bool success = false;
-                if (perform[i] >= tmpNum)
+                if (perform[i] >= target)
                 {
                     success = true;
                 }
@@ -32,13 +32,13 @@ public class AchivementNotiController : Singleton<AchivementNotiController> {
                 {
                     int starBoss = 0;
                     // Unlike AchivementController, a target of 18 or more reads the key for
-                    // (tmpNum + 1) * 4. For example, 18 reads "StarBoss76".
-                    if (tmpNum >= 18) //Thể hiện nhiệm vụ đạt được và hiển thị ra 100%
+                    // (target + 1) * 4. For example, 18 reads "StarBoss76".
+                    if (target >= 18) //Thể hiện nhiệm vụ đạt được và hiển thị ra 100%
                     {
-                        starBoss = PlayerPrefs.GetInt("StarBoss" + (tmpNum + 1) * 4);
+                        starBoss = PlayerPrefs.GetInt("StarBoss" + (target + 1) * 4);
                     }
                     else
-                        starBoss = PlayerPrefs.GetInt("StarBoss" + tmpNum * 4);
+                        starBoss = PlayerPrefs.GetInt("StarBoss" + target * 4);
                     if (starBoss >= perform[i] * -1)
                     {
                         success = true;

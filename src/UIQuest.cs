@@ -80,18 +80,18 @@ public class UIQuest : MonoBehaviour
             {
                 // Threshold for the next tier. For achievement 2 at level 3 this reads entry 2 * 6
                 // + 3 = 15.
-                var nummax = Convert.ToInt32(_numMax[i * 6 + _level]);
-                var _isCheck = false;
-                if (_performPlayer[i] >= nummax)
+                var target = Convert.ToInt32(_numMax[i * 6 + _level]);
+                var _isClaimable = false;
+                if (_performPlayer[i] >= target)
                 {
-                    _isCheck = true;
+                    _isClaimable = true;
                 }
                 else if (_performPlayer[i] <= -1)
                 {
-                    var _star = PlayerPrefs.GetInt("StarBoss" + (nummax * 4), 0);
-                    if (_star >= _performPlayer[i] * -1) _isCheck = true;
+                    var _star = PlayerPrefs.GetInt("StarBoss" + (target * 4), 0);
+                    if (_star >= _performPlayer[i] * -1) _isClaimable = true;
                 }
-                if (_isCheck == true)
+                if (_isClaimable == true)
                 {
                     notiAchievement.SetActive(true);
                     // One claimable achievement is enough to show the badge, so the scan stops. A
