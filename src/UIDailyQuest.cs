@@ -396,17 +396,17 @@ public class UIDailyQuest : MonoBehaviour
     bool checkPackageAppIsPresent(string package)
     {
         //Check with Android pacakage Mannager
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject pm = currentActivity.Call<AndroidJavaObject>("getPackageManager");
-        AndroidJavaObject installedPackages = pm.Call<AndroidJavaObject>("getInstalledPackages", 0);
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaObject installedPackages = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
         int size = installedPackages.Call<int>("size");
         for (int i = 0; i < size; i++)
         {
-            AndroidJavaObject jo = installedPackages.Call<AndroidJavaObject>("get", i);
-            string p = jo.Get<string>("packageName");
+            AndroidJavaObject packageInfo = installedPackages.Call<AndroidJavaObject>("get", i);
+            string packageName = packageInfo.Get<string>("packageName");
 
-            if (p.CompareTo(package) == 0)
+            if (packageName.CompareTo(package) == 0)
             {
                 return true;
             }
@@ -426,7 +426,7 @@ public class UIDailyQuest : MonoBehaviour
             int rateX2 = UnityEngine.Random.Range (0, 100);
             if (rateX2 < ItemManager.rate_DailyTask_X2Reward) 
             {
-                UIRewardAll.instance.ShowVideoX2 (WaitShowReward2 (step), "X2DailyQuest", true);
+                UIRewardAll.instance.ShowVideoX2 (WaitShowRewardX2 (step), "X2DailyQuest", true);
             }
         }
         UIQuest.instance.CheckNotiDailyQuest ();
@@ -458,7 +458,7 @@ public class UIDailyQuest : MonoBehaviour
     /// The short wait lets the ad close before the bonus shows. It also counts the ad toward the
     /// daily video track.
     /// </summary>
-    IEnumerator WaitShowReward2(int step)
+    IEnumerator WaitShowRewardX2(int step)
     {
         yield return new WaitForSeconds (0.1f);
         Singleton<ItemManager>.Instance.SetDailyVideoWatched(1);
