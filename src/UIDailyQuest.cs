@@ -527,10 +527,7 @@ public class UIDailyQuest : MonoBehaviour
         else if (value > 10 && value <= 20)
         {
             value = (value - 10) * rewardTimes;
-            // Item kind 24 is passed to the reward popup as the chest icon.
-            int[]kindItem={24};
-            int[] value2 = {value};
-            UIRewardAll.instance.ShowItem(kindItem, value2, false, false);
+            UIRewardAll.instance.ShowItem(new int[] { (int)TypeRewardAll.NORMAL_CHEST }, new int[] { value }, false, false);
             Singleton<ItemManager>.Instance.AddNormalChest(value, CollectChest.DailyQuest);
         }
         else if (value <= 10)
