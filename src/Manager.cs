@@ -542,9 +542,7 @@ public class Manager : Singleton<Manager>
 		DecodeData.Set("coin" + GAMESTATE.nameEvent, coinCurrent);
 		Acoin = coinCurrent;
 		framecoin.text = coinCurrent.ToString();
-		int[] listItem3 = new int[] { 26 };
-		int[] listItemValue3 = new int[] { coinRandom };
-		UIRewardAll.instance.ShowItem(listItem3, listItemValue3);
+		UIRewardAll.instance.ShowItem(new int[] { (int)TypeRewardAll.COIN_EVENT }, new int[] { coinRandom });
 	}
 	#endregion
 		
