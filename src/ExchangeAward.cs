@@ -29,10 +29,10 @@ public class ExchangeAward : MonoBehaviour {
 	/// </summary>
 	public void exchange()
 	{
-		int a=currentAcoin-acoinexchange;
-		DecodeData.Set("coin"+GAMESTATE.nameEvent,a);
-		Debug.Log(a);
-		manager.reload(a);
+		int balance=currentAcoin-acoinexchange;
+		DecodeData.Set("coin"+GAMESTATE.nameEvent,balance);
+		Debug.Log(balance);
+		manager.reload(balance);
 
 	}
 	//================kiểm tra đổi thưởng chưa=====================
