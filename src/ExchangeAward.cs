@@ -132,7 +132,7 @@ public class ExchangeAward : MonoBehaviour {
 						ItemManager.numPower += 1;
 						Singleton<ItemManager>.Instance.UpdateNumPower(false);
 						exchange();
-						UIRewardAll.instance.ShowItem(new int[2] { 1, 3 }, new int[2] { 1000, 1 }, false, false, 0, null);
+						UIRewardAll.instance.ShowItem(new int[2] { (int)TypeRewardAll.GOLD, (int)TypeRewardAll.ITEM_POWER }, new int[2] { 1000, 1 }, false, false, 0, null);
 					break;
 					case 2:
 						Singleton<GoldInapp>.Instance.UpdateCrystal(2, CollectCrystal.Event);
@@ -140,27 +140,27 @@ public class ExchangeAward : MonoBehaviour {
 						Singleton<ItemManager>.Instance.UpdateNumBoom(false);
 						
 						exchange();
-						UIRewardAll.instance.ShowItem(new int[2] { 2, 33 }, new int[2] { 2, 2 }, false, false, 0, null);
+						UIRewardAll.instance.ShowItem(new int[2] { (int)TypeRewardAll.CRYSTAL, (int)TypeRewardAll.ITEM_BOMB }, new int[2] { 2, 2 }, false, false, 0, null);
 					break;
 					case 3:
 						Singleton<GoldInapp>.Instance.UpdateGold(4000, CollectGold.Event);
 						ItemManager.numShield += 3;
 						Singleton<ItemManager>.Instance.UpdateNumShield(false);
 						exchange();
-						UIRewardAll.instance.ShowItem(new int[2] { 1, 5 }, new int[2] { 4000, 3 }, false, false, 0, null);
+						UIRewardAll.instance.ShowItem(new int[2] { (int)TypeRewardAll.GOLD, (int)TypeRewardAll.ITEM_SHIELD }, new int[2] { 4000, 3 }, false, false, 0, null);
 					break;
 					case 4:
 						Singleton<GoldInapp>.Instance.UpdateCrystal(5, CollectCrystal.Event);
 						ItemManager.numLife += 5;
 						Singleton<ItemManager>.Instance.UpdateNumLife(false);
 						exchange();
-						UIRewardAll.instance.ShowItem(new int[2] { 2, 6 }, new int[2] { 5, 5 }, false, false, 0, null);
+						UIRewardAll.instance.ShowItem(new int[2] { (int)TypeRewardAll.CRYSTAL, (int)TypeRewardAll.ITEM_LIFE }, new int[2] { 5, 5 }, false, false, 0, null);
 					break;
 					case 5:
 						Singleton<GoldInapp>.Instance.UpdateGold(10000, CollectGold.Event);
 						Singleton<GoldInapp>.Instance.UpdateCrystal(10, CollectCrystal.Event);
 						exchange();
-						UIRewardAll.instance.ShowItem(new int[2] { 2, 1 }, new int[2] { 10, 10000 }, false, false, 0, null);
+						UIRewardAll.instance.ShowItem(new int[2] { (int)TypeRewardAll.CRYSTAL, (int)TypeRewardAll.GOLD }, new int[2] { 10, 10000 }, false, false, 0, null);
 					break;
 					case 6:
 						// The card is only raised to 2, never lowered if already higher.
@@ -169,7 +169,7 @@ public class ExchangeAward : MonoBehaviour {
 							DecodeData.Set(GAMESTATE.CARD_QUEST_DROP, 2);
 						}
 						exchange();
-						UIRewardAll.instance.ShowItem(new int[1] { 35 }, new int[1], false, false, 0, null);
+						UIRewardAll.instance.ShowItem(new int[1] { (int)TypeRewardAll.CARD_QUEST_DROP }, new int[1], false, false, 0, null);
 					break;
 					case 7:
 						if (DecodeData.Get(GAMESTATE.CARD_DRONE_TIME, 0) < 3)
@@ -177,7 +177,7 @@ public class ExchangeAward : MonoBehaviour {
 							DecodeData.Set(GAMESTATE.CARD_DRONE_TIME, 3);
 						}
 						exchange();
-						UIRewardAll.instance.ShowItem(new int[1] { 36 }, new int[1], false, false, 0, null);
+						UIRewardAll.instance.ShowItem(new int[1] { (int)TypeRewardAll.CARD_DRONE_TIME }, new int[1], false, false, 0, null);
 					break;
 					case 8:
 						// Shield items unlock after the event ends (status 3) or after event level
@@ -186,7 +186,7 @@ public class ExchangeAward : MonoBehaviour {
 						{
 							DecodeData.Set(GAMESTATE.ITEM_SHIELD_ICE, 1);
 						  	exchange();
-						  	UIRewardAll.instance.ShowItem(new int[1] { 55 }, new int[1], false, false, 0, null);
+						  	UIRewardAll.instance.ShowItem(new int[1] { (int)TypeRewardAll.ITEM_SHIELD_ICE }, new int[1], false, false, 0, null);
 						}
 						else
 						{
@@ -198,7 +198,7 @@ public class ExchangeAward : MonoBehaviour {
 						{
 							DecodeData.Set(GAMESTATE.ITEM_SHIELD_FIRE, 1);
 							exchange();
-							UIRewardAll.instance.ShowItem(new int[1] { 56 }, new int[1], false, false, 0, null);
+							UIRewardAll.instance.ShowItem(new int[1] { (int)TypeRewardAll.ITEM_SHIELD_FIRE }, new int[1], false, false, 0, null);
 						}
 						else
 						{
