@@ -56,7 +56,7 @@ public class UIRewardAll : MonoBehaviour
 
     public void ShowGold(int gold, bool isX2 = false)
     {
-        ShowItem(new[] { 1 }, new[] { gold }, isX2, false);
+        ShowItem(new[] { (int)TypeRewardAll.GOLD }, new[] { gold }, isX2, false);
     }
 
     public void ShowCrystal(int crystal, bool isX2 = false)
