@@ -95,50 +95,50 @@ public class LoadingController : MonoBehaviour
 
     private void Update()
     {
-        if (this.loadStart)
+        if (loadStart)
         {
-            if (!this.loadEnable)
+            if (!loadEnable)
             {
                 return;
             }
-            if (!this.homeLoaded)
+            if (!homeLoaded)
             {
                 // Loads the next scene only once, even though Update keeps running.
-                this.homeLoaded = true;
+                homeLoaded = true;
                 if (GameContext.Instance.isTutorial)
                 {
-                    this.checkLoad = SceneManager.LoadSceneAsync("Level");
+                    checkLoad = SceneManager.LoadSceneAsync("Level");
                 }
                 else
                 {
-                    this.checkLoad = SceneManager.LoadSceneAsync("Home");
+                    checkLoad = SceneManager.LoadSceneAsync("Home");
                 }
             }
             // The bar moves by 0.15 each frame, not by real progress, and stays at 0.99 until the
             // load is done.
-            this.dumpProgress += 0.15f;
-            if (!this.checkLoad.isDone && this.dumpProgress >= 0.99f)
+            dumpProgress += 0.15f;
+            if (!checkLoad.isDone && dumpProgress >= 0.99f)
             {
-                this.dumpProgress = 0.99f;
+                dumpProgress = 0.99f;
             }
-            if (!this.checkLoad.isDone)
+            if (!checkLoad.isDone)
             {
-                this.imageUi.fillAmount = this.dumpProgress;
+                imageUi.fillAmount = dumpProgress;
             }
             else
             {
-                this.imageUi.fillAmount = 1f;
+                imageUi.fillAmount = 1f;
             }
         }
-        else if (!this.checkLoad.isDone)
+        else if (!checkLoad.isDone)
         {
             // AsyncOperation.progress stops at 0.9 until activation, so the bar is set to 1 only
             // when isDone.
-            this.imageUi.fillAmount = this.checkLoad.progress;
+            imageUi.fillAmount = checkLoad.progress;
         }
         else
         {
-            this.imageUi.fillAmount = 1f;
+            imageUi.fillAmount = 1f;
         }
     }
 
