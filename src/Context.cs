@@ -17,7 +17,7 @@ public class Context : MonoBehaviour {
 public class SoundFollow : MonoBehaviour 
 {
 	public bool musicNotSound;
-	bool checkMusic, checkMusic2;
+	bool musicPlaying, musicPaused;
 	public bool playOnAwake;
 	public bool randomMusic;
 	public AudioClip[] clips;
@@ -51,46 +51,46 @@ public class SoundFollow : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The checkMusic flags make Play and Pause run only on a change, not every frame, so the track
-	/// continues where it paused.
+	/// The musicPlaying and musicPaused flags make Play and Pause run only on a change, not every
+	/// frame, so the track continues where it paused.
 	/// </summary>
 	void Update ()
 	{
 		if (!musicNotSound)
 			return;
 		if (Context.musicSetting == 0) {
-			if (!checkMusic) {
+			if (!musicPlaying) {
 				mAudioSource.Play ();
 			}
-			checkMusic = true;
-			checkMusic2 = false;
+			musicPlaying = true;
+			musicPaused = false;
 		
 		} else {
-			if (!checkMusic2) {
+			if (!musicPaused) {
 				mAudioSource.Pause ();
 			}
-			checkMusic2 = true;
-			checkMusic = false;
+			musicPaused = true;
+			musicPlaying = false;
 		}
 	
 	}
 
 	void PlayMusic ()
 	{
-		if (!checkMusic) {
+		if (!musicPlaying) {
 			mAudioSource.Play ();
 		}
-		checkMusic = true;
-		checkMusic2 = false;
+		musicPlaying = true;
+		musicPaused = false;
 	}
 
 	void PauseMusic ()
 	{
-		if (!checkMusic2) {
+		if (!musicPaused) {
 			mAudioSource.Pause ();
 		}
-		checkMusic2 = true;
-		checkMusic = false;
+		musicPaused = true;
+		musicPlaying = false;
 	}
 
 
