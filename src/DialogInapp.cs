@@ -282,8 +282,8 @@ public class DialogInapp : SingletonPopup<DialogInapp>
                     vipPoint = DecodeData.Get(GAMESTATE.VIP_POINT, 0);
                     Debug.Log(ItemManager.vip);
                     // Example: vip 2 with 3 points gives 5 - 3 = 2 points needed for VIP 3.
-                    var val = _pointVipMax[ItemManager.vip] - vipPoint;
-                    txtSecondBanner.text = LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_need_x_vip_point_for_vip, val, (ItemManager.vip + 1));
+                    var pointsNeeded = _pointVipMax[ItemManager.vip] - vipPoint;
+                    txtSecondBanner.text = LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_need_x_vip_point_for_vip, pointsNeeded, (ItemManager.vip + 1));
                 }
             }
         }
