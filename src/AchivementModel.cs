@@ -61,11 +61,11 @@ public class AchivementModel : MonoBehaviour {
 		UIRewardAll.instance.ShowCrystal (crystal,false);
 		AchivementController.Instance.UpdateData ();
         UIQuest.instance.CheckNotiAchievement();
-		Dictionary<string , object> paramFbYear = new Dictionary<string, object > ();
-		paramFbYear["fb_description"] = title.text;
+		Dictionary<string , object> fbParams = new Dictionary<string, object > ();
+		fbParams["fb_description"] = title.text;
 		// Analytics failures are only logged, so the claimed crystals stand.
 		try {
-			SingletonGame<FBManager>.Instance.PutEventFB ("fb_mobile_achievement_unlocked", 1, paramFbYear);
+			SingletonGame<FBManager>.Instance.PutEventFB ("fb_mobile_achievement_unlocked", 1, fbParams);
 			Singleton<AnalysticManager>.Instance.Achievement (idData, PlayerPrefs.GetInt(idData));
 		}catch (System.Exception e){
 			Debug.Log (e);
