@@ -263,15 +263,15 @@ public class AdShowHandler
             // Empty config means always show an ad.
             return new AdShowAction[] { AdShowAction.AdmobShow };
         }
-        var list = config.ToCharArray();
-        var result = new AdShowAction[list.Length];
-        for (int i = 0; i < list.Length; ++i)
+        var chars = config.ToCharArray();
+        var result = new AdShowAction[chars.Length];
+        for (int i = 0; i < chars.Length; ++i)
         {
-            if (list[i] == 'i')
+            if (chars[i] == 'i')
             {
                 result[i] = AdShowAction.InappPopup;
             }
-            else if (list[i] == 'a')
+            else if (chars[i] == 'a')
             {
                 result[i] = AdShowAction.AdmobShow;
             }
