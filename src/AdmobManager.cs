@@ -31,8 +31,8 @@ public class AdmobManager : TSingleton<AdmobManager>
 
     public void Awake()
     {
-        this.videoAdRequestController = gameObject.AddComponent<AdRequestController>();
-        this.interAdRequestController = gameObject.AddComponent<AdRequestController>();
+        videoAdRequestController = gameObject.AddComponent<AdRequestController>();
+        interAdRequestController = gameObject.AddComponent<AdRequestController>();
 
         // Survives scene loads. If another copy already exists, this new one is destroyed.
         DontDestroyOnLoad(gameObject);
@@ -118,7 +118,7 @@ public class AdmobManager : TSingleton<AdmobManager>
         }
         else
         {
-            this.ShowIntertitial();
+            ShowIntertitial();
         }
     }
 
@@ -132,8 +132,8 @@ public class AdmobManager : TSingleton<AdmobManager>
 
     public void HandleOnAdLoaded(object sender, EventArgs args)
     {
-        this.requestingInterstitial = false;
-        this.interAdRequestController.OnRequestSuccess();
+        requestingInterstitial = false;
+        interAdRequestController.OnRequestSuccess();
         BPDebug.LogMessage("HandleAdLoaded");
     }
 
@@ -151,9 +151,9 @@ public class AdmobManager : TSingleton<AdmobManager>
 
     public void HandleVideoLoaded(object sender, EventArgs args)
     {
-        this.isRewarded = false;
-        this.requestingRewardBasedVideo = false;
-        this.videoAdRequestController.OnRequestSuccess();
+        isRewarded = false;
+        requestingRewardBasedVideo = false;
+        videoAdRequestController.OnRequestSuccess();
     }
 
     public void HandleVideoOpened(object sender, EventArgs args)
@@ -238,10 +238,10 @@ public class AdShowHandler
         }
         if (_adShowAction == null)
         {
-            _adShowAction = this.ParseAdShowActionConfig(this.config);
+            _adShowAction = ParseAdShowActionConfig(config);
         }
 
-        MGDebug.Log(DevId.Quarelix, "config:" + this.config);
+        MGDebug.Log(DevId.Quarelix, "config:" + config);
         var showAction = AdShowAction.AdmobShow;
         if (_adShowAction.Length > 0)
         {
