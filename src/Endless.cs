@@ -33,7 +33,7 @@ public class Endless : MonoBehaviour {
      {
          // Adding then subtracting the same Now() gives a span of exactly the given seconds; days
          // are dropped, so 90061 s shows "1:01:01".
-         System.TimeSpan timeRemain = Singleton<TimeFromToGoogle>.Instance.Now().AddSeconds((double)second) - Singleton<TimeFromToGoogle>.Instance.Now();
+         System.TimeSpan timeRemain = Singleton<TimeFromToGoogle>.Instance.Now().AddSeconds(second) - Singleton<TimeFromToGoogle>.Instance.Now();
          string timeRemainString = string.Format("{0}:{1:D2}:{2:D2}", timeRemain.Hours, timeRemain.Minutes, timeRemain.Seconds);
          return timeRemainString;
         }
