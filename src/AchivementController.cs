@@ -27,8 +27,7 @@ public class AchivementController : Singleton<AchivementController> {
         Singleton<AchivermentManager>.Instance.UpdateOwnSkin();
 
         UpdateData();
-        float ratioCanvas = 1;
-        ratioCanvas = (float)Screen.height / (float)Screen.width;
+        float ratioCanvas = (float)Screen.height / (float)Screen.width;
 
         // Tall screens, for example 2160/1080 = 2.0, get the content bottom lowered by 140.
         if (ratioCanvas > 1.8f && ratioCanvas < 2.16f)
@@ -69,8 +68,7 @@ public class AchivementController : Singleton<AchivementController> {
                 // A negative perform marks a boss goal. It is met once the StarBoss value stored
                 // under target*4 reaches -perform. For example, perform -3 with target 2 reads
                 // "StarBoss8" and needs at least 3.
-                int starBoss = 0;
-                starBoss = PlayerPrefs.GetInt("StarBoss" + target * 4);
+                int starBoss = PlayerPrefs.GetInt("StarBoss" + target * 4);
                 if (starBoss >= perform[i] * -1)
                 {
                     success = true;
