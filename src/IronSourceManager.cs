@@ -56,7 +56,7 @@ public class IronSourceManager : Singleton<IronSourceManager>
         #endregion
 
         // Kept across scene loads so the handlers stay attached and the load timer keeps running.
-        DontDestroyOnLoad(this.gameObject);
+        DontDestroyOnLoad(gameObject);
         // Each platform uses its own key and placement above.
         IronSource.Agent.init(Application.platform == RuntimePlatform.IPhonePlayer ? MY_APP_KEY_IOS : MY_APP_KEY_ANDROID);
         LoadInterAd();

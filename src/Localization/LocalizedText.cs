@@ -42,12 +42,12 @@ namespace Localization
 			while(!LocalizationManager.Instance.GetIsReady())
 				yield return null;
 
-			ChangeText(this.key, this.replaceValue, this.replaceValue2);
+			ChangeText(key, replaceValue, replaceValue2);
 		}
 
 		public void OnLanguageChange()
 		{
-            ChangeText(this.key, this.replaceValue, this.replaceValue2);
+            ChangeText(key, replaceValue, replaceValue2);
         }
 
         private void ChangeText(string key, string replaceValue, string replaceValue2)
