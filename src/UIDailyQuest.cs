@@ -52,9 +52,9 @@ public class UIDailyQuest : MonoBehaviour
     /// SetInfoVideoReward. Index 2 also sets the progress bar scale.
     /// </summary>
     int[] valueNumberVideo = {1, 5, 10};
-    int[] valueNumberVideo1 = {1, 4, 8};
-    int[] valueNumberVideo2 = {1, 5, 10};
-    int[] valueNumberVideo3 = {2, 6, 10};
+    int[] valueNumberVideoDay1 = {1, 4, 8};
+    int[] valueNumberVideoDay2 = {1, 5, 10};
+    int[] valueNumberVideoDay3 = {2, 6, 10};
     public Text txtVideoWatched;
     CollectGold collectGold;
     CollectCrystal collectCrystal;
@@ -692,15 +692,15 @@ public class UIDailyQuest : MonoBehaviour
             // The first three days of play use fixed thresholds; later days use remote config.
             if (Singleton<ItemManager>.Instance.GetDayTotalPlay() == 1)
             {
-                valueNumberVideo[i] = valueNumberVideo1 [i];
+                valueNumberVideo[i] = valueNumberVideoDay1 [i];
             }
             else if (Singleton<ItemManager>.Instance.GetDayTotalPlay() == 2)
             {
-                valueNumberVideo[i] = valueNumberVideo2 [i];
+                valueNumberVideo[i] = valueNumberVideoDay2 [i];
             }
             else if (Singleton<ItemManager>.Instance.GetDayTotalPlay() == 3)
             {
-                valueNumberVideo[i] = valueNumberVideo3 [i];
+                valueNumberVideo[i] = valueNumberVideoDay3 [i];
             }
             else
             {
