@@ -52,9 +52,9 @@ public class UIDailyQuest : MonoBehaviour
     /// SetInfoVideoReward. Index 2 also sets the progress bar scale.
     /// </summary>
     int[] valueNumberVideo = {1, 5, 10};
-    int[] valueNumberVideo1 = {1, 4, 8};
-    int[] valueNumberVideo2 = {1, 5, 10};
-    int[] valueNumberVideo3 = {2, 6, 10};
+    int[] valueNumberVideoDay1 = {1, 4, 8};
+    int[] valueNumberVideoDay2 = {1, 5, 10};
+    int[] valueNumberVideoDay3 = {2, 6, 10};
     public Text txtVideoWatched;
     CollectGold collectGold;
     CollectCrystal collectCrystal;
@@ -396,17 +396,17 @@ public class UIDailyQuest : MonoBehaviour
     bool checkPackageAppIsPresent(string package)
     {
         //Check with Android pacakage Mannager
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject pm = currentActivity.Call<AndroidJavaObject>("getPackageManager");
-        AndroidJavaObject installedPackages = pm.Call<AndroidJavaObject>("getInstalledPackages", 0);
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaObject installedPackages = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
         int size = installedPackages.Call<int>("size");
         for (int i = 0; i < size; i++)
         {
-            AndroidJavaObject jo = installedPackages.Call<AndroidJavaObject>("get", i);
-            string p = jo.Get<string>("packageName");
+            AndroidJavaObject packageInfo = installedPackages.Call<AndroidJavaObject>("get", i);
+            string packageName = packageInfo.Get<string>("packageName");
 
-            if (p.CompareTo(package) == 0)
+            if (packageName.CompareTo(package) == 0)
             {
                 return true;
             }
@@ -426,7 +426,7 @@ public class UIDailyQuest : MonoBehaviour
             int rateX2 = UnityEngine.Random.Range (0, 100);
             if (rateX2 < ItemManager.rate_DailyTask_X2Reward) 
             {
-                UIRewardAll.instance.ShowVideoX2 (WaitShowReward2 (step), "X2DailyQuest", true);
+                UIRewardAll.instance.ShowVideoX2 (WaitShowRewardX2 (step), "X2DailyQuest", true);
             }
         }
         UIQuest.instance.CheckNotiDailyQuest ();
@@ -458,7 +458,7 @@ public class UIDailyQuest : MonoBehaviour
     /// The short wait lets the ad close before the bonus shows. It also counts the ad toward the
     /// daily video track.
     /// </summary>
-    IEnumerator WaitShowReward2(int step)
+    IEnumerator WaitShowRewardX2(int step)
     {
         yield return new WaitForSeconds (0.1f);
         Singleton<ItemManager>.Instance.SetDailyVideoWatched(1);
@@ -527,10 +527,7 @@ public class UIDailyQuest : MonoBehaviour
         else if (value > 10 && value <= 20)
         {
             value = (value - 10) * rewardTimes;
-            // Item kind 24 is passed to the reward popup as the chest icon.
-            int[]kindItem={24};
-            int[] value2 = {value};
-            UIRewardAll.instance.ShowItem(kindItem, value2, false, false);
+            UIRewardAll.instance.ShowItem(new int[] { (int)TypeRewardAll.NORMAL_CHEST }, new int[] { value }, false, false);
             Singleton<ItemManager>.Instance.AddNormalChest(value, CollectChest.DailyQuest);
         }
         else if (value <= 10)
@@ -695,15 +692,15 @@ public class UIDailyQuest : MonoBehaviour
             // The first three days of play use fixed thresholds; later days use remote config.
             if (Singleton<ItemManager>.Instance.GetDayTotalPlay() == 1)
             {
-                valueNumberVideo[i] = valueNumberVideo1 [i];
+                valueNumberVideo[i] = valueNumberVideoDay1 [i];
             }
             else if (Singleton<ItemManager>.Instance.GetDayTotalPlay() == 2)
             {
-                valueNumberVideo[i] = valueNumberVideo2 [i];
+                valueNumberVideo[i] = valueNumberVideoDay2 [i];
             }
             else if (Singleton<ItemManager>.Instance.GetDayTotalPlay() == 3)
             {
-                valueNumberVideo[i] = valueNumberVideo3 [i];
+                valueNumberVideo[i] = valueNumberVideoDay3 [i];
             }
             else
             {
