@@ -19,13 +19,12 @@ public class MGAttachExistanceGrp : MonoBehaviour
 		{
 			return;
 		}
-		GameObject[] array = targets;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject target in targets)
 		{
 			// Null entries are skipped in all three handlers, so the array may contain gaps.
-			if ((bool)gameObject)
+			if (target)
 			{
-				gameObject.SetActive(value: true);
+				target.SetActive(value: true);
 			}
 		}
 	}
@@ -36,12 +35,11 @@ public class MGAttachExistanceGrp : MonoBehaviour
 		{
 			return;
 		}
-		GameObject[] array = targets;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject target in targets)
 		{
-			if ((bool)gameObject)
+			if (target)
 			{
-				gameObject.SetActive(value: false);
+				target.SetActive(value: false);
 			}
 		}
 	}
@@ -52,12 +50,11 @@ public class MGAttachExistanceGrp : MonoBehaviour
 		{
 			return;
 		}
-		GameObject[] array = targets;
-		foreach (GameObject gameObject in array)
+		foreach (GameObject target in targets)
 		{
-			if ((bool)gameObject)
+			if (target)
 			{
-				Object.Destroy(gameObject);
+				Object.Destroy(target);
 			}
 		}
 	}
