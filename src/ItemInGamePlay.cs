@@ -41,15 +41,15 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 			base.StartCoroutine(this.CreateBoom(UnityEngine.Random.Range(0f, 1.5f)));
 		}
 		// Only enemies and rocks present at the click are hit; anything spawned later survives.
-		Enemy[] array = UnityEngine.Object.FindObjectsOfType<Enemy>();
-		Stone[] array2 = UnityEngine.Object.FindObjectsOfType<Stone>();
-		for (int j = 0; j < array.Length; j++)
+		Enemy[] enemies = UnityEngine.Object.FindObjectsOfType<Enemy>();
+		Stone[] stones = UnityEngine.Object.FindObjectsOfType<Stone>();
+		for (int j = 0; j < enemies.Length; j++)
 		{
-			base.StartCoroutine(this.DestroyEnemy(UnityEngine.Random.Range(0f, 1f), array[j]));
+			base.StartCoroutine(this.DestroyEnemy(UnityEngine.Random.Range(0f, 1f), enemies[j]));
 		}
-		for (int k = 0; k < array2.Length; k++)
+		for (int k = 0; k < stones.Length; k++)
 		{
-			base.StartCoroutine(this.DestroyStone(UnityEngine.Random.Range(0f, 1f), array2[k]));
+			base.StartCoroutine(this.DestroyStone(UnityEngine.Random.Range(0f, 1f), stones[k]));
 		}
 		this.HiddenItem();
 		this.checkShow = true;
@@ -142,27 +142,27 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 		{
 			return;
 		}
-		int num = 0;
+		int shownCount = 0;
 		if (ItemManager.activeBoom)
 		{
 			this.objBoom.SetActive(true);
 			this.imgBomb.sprite = this.sprBomb[ItemManager.typeActiveBomb];
-			num++;
+			shownCount++;
 		}
 		if (ItemManager.activeInvi)
 		{
 			this.objInvisiable.SetActive(true);
 			MGDebug.Log(DevId.Hiep, "ItemManager.typeActiveInvi:" + ItemManager.typeActiveInvi);
 			this.imgShield.sprite = this.sprShield[ItemManager.typeActiveInvi];
-			num++;
+			shownCount++;
 		}
-		if (num == 0)
+		if (shownCount == 0)
 		{
 			return;
 		}
 		// One button is centred and two sit side by side; near either screen edge the button on
 		// that side moves back to centre.
-		if (num == 1)
+		if (shownCount == 1)
 		{
 			this.objBoom.transform.localPosition = new Vector3(0f, 150f, 0f);
 			this.objInvisiable.transform.localPosition = new Vector3(0f, 150f, 0f);
