@@ -20,7 +20,7 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 	private bool checkShow;
 	private void Start()
 	{
-		this.ShowItem();
+		ShowItem();
 	}
 	public void BoomClick()
 	{
@@ -38,22 +38,22 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 		// separately below.
 		for (int i = 0; i < 30; i++)
 		{
-			base.StartCoroutine(this.CreateBoom(UnityEngine.Random.Range(0f, 1.5f)));
+			StartCoroutine(CreateBoom(UnityEngine.Random.Range(0f, 1.5f)));
 		}
 		// Only enemies and rocks present at the click are hit; anything spawned later survives.
 		Enemy[] enemies = UnityEngine.Object.FindObjectsOfType<Enemy>();
 		Stone[] stones = UnityEngine.Object.FindObjectsOfType<Stone>();
 		for (int j = 0; j < enemies.Length; j++)
 		{
-			base.StartCoroutine(this.DestroyEnemy(UnityEngine.Random.Range(0f, 1f), enemies[j]));
+			StartCoroutine(DestroyEnemy(UnityEngine.Random.Range(0f, 1f), enemies[j]));
 		}
 		for (int k = 0; k < stones.Length; k++)
 		{
-			base.StartCoroutine(this.DestroyStone(UnityEngine.Random.Range(0f, 1f), stones[k]));
+			StartCoroutine(DestroyStone(UnityEngine.Random.Range(0f, 1f), stones[k]));
 		}
-		this.HiddenItem();
-		this.checkShow = true;
-		base.StartCoroutine(this.EndBoom());
+		HiddenItem();
+		checkShow = true;
+		StartCoroutine(EndBoom());
 	}
 	private IEnumerator DestroyEnemy(float delayTime, Enemy ene)
 	{
@@ -64,7 +64,7 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 		int cardOwned = DecodeData.Get(GAMESTATE.CARD_SHEILD_TIME, 0);
 		if (cardOwned != 0)
 		{
-			bossDamagePercent += (float)(1 + cardOwned);
+			bossDamagePercent += 1 + cardOwned;
 		}
 		ene.TakeDamageByLazer(1000f, bossDamagePercent);
 		yield break;
@@ -86,12 +86,12 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 		// Slow motion is restored after 2 s only if the buttons were shown again meanwhile;
 		// HiddenItem clears checkShow. A shield still up keeps the player invincible.
 		yield return new WaitForSeconds(2f);
-		if (this.checkShow)
+		if (checkShow)
 		{
 			Time.timeScale = ItemManager.rate_Slow_Motion;
 		}
-		ItemManager.isInvi = this.objShied.activeSelf;
-		this.ShowItem();
+		ItemManager.isInvi = objShied.activeSelf;
+		ShowItem();
 		yield break;
 	}
 	public void InviClick()
@@ -101,10 +101,10 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 		ItemManager.activeInvi = false;
 		AchivermentManager.coutBoosterUse++;
 		Singleton<AchivermentManager>.Instance.UpdateData();
-		this.objShied.SetActive(true);
-		this.SelectShield();
+		objShied.SetActive(true);
+		SelectShield();
 		ItemManager.isInvi = true;
-		base.StartCoroutine(this.StartInvi());
+		StartCoroutine(StartInvi());
 		if (MGElementalShield.instance != null && PlayerController.Instance.shieldType != ShieldType.Normal)
 		{
 			MGElementalShield.instance.Activate(true);
@@ -114,24 +114,24 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 	{
 		if (PlayerController.Instance.shieldType == ShieldType.Normal)
 		{
-			MGUtils.ActivateOnlyOne(this.objShieldBasic, new GameObject[]
+			MGUtils.ActivateOnlyOne(objShieldBasic, new GameObject[]
 			{
-				this.objShieldBasic,
-				this.objShieldElemental
+				objShieldBasic,
+				objShieldElemental
 			});
 		}
 		else
 		{
-			MGUtils.ActivateOnlyOne(this.objShieldElemental, new GameObject[]
+			MGUtils.ActivateOnlyOne(objShieldElemental, new GameObject[]
 			{
-				this.objShieldBasic,
-				this.objShieldElemental
+				objShieldBasic,
+				objShieldElemental
 			});
 		}
 	}
 	public void ShowItem()
 	{
-		this.checkShow = true;
+		checkShow = true;
 		if (ItemManager.isInvi)
 		{
 			return;
@@ -145,15 +145,15 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 		int shownCount = 0;
 		if (ItemManager.activeBoom)
 		{
-			this.objBoom.SetActive(true);
-			this.imgBomb.sprite = this.sprBomb[ItemManager.typeActiveBomb];
+			objBoom.SetActive(true);
+			imgBomb.sprite = sprBomb[ItemManager.typeActiveBomb];
 			shownCount++;
 		}
 		if (ItemManager.activeInvi)
 		{
-			this.objInvisiable.SetActive(true);
+			objInvisiable.SetActive(true);
 			MGDebug.Log(DevId.Hiep, "ItemManager.typeActiveInvi:" + ItemManager.typeActiveInvi);
-			this.imgShield.sprite = this.sprShield[ItemManager.typeActiveInvi];
+			imgShield.sprite = sprShield[ItemManager.typeActiveInvi];
 			shownCount++;
 		}
 		if (shownCount == 0)
@@ -164,28 +164,28 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 		// that side moves back to centre.
 		if (shownCount == 1)
 		{
-			this.objBoom.transform.localPosition = new Vector3(0f, 150f, 0f);
-			this.objInvisiable.transform.localPosition = new Vector3(0f, 150f, 0f);
+			objBoom.transform.localPosition = new Vector3(0f, 150f, 0f);
+			objInvisiable.transform.localPosition = new Vector3(0f, 150f, 0f);
 		}
 		else
 		{
-			this.objBoom.transform.localPosition = new Vector3(-150f, 150f, 0f);
-			this.objInvisiable.transform.localPosition = new Vector3(150f, 150f, 0f);
+			objBoom.transform.localPosition = new Vector3(-150f, 150f, 0f);
+			objInvisiable.transform.localPosition = new Vector3(150f, 150f, 0f);
 		}
-		if (base.transform.parent.position.x <= -2.1f)
+		if (transform.parent.position.x <= -2.1f)
 		{
-			this.objBoom.transform.localPosition = new Vector3(0f, 150f, 0f);
+			objBoom.transform.localPosition = new Vector3(0f, 150f, 0f);
 		}
-		if (base.transform.parent.position.x >= 2.1f)
+		if (transform.parent.position.x >= 2.1f)
 		{
-			this.objInvisiable.transform.localPosition = new Vector3(0f, 150f, 0f);
+			objInvisiable.transform.localPosition = new Vector3(0f, 150f, 0f);
 		}
 	}
 	public void HiddenItem()
 	{
-		this.checkShow = false;
-		this.objBoom.SetActive(false);
-		this.objInvisiable.SetActive(false);
+		checkShow = false;
+		objBoom.SetActive(false);
+		objInvisiable.SetActive(false);
 	}
 	private IEnumerator StartInvi()
 	{
@@ -195,17 +195,17 @@ public class ItemInGamePlay : Singleton<ItemInGamePlay>
 		int cardOwned = DecodeData.Get(GAMESTATE.CARD_SHEILD_TIME, 0);
 		if (cardOwned != 0)
 		{
-			invisibleTime += (float)(cardOwned * 2);
-			DownTimeShield downTimeShied = base.gameObject.GetComponentInChildren<DownTimeShield>();
-			if (downTimeShied != null)
+			invisibleTime += cardOwned * 2;
+			DownTimeShield downTimeShield = gameObject.GetComponentInChildren<DownTimeShield>();
+			if (downTimeShield != null)
 			{
-				downTimeShied.timeShield = invisibleTime;
+				downTimeShield.timeShield = invisibleTime;
 			}
 		}
 		yield return new WaitForSeconds(invisibleTime);
 		ItemManager.isInvi = false;
-		this.objShied.SetActive(false);
-		if (this.checkShow)
+		objShied.SetActive(false);
+		if (checkShow)
 		{
 			Time.timeScale = ItemManager.rate_Slow_Motion;
 		}
