@@ -1090,17 +1090,17 @@ public class Player : MonoBehaviour
         else
             curlbl = lbls5[ItemManager.indexSkinSpaceship5];
 
-        float iS = 1;
-        float iE = 1;
+        float startScale = 1;
+        float endScale = 1;
         if (curlbl != null)
         {
-            iS = curlbl.laserStartScale;
-            iE = curlbl.laserEndScale;
+            startScale = curlbl.laserStartScale;
+            endScale = curlbl.laserEndScale;
         }
 
-        lazeMain[ItemManager.indexSkinSpaceship5].startWidth = start * iS;
+        lazeMain[ItemManager.indexSkinSpaceship5].startWidth = start * startScale;
         // The end width is set from start, not end, so the main beam has an even width.
-        lazeMain[ItemManager.indexSkinSpaceship5].endWidth = start * iE;
+        lazeMain[ItemManager.indexSkinSpaceship5].endWidth = start * endScale;
 
         if (playerCtrl.typeBull == 4)
         {
