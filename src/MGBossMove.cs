@@ -133,11 +133,11 @@ public class MGBossMove : BossMove
 		try
 		{
 			// A phase with no jumpRate entry gets rate 0.
-			float num = ((owner.jumpRate.Length >= owner.currentPhase + 1) ? owner.jumpRate[owner.currentPhase] : 0f);
+			float jumpChance = ((owner.jumpRate.Length >= owner.currentPhase + 1) ? owner.jumpRate[owner.currentPhase] : 0f);
 			// A move is taken when one is queued, or when no jump is queued and the jump roll
 			// fails. The roll needs the player more than one unit below the boss and Random.value
 			// within jumpRate.
-			if (isMoveQueued || !(isJumpQueued || ((bool)PlayerController.Instance && PlayerController.Instance.transform.position.y < mTransform.position.y - 1f && owner.transform.localRotation.eulerAngles.z > -30f && owner.transform.localRotation.eulerAngles.z < 30f && num >= Random.value)))
+			if (isMoveQueued || !(isJumpQueued || ((bool)PlayerController.Instance && PlayerController.Instance.transform.position.y < mTransform.position.y - 1f && owner.transform.localRotation.eulerAngles.z > -30f && owner.transform.localRotation.eulerAngles.z < 30f && jumpChance >= Random.value)))
 			{
 				// While moves are disabled or the beam is in use, the move is queued and retried
 				// from Update.
