@@ -9,7 +9,7 @@ public class CameraFollow : MonoBehaviour
 	Transform mTransform;
 
 	public bool resetData = false;
-	bool succsess = false;
+	bool success = false;
 
 	public Vector3 oriPos;
 
