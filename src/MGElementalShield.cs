@@ -13,50 +13,50 @@ public class MGElementalShield : MonoBehaviour
 	private void Awake()
 	{
 		// The latest instance to wake becomes the static one that ItemInGamePlay calls.
-		MGElementalShield.instance = this;
+		instance = this;
 	}
 	private void OnEnable()
 	{
-		if (this.activateOnEnabled)
+		if (activateOnEnabled)
 		{
-			this.Activate(true);
+			Activate(true);
 		}
 	}
 	private void OnDisable()
 	{
-		if (this.isActivated)
+		if (isActivated)
 		{
-			this.Activate(false);
+			Activate(false);
 		}
 	}
 	public void Activate(bool isOn)
 	{
-		this.isActivated = isOn;
+		isActivated = isOn;
 		// Any shield type other than Normal and Fire is handled by the ice branch.
 		if (isOn && PlayerController.Instance.shieldType != ShieldType.Normal)
 		{
 			if (PlayerController.Instance.shieldType == ShieldType.Fire)
 			{
-				Player.Instance._temperature = 70f;
-				if (!this.psShieldFire.isPlaying)
+				Player.Instance._temperature = Player.TEMPERATURE_BURNED;
+				if (!psShieldFire.isPlaying)
 				{
-					this.psShieldFire.Play(true);
+					psShieldFire.Play(true);
 				}
-				if (this.psShieldIce.isPlaying)
+				if (psShieldIce.isPlaying)
 				{
-					this.psShieldIce.Stop(true);
+					psShieldIce.Stop(true);
 				}
 			}
 			else
 			{
-				Player.Instance._temperature = 30f;
-				if (!this.psShieldIce.isPlaying)
+				Player.Instance._temperature = Player.TEMPERATURE_CHILLED;
+				if (!psShieldIce.isPlaying)
 				{
-					this.psShieldIce.Play(true);
+					psShieldIce.Play(true);
 				}
-				if (this.psShieldFire.isPlaying)
+				if (psShieldFire.isPlaying)
 				{
-					this.psShieldFire.Stop(true);
+					psShieldFire.Stop(true);
 				}
 				GameManager.Instance.SuperSlowAll(10f);
 			}
@@ -64,9 +64,9 @@ public class MGElementalShield : MonoBehaviour
 		}
 		else
 		{
-			Player.Instance.temperature = 50f;
-			this.psShieldFire.Stop(true);
-			this.psShieldIce.Stop(true);
+			Player.Instance.temperature = Player.TEMPERATURE_DEFAULT;
+			psShieldFire.Stop(true);
+			psShieldIce.Stop(true);
 		}
 	}
 }
