@@ -222,7 +222,7 @@ public class Enemy : MonoBehaviour
         // 40 damage hit becomes 50.
         if(burnedDuration > 0)
         {
-            delta *= 1.25f;
+            delta *= Player.TEMP_BURNED_DMGTAKEN_ENEMY;
         }
         health += delta;
         if (bossController != null && delta < 0)
@@ -1367,7 +1367,7 @@ public class Enemy : MonoBehaviour
         // Fire shield while burned triples laser damage.
         if (Player.Instance.tempState == TemperatureState.burned && Player.Instance.isElementalShieldOn && PlayerController.Instance.shieldType == ShieldType.Fire)
         {
-            dmg *= 3;
+            dmg *= Player.TEMP_BURNED_DMGMULT;
         }
         else if (Player.Instance.tempState == TemperatureState.chilled && Player.Instance.isElementalShieldOn && PlayerController.Instance.shieldType == ShieldType.Ice)
         {
@@ -1780,11 +1780,11 @@ public class Enemy : MonoBehaviour
             {
                 if (tempState == TemperatureState.chilled)
                 {
-                    ApplySlowed(5f, 0.5f);
+                    ApplySlowed(Player.TEMP_CHILLED_DUR_ENEMY, Player.TEMP_CHILLED_SPDMULT_ENEMY);
                 }
                 if (tempState == TemperatureState.burned)
                 {
-                    ApplyBurned(5f, PlayerController.Instance.valueShip[PlayerController.Instance.typeBull] * (DecodeData.Get(GAMESTATE.POWER_UP_SHIP + PlayerController.Instance.typeBull, 0) + 1));
+                    ApplyBurned(Player.TEMP_BURNED_DUR_ENEMY, PlayerController.Instance.valueShip[PlayerController.Instance.typeBull] * (DecodeData.Get(GAMESTATE.POWER_UP_SHIP + PlayerController.Instance.typeBull, 0) + 1));
                 }
             }
         }
