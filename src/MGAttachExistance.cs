@@ -15,24 +15,24 @@ public class MGAttachExistance : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if (enable && (bool)target)
+		if (enable && target)
 		{
-			target.SetActive(value: true);
+			target.SetActive(true);
 		}
 	}
 
 	private void OnDisable()
 	{
 		// The target is deactivated only if it is itself active.
-		if (disable && (bool)target && target.activeSelf)
+		if (disable && target && target.activeSelf)
 		{
-			target.SetActive(value: false);
+			target.SetActive(false);
 		}
 	}
 
 	private void OnDestroy()
 	{
-		if (destroy && (bool)target)
+		if (destroy && target)
 		{
 			Object.Destroy(target);
 		}

@@ -24,7 +24,7 @@ public class MGAttachExistanceGrp : MonoBehaviour
 			// Null entries are skipped in all three handlers, so the array may contain gaps.
 			if (target)
 			{
-				target.SetActive(value: true);
+				target.SetActive(true);
 			}
 		}
 	}
@@ -39,7 +39,7 @@ public class MGAttachExistanceGrp : MonoBehaviour
 		{
 			if (target)
 			{
-				target.SetActive(value: false);
+				target.SetActive(false);
 			}
 		}
 	}

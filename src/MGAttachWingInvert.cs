@@ -27,14 +27,14 @@ public class MGAttachWingInvert : MonoBehaviour
 
 	public void Refresh()
 	{
-		if ((bool)target)
+		if (target)
 		{
 			// Mirrors this part across local X into target: x position, z rotation and x scale are
 			// negated.
-			target.localPosition = new Vector3(0f - base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z);
-			rot = base.transform.localEulerAngles;
-			target.localRotation = Quaternion.Euler(rot.x, rot.y, 0f - rot.z);
-			target.localScale = new Vector3(0f - base.transform.localScale.x, base.transform.localScale.y, base.transform.localScale.z);
+			target.localPosition = new Vector3(-transform.localPosition.x, transform.localPosition.y, transform.localPosition.z);
+			rot = transform.localEulerAngles;
+			target.localRotation = Quaternion.Euler(rot.x, rot.y, -rot.z);
+			target.localScale = new Vector3(-transform.localScale.x, transform.localScale.y, transform.localScale.z);
 		}
 	}
 }
