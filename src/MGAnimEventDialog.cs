@@ -22,11 +22,11 @@ public class MGAnimEventDialog : MonoBehaviour
 	/// </summary>
 	public void OnFinish()
 	{
-		if ((bool)container)
+		if (container)
 		{
 			if (disableOnly)
 			{
-				container.SetActive(value: false);
+				container.SetActive(false);
 			}
 			else
 			{
@@ -37,7 +37,7 @@ public class MGAnimEventDialog : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if (separateFromBoss && (bool)container)
+		if (separateFromBoss && container)
 		{
 			// Unparented, the dialog no longer follows the boss.
 			container.transform.parent = null;

@@ -44,13 +44,13 @@ public class MGAnimFire : MGAnimBase
 	{
 		// Nothing fires while the target or component is off, the game is not Playing, or the boss
 		// is jumping.
-		if (!target.gameObject.activeInHierarchy || !base.enabled || GameManager.state != GameManager.State.Playing || owner.owner.isJumping)
+		if (!target.gameObject.activeInHierarchy || !enabled || GameManager.state != GameManager.State.Playing || owner.owner.isJumping)
 		{
 			return;
 		}
 		// If the shot source is inactive, the whole fire is cancelled, so no recoil plays without
 		// a shot.
-		if ((bool)shot)
+		if (shot)
 		{
 			if (!shot.gameObject.activeInHierarchy)
 			{
@@ -66,7 +66,7 @@ public class MGAnimFire : MGAnimBase
 		Stop(kill: true);
 		isPlaying = true;
 		Recoil();
-		if ((bool)shot)
+		if (shot)
 		{
 			owner.OnFireShot(shot);
 		}
@@ -78,11 +78,11 @@ public class MGAnimFire : MGAnimBase
 
 	public void Recoil()
 	{
-		if ((bool)anim && !string.IsNullOrEmpty(animId))
+		if (anim && !string.IsNullOrEmpty(animId))
 		{
 			anim.Play(animId + animFirePostfix, 0, 0f);
 		}
-		if ((bool)animGroup)
+		if (animGroup)
 		{
 			animGroup.Play(animId + animFirePostfix);
 		}
@@ -99,7 +99,7 @@ public class MGAnimFire : MGAnimBase
 			{
 				target.localPosition = x;
 			}, to, duration * shotDelayMult).OnComplete(OnCompleteTween);
-			if ((bool)targetSub)
+			if (targetSub)
 			{
 				targetSub.localPosition = fromSub;
 				if (twnSub != null && twnSub.IsPlaying())

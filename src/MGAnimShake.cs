@@ -38,7 +38,7 @@ public class MGAnimShake : MonoBehaviour
 	{
 		// The target alternates between oriPos + distance and oriPos - distance along direction
 		// every gap seconds.
-		target.localPosition = oriPos + direction * (isUp ? distance : (0f - distance));
+		target.localPosition = oriPos + direction * (isUp ? distance : -distance);
 		isUp = !isUp;
 		yield return new WaitForSeconds(gap);
 		StartCoroutine(DelayMove());

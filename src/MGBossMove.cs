@@ -137,7 +137,7 @@ public class MGBossMove : BossMove
 			// A move is taken when one is queued, or when no jump is queued and the jump roll
 			// fails. The roll needs the player more than one unit below the boss and Random.value
 			// within jumpRate.
-			if (isMoveQueued || !(isJumpQueued || ((bool)PlayerController.Instance && PlayerController.Instance.transform.position.y < mTransform.position.y - 1f && owner.transform.localRotation.eulerAngles.z > -30f && owner.transform.localRotation.eulerAngles.z < 30f && jumpChance >= Random.value)))
+			if (isMoveQueued || !(isJumpQueued || (PlayerController.Instance && PlayerController.Instance.transform.position.y < mTransform.position.y - 1f && owner.transform.localRotation.eulerAngles.z > -30f && owner.transform.localRotation.eulerAngles.z < 30f && jumpChance >= Random.value)))
 			{
 				// While moves are disabled or the beam is in use, the move is queued and retried
 				// from Update.
@@ -185,17 +185,17 @@ public class MGBossMove : BossMove
 		// The local position is saved so EndJump can bring the boss back to it.
 		preJumpPos = mTransform.localPosition;
 		PlayerController instance = PlayerController.Instance;
-		if ((bool)instance)
+		if (instance)
 		{
 			// With safeJumpOffsetToEdge at -2, a magnitude of 8 gives jumpDistance 8 - (-2) = 10.
-			float magnitude = (Vector3.Cross(base.transform.up, bottomVector) - base.transform.position).magnitude;
+			float magnitude = (Vector3.Cross(transform.up, bottomVector) - transform.position).magnitude;
 			jumpDistance = magnitude - safeJumpOffsetToEdge;
 			if (seqJump != null && seqJump.IsActive())
 			{
 				seqJump.Kill();
 			}
 			// This is a single arc along the down axis over jumpDuration, then EndJump.
-			seqJump = mTransform.DOJump(base.transform.position - base.transform.up * jumpDistance, base.transform.position.y + 1f, 1, jumpDuration).SetEase(Ease.OutSine).OnComplete(EndJump);
+			seqJump = mTransform.DOJump(transform.position - transform.up * jumpDistance, transform.position.y + 1f, 1, jumpDuration).SetEase(Ease.OutSine).OnComplete(EndJump);
 			seqJump.timeScale = moveSpdMult;
 			owner.anim.Play("P" + owner.currentPhase + "_Jump");
 		}
@@ -258,7 +258,7 @@ public class MGBossMove : BossMove
 
 	public void KeepStraight(bool isOn)
 	{
-		if ((bool)miniMove)
+		if (miniMove)
 		{
 			miniMove.keepStraight = isOn;
 		}
