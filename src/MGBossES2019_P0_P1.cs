@@ -93,16 +93,16 @@ public class MGBossES2019_P0_P1 : MonoBehaviour
     public void DetachRandomWing()
     {
         // A missing wing (null, or none left) detaches nothing, and the step still counts.
-        Transform w = wings.Count > 0 ? wings.GetRandomElement() : null;
-        wings.Remove(w);
+        Transform wing = wings.Count > 0 ? wings.GetRandomElement() : null;
+        wings.Remove(wing);
 
-        if(psDetach != null && w != null)
+        if(psDetach != null && wing != null)
         {
-            psDetach.transform.position = w.position;
+            psDetach.transform.position = wing.position;
         }
         if (acDetach != null) SoundManager.instance.PlaySoundFx(acDetach);
 
-        Explode(psDetach, w);
+        Explode(psDetach, wing);
     }
 
     public void Explode(ParticleSystem ps, params Transform[] deadExpPieces)
