@@ -42,11 +42,10 @@ public class MGBossMovePong : MonoBehaviour
             // Projects the ball's flight line onto the horizontal line through the shield to find
             // where it will arrive.
             isImpact = Math3d.LineLineIntersection(out impactPoint, MGPongBall.instance.transform.position, MGPongBall.instance.rig.velocity.normalized, shieldTransform.position, Vector3.right);
-            Vector3 newPos = new Vector3(0, transform.position.y);
             impactPoint.x = Mathf.Clamp(impactPoint.x, -limitX, limitX);
             // A random offset of up to ±offset keeps the boss from meeting the ball dead centre
             // every time.
-            newPos = new Vector3(impactPoint.x + cOffset, bossOffsetY);
+            Vector3 newPos = new Vector3(impactPoint.x + cOffset, bossOffsetY);
             // When swings are enabled, the target is pushed away from the impact point by
             // swingDistance, so the swing animation sweeps across it.
             if (swingImpactTime >= 0)
