@@ -39,7 +39,7 @@ public class MGChainBullet : MonoBehaviour
 	[Tooltip("Speed of links' texture flow animation.")]
 	public float linkAnimSpeed = 5;
 	
-	System.Collections.Generic.List<Enemy> enemies = new System.Collections.Generic.List<Enemy>();
+	List<Enemy> enemies = new List<Enemy>();
 	List<Vector3> points = new List<Vector3>();
 	void OnEnable()
 	{
@@ -177,11 +177,11 @@ public class MGChainBullet : MonoBehaviour
 		if (isTeleport)
 		{
 			RefreshPoints();
-			MGChainBullet_Hit go = PoolUtils.Spawn<MGChainBullet_Hit>("PSChainHit", currentTarget.transform.position, default(Quaternion), null);
-			go.target = currentTarget.transform;
+			MGChainBullet_Hit hit = PoolUtils.Spawn<MGChainBullet_Hit>("PSChainHit", currentTarget.transform.position, default(Quaternion), null);
+			hit.target = currentTarget.transform;
 
-			go.transform.position = currentTarget.transform.position;
-			go.ps.Play();
+			hit.transform.position = currentTarget.transform.position;
+			hit.ps.Play();
 			transform.position = currentTarget.transform.position;
 			if (acHit != null)
 				SoundManager.instance.PlaySoundFx(acHit);
