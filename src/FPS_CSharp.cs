@@ -21,11 +21,11 @@ public class FPS_CSharp : MonoBehaviour
 
     void Start()
     {
-        if (this.txt == null)
+        if (txt == null)
         {
-            this.txt = GetComponent<Text>();
+            txt = GetComponent<Text>();
         }
-        fps_timeleft = this.fps_updateInterval;
+        fps_timeleft = fps_updateInterval;
     }
 
     void Update()
@@ -44,7 +44,7 @@ public class FPS_CSharp : MonoBehaviour
                 txt.text = "FPS - " + frameRate;
             }
 
-            fps_timeleft = this.fps_updateInterval;
+            fps_timeleft = fps_updateInterval;
             fps_accum = 0.0f;
             fps_frames = 0.0f;
         }

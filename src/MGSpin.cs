@@ -40,7 +40,7 @@ public class MGSpin : MonoBehaviour
     {
         if (zeroOnDisable)
         {
-            if (this.gameObject != null) transform.localRotation = Quaternion.Euler(Vector3.zero);
+            if (gameObject != null) transform.localRotation = Quaternion.Euler(Vector3.zero);
         }
     }
     public void Restart()
