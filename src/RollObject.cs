@@ -3,7 +3,7 @@ using UnityEngine;
 public class RollObject : MonoBehaviour {
     public float speedRoll;
     bool roll;
-    Vector3 tmp;
+    Vector3 angles;
 
     Transform mTransform;
 
@@ -17,7 +17,7 @@ public class RollObject : MonoBehaviour {
     void OnEnable()
     {
         roll = true;
-        tmp = transform.localRotation.eulerAngles;
+        angles = transform.localRotation.eulerAngles;
     }
 	
 	// Update is called once per frame
@@ -25,8 +25,8 @@ public class RollObject : MonoBehaviour {
         if (roll)
         {
             // speedRoll is in degrees per second around the local z axis.
-            tmp.z += Time.deltaTime * speedRoll;
-            mTransform.localRotation = Quaternion.Euler(tmp);
+            angles.z += Time.deltaTime * speedRoll;
+            mTransform.localRotation = Quaternion.Euler(angles);
         }
 	}
 }
