@@ -54,7 +54,7 @@ public class SpawnRock : BaseSpawner
             stoneObject.delayTime = float.Parse(rockData[i]["delayTime"].ToString());
             // Every rock runs its own coroutine, so delayTime is measured from this call, not from
             // the previous rock.
-            StartCoroutine(SPawn(stoneObject));
+            StartCoroutine(SpawnStone(stoneObject));
         }
     }
     private void CheckCustomizeHP()
@@ -80,7 +80,7 @@ public class SpawnRock : BaseSpawner
         }
     }
 
-    IEnumerator SPawn(StoneObject stoneObject)
+    IEnumerator SpawnStone(StoneObject stoneObject)
     {
         bool checkRL = false;
         // Shared across all rock coroutines, so each new coroutine resets the timer for the others
