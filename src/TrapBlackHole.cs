@@ -9,8 +9,8 @@ public class TrapBlackHole : MonoBehaviour
     {
         // Integer Range excludes 5, so 2 to 4 black holes appear, each after its own 1–3 second
         // delay.
-        int randomNum = Random.Range(2, 5);
-        for (int i = 0; i < randomNum; i++)
+        int count = Random.Range(2, 5);
+        for (int i = 0; i < count; i++)
         {
             StartCoroutine(WaitSpawn(i));
         }

@@ -15,8 +15,8 @@ public class TrapExploseArena : MonoBehaviour
 	public void Active()
 	{
 		// 3 to 5 blasts, so noti needs at least 5 markers, one per index.
-		int randomNum = Random.Range(3, 6);
-		for (int i = 0; i < randomNum; i++)
+		int count = Random.Range(3, 6);
+		for (int i = 0; i < count; i++)
 		{
 			StartCoroutine(WaitSpawn(i));
 		}

@@ -18,10 +18,10 @@ public class TrapGift : MonoBehaviour
 
 	public void Active()
 	{
-		int randomNum = Random.Range(2, 4);
+		int count = Random.Range(2, 4);
 		nextTime = 0;
 
-		for (int i = 0; i < randomNum; i++)
+		for (int i = 0; i < count; i++)
 		{
 			StartCoroutine(WaitSpawn(i));
 		}
