@@ -129,10 +129,10 @@ public class EnemyFly : MonoBehaviour
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, rote, Time.deltaTime * 200 * 1);
             }
             transform.position = Vector3.MoveTowards(transform.position, vectorDown.transform.position, Time.deltaTime * 5);
-            Vector3 tem = gameObject.transform.position;
-            tem.z = Camera.main.transform.position.z;
+            Vector3 worldPos = gameObject.transform.position;
+            worldPos.z = Camera.main.transform.position.z;
 
-            Vector2 posView = Camera.main.WorldToViewportPoint(tem);
+            Vector2 posView = Camera.main.WorldToViewportPoint(worldPos);
             // The move ends once the enemy is more than 20% of the view outside any screen edge;
             // the z is set to the camera's first so that the viewport test uses the plane of the
             // enemy's x and y.
@@ -300,7 +300,7 @@ public class EnemyFly : MonoBehaviour
         // goes to paths[1]; a teleport path therefore needs at least two points.
         Vector3 posSpawn = paths[nextPosision - 1];
 
-        Transform trans = PoolUtils.Spawn("FxEnemyTele", posSpawn, mTransform.rotation);
+        PoolUtils.Spawn("FxEnemyTele", posSpawn, mTransform.rotation);
         yield return new WaitForSeconds(0.2f);
         transform.position = paths[nextPosision - 1];
         MoveTele();
@@ -346,7 +346,7 @@ public class EnemyFly : MonoBehaviour
         yield return new WaitForSeconds(durationMove <= 1f ? 0 : durationMove - 1f);
         Vector3 posSpawn = paths[count - 1];
 
-        Transform trans = PoolUtils.Spawn("FxEnemyTele", posSpawn, mTransform.rotation);
+        PoolUtils.Spawn("FxEnemyTele", posSpawn, mTransform.rotation);
         yield return new WaitForSeconds(0.2f);
         transform.position = paths[count - 1];
         EndMove();
@@ -494,53 +494,53 @@ public class EnemyFly : MonoBehaviour
 
     void DoSquidMove()
     {
-        Vector3 tem = PlayerController.Instance.gameObject.transform.position;
+        Vector3 targetPos = PlayerController.Instance.gameObject.transform.position;
         float X = Random.RandomRange(-2f, 2f);
         float Y = Random.RandomRange(-2f, 2f);
-        tem = new Vector3(tem.x + X, tem.y + Y, 0);
-        rote = Quaternion.LookRotation(transform.position - tem, Vector3.back);
+        targetPos = new Vector3(targetPos.x + X, targetPos.y + Y, 0);
+        rote = Quaternion.LookRotation(transform.position - targetPos, Vector3.back);
         rote.x = rote.y = 0;
         MGUtils.KillTween(twnMove);
         twnMove = transform.DORotateQuaternion(rote, 0.5f).OnComplete(() =>
         {
-            MoveSquid(tem);
+            MoveSquid(targetPos);
         });
         twnMove.timeScale = moveSpdMult;
     }
-    void MoveSquid(Vector3 tem)
+    void MoveSquid(Vector3 targetPos)
     {
-        float a = Random.RandomRange(0.8f, 1.1f);
-        Vector3 vec = (tem - transform.position) * a;
-        vec = transform.position + vec;
+        float reach = Random.RandomRange(0.8f, 1.1f);
+        Vector3 destination = (targetPos - transform.position) * reach;
+        destination = transform.position + destination;
         // A target past the side wall is pulled back to x = ±3.8, and the overshoot moves y the
         // other way. For example, x of 4.3 becomes 3.8 with y lowered by 0.5. The top and bottom
         // limit of ±6.27 does the same to x.
-        if (vec.x < -3.80f)
+        if (destination.x < -3.80f)
         {
-            float x = vec.x + 3.80f;
-            vec.y -= x;
-            vec.x = -3.80f;
+            float x = destination.x + 3.80f;
+            destination.y -= x;
+            destination.x = -3.80f;
         }
-        else if (vec.x > 3.80f)
+        else if (destination.x > 3.80f)
         {
-            float x = vec.x - 3.80f;
-            vec.y -= x;
-            vec.x = 3.80f;
+            float x = destination.x - 3.80f;
+            destination.y -= x;
+            destination.x = 3.80f;
         }
-        if (vec.y < -6.27f)
+        if (destination.y < -6.27f)
         {
-            float x = vec.y + 6.27f;
-            vec.x -= x;
-            vec.y = -6.27f;
+            float x = destination.y + 6.27f;
+            destination.x -= x;
+            destination.y = -6.27f;
         }
-        else if (vec.y > 6.27f)
+        else if (destination.y > 6.27f)
         {
-            float x = vec.y - 6.27f;
-            vec.x -= x;
-            vec.y = 6.27f;
+            float x = destination.y - 6.27f;
+            destination.x -= x;
+            destination.y = 6.27f;
         }
         MGUtils.KillTween(twnMove);
-        twnMove = transform.DOMove(vec, durationSquidMove + Random.Range(-0.5f, 0.5f)).SetEase(Ease.InOutQuad).OnComplete(() =>
+        twnMove = transform.DOMove(destination, durationSquidMove + Random.Range(-0.5f, 0.5f)).SetEase(Ease.InOutQuad).OnComplete(() =>
         {
             // The pause between moves is divided by the speed multiplier, since Invoke ignores
             // tween timeScale; at a multiplier of 0.5 the pause doubles.
@@ -584,34 +584,34 @@ public class EnemyFly : MonoBehaviour
         }
         if (target != null && gameObject.activeInHierarchy)
         {
-            Vector3 toTmp = target.gameObject.transform.localPosition;
-            float dist = Vector3.Distance(toTmp, transform.localPosition);
+            Vector3 partnerPos = target.gameObject.transform.localPosition;
+            float dist = Vector3.Distance(partnerPos, transform.localPosition);
             // Any distance over 1.5 is treated as 2, so long swaps take 2 / 1.1 ≈ 1.82 s, while
             // shorter ones take dist / 1.1.
             if (dist > 1.5f)
             {
                 dist = 2;
             }
-            Vector3 opTmp = transform.localPosition;
+            Vector3 ownPos = transform.localPosition;
 
             MGUtils.KillTween(twnMove);
             // Both enemies jump with the same length so they land together; only this one calls
             // Swapped again, and the partner just clears its swapping flag.
-            twnMove = transform.DOLocalJump(toTmp, 1, 1, dist / 1.1f).SetEase(Ease.OutSine).OnComplete(Swapped);
+            twnMove = transform.DOLocalJump(partnerPos, 1, 1, dist / 1.1f).SetEase(Ease.OutSine).OnComplete(Swapped);
             twnMove.timeScale = moveSpdMult;
 
             if (target != null)
-                target.OpSwapping(opTmp, dist);
+                target.OpSwapping(ownPos, dist);
         }
         else
         {
             Swapped();
         }
     }
-    public void OpSwapping(Vector3 opLocal, float dist)
+    public void OpSwapping(Vector3 targetPos, float dist)
     {
         MGUtils.KillTween(twnMove);
-        twnMove = transform.DOLocalJump(opLocal, 1, 1, dist / 1.1f).SetEase(Ease.OutSine).OnComplete(() => { swapping = false; });
+        twnMove = transform.DOLocalJump(targetPos, 1, 1, dist / 1.1f).SetEase(Ease.OutSine).OnComplete(() => { swapping = false; });
         twnMove.timeScale = moveSpdMult;
     }
     void EndMoveAroundChar()
@@ -640,19 +640,19 @@ public class EnemyFly : MonoBehaviour
             MGUtils.KillTween(twnMove);
             if (newType)
             {
-                Vector3 vecTem = player.TransformPref.position;
-                vecTem.y += 3;
+                Vector3 targetPos = player.TransformPref.position;
+                targetPos.y += 3;
                 // The target sits 3 above the player, and a target above 6.4 becomes 6.2. For
                 // example, a player at y 4 gives 7, which then becomes 6.2.
-                if (vecTem.y > 6.4f)
+                if (targetPos.y > 6.4f)
                 {
-                    vecTem.y = 6.2f;
+                    targetPos.y = 6.2f;
                 }
-                vecTem.x += Random.Range(-0.8f, 0.8f);
+                targetPos.x += Random.Range(-0.8f, 0.8f);
                 // Random.Range(-1, 1) with ints returns only -1 or 0, so the time is the base
                 // duration or one second less. A durationMoveToChar of 1 or less can make it zero
                 // or negative.
-                twnMove = mTransform.DOMove(vecTem, durationMoveToChar + Random.Range(-1, 1)).SetEase(Ease.InOutQuad).OnComplete(MoveToChar);
+                twnMove = mTransform.DOMove(targetPos, durationMoveToChar + Random.Range(-1, 1)).SetEase(Ease.InOutQuad).OnComplete(MoveToChar);
             }
             else
             {
