@@ -42,9 +42,9 @@ public class Stone : MonoBehaviour
     {
         if (!c.CompareTag("bull") || GameManager.state != GameManager.State.Playing)
             return;
-        BulletController b = c.GetComponent<BulletController>();
-        TakeDamageByLaser(b.dmg);
-        b.Destroy();
+        BulletController bullet = c.GetComponent<BulletController>();
+        TakeDamageByLaser(bullet.dmg);
+        bullet.Destroy();
     }
 
     void Break()
