@@ -600,7 +600,7 @@ public class Enemy : MonoBehaviour
     IEnumerator WaitSpawnMiniBossThanh()
     {
         randomMini = UnityEngine.Random.Range(1, maxRandomMiniByBoss);
-        yield return new WaitForSeconds((float)randomMini);
+        yield return new WaitForSeconds(randomMini);
         SpawnMiniByBoss();
         StartCoroutine(WaitSpawnMiniBossThanh());
 
@@ -1557,8 +1557,8 @@ public class Enemy : MonoBehaviour
             Player.Instance.ship10Controller.CheckBallState();
             if (bossMove != null)
             {
-                var b = c.gameObject.GetComponent<BallProtectShip10>();
-                AddHealth(-b.dmg);
+                var ball = c.gameObject.GetComponent<BallProtectShip10>();
+                AddHealth(-ball.dmg);
                 if (!checkTake)
                 {
                     TakeDmg();
@@ -1614,24 +1614,24 @@ public class Enemy : MonoBehaviour
 
     protected virtual void DoCollideWithBullet(Collider2D c)
     {
-        BulletController b = c.gameObject.GetComponent<BulletController>();
+        BulletController bullet = c.gameObject.GetComponent<BulletController>();
         // Bullet type 8 can deal a percentage of max HP instead. For example, 5 percent of 400 is
         // 20, before the card bonus.
         if (PlayerController.Instance.typeBull == 8)
         {
-            if (b.dmgPercentagePerEnemy == 0 && b.dmgPercentagePerBoss == 0)
+            if (bullet.dmgPercentagePerEnemy == 0 && bullet.dmgPercentagePerBoss == 0)
             {
-                if (!boss && b.dmgPerEnemy != 0)
+                if (!boss && bullet.dmgPerEnemy != 0)
                 {
-                    AddHealth(-b.dmgPerEnemy);
+                    AddHealth(-bullet.dmgPerEnemy);
                 }
                 else
                 {
-                    AddHealth(-b.dmg);
+                    AddHealth(-bullet.dmg);
                     if (BossWorld)
                     {
 
-                        ItemManager.totalDameInTurn = b.dmg + ItemManager.totalDameInTurn;
+                        ItemManager.totalDameInTurn = bullet.dmg + ItemManager.totalDameInTurn;
                     }
                 }
             }
@@ -1641,11 +1641,11 @@ public class Enemy : MonoBehaviour
                 if (boss)
                 {
                    
-                    dmgTake = b.dmgPercentagePerBoss * maxHp / 100;
+                    dmgTake = bullet.dmgPercentagePerBoss * maxHp / 100;
                 }
                 else
                 {
-                    dmgTake = b.dmgPercentagePerEnemy * maxHp / 100;
+                    dmgTake = bullet.dmgPercentagePerEnemy * maxHp / 100;
                     
                 }
 
@@ -1664,28 +1664,28 @@ public class Enemy : MonoBehaviour
         {
             if (!boss)
             {
-                AddHealth(-b.dmg);
+                AddHealth(-bullet.dmg);
             }
             else
             {
-                AddHealth(-b.dmg);
+                AddHealth(-bullet.dmg);
 
                 if (BossWorld)
                 {
 
-                    ItemManager.totalDameInTurn = b.dmg + ItemManager.totalDameInTurn;
+                    ItemManager.totalDameInTurn = bullet.dmg + ItemManager.totalDameInTurn;
                 }
             }
         }
 
         else
         {
-            AddHealth(-b.dmg);
+            AddHealth(-bullet.dmg);
 
             if (BossWorld)
             {
 
-                ItemManager.totalDameInTurn = b.dmg + ItemManager.totalDameInTurn;
+                ItemManager.totalDameInTurn = bullet.dmg + ItemManager.totalDameInTurn;
             }
         }
 
@@ -1724,43 +1724,43 @@ public class Enemy : MonoBehaviour
         // Bosses absorb every bullet except type 31 and skill 10 bullets, which pass through.
         if (boss)
         {
-            if (b.GetTypeBullet() != 31 && !b.isSkill10)
+            if (bullet.GetTypeBullet() != 31 && !bullet.isSkill10)
             {
-                b.Destroy();
+                bullet.Destroy();
             }
         }
         else
         {
 
-            if (b.InvisibleBullet)
+            if (bullet.InvisibleBullet)
             {
                 // Invisible bullets keep flying, with their damage reduced by 30 each time they
                 // hit.
-                b.DecreaseDamageAfterHitEnemy(30);
+                bullet.DecreaseDamageAfterHitEnemy(30);
             }
             else
             {
-                if (b.GetTypeBullet() == 101)
+                if (bullet.GetTypeBullet() == 101)
                 {
-                    b.ReduceDmgMini7();
+                    bullet.ReduceDmgMini7();
                     BulletController.SpawnImpact("EffHitBull8Skin1", (mTransform.position), Quaternion.identity, ImpactType.BulletImpact);
                     // Type 101 bullets shrink and survive. Returning here skips ApplyDebuffs for
                     // them.
                     return;
                 }
-                if (b.GetTypeBullet() != 31 && !b.isSkill10)
+                if (bullet.GetTypeBullet() != 31 && !bullet.isSkill10)
                 {
-                    b.Destroy();
+                    bullet.Destroy();
                 }
-                else if (boss && b.GetTypeBullet() != 31 && !b.isSkill10)
+                else if (boss && bullet.GetTypeBullet() != 31 && !bullet.isSkill10)
                 {
-                    b.Destroy();
+                    bullet.Destroy();
                 }
             }
         }
 
 
-        ApplyDebuffs(b.stunDuration, b.tempState);
+        ApplyDebuffs(bullet.stunDuration, bullet.tempState);
 
 
     }
@@ -1918,8 +1918,8 @@ public class Enemy : MonoBehaviour
                 {
                     return;
                 }
-                BonusMiniController b = PoolUtils.Spawn<BonusMiniController>("BonusMini", mTransform.position + Vector3.up/2, Quaternion.identity);
-                b.SetType(bonusMini);
+                BonusMiniController bonus = PoolUtils.Spawn<BonusMiniController>("BonusMini", mTransform.position + Vector3.up/2, Quaternion.identity);
+                bonus.SetType(bonusMini);
                 GameManager.Instance.isDropMini = true;
                 GameManager.Instance.ReCheckDropMini();
             }
@@ -1933,12 +1933,12 @@ public class Enemy : MonoBehaviour
         {
             PoolUtils.Spawn("ExplosionSpecial", mTransform.position, Quaternion.identity);
         }
-        ItemLuckyController w = PoolUtils.Spawn<ItemLuckyController>("BonusLucky", mTransform.position + Vector3.up / 2, Quaternion.identity);
+        PoolUtils.Spawn<ItemLuckyController>("BonusLucky", mTransform.position + Vector3.up / 2, Quaternion.identity);
     }
 
     IEnumerator AllowMiniShipByBoss()
     {
-        yield return new WaitForSeconds((float)randomMini);
+        yield return new WaitForSeconds(randomMini);
         isAllowSpawn = true;
     }
 
@@ -1966,8 +1966,8 @@ public class Enemy : MonoBehaviour
         }
 
         bonusMini = UnityEngine.Random.Range(0, ItemManager.countAvaiableMini);
-        BonusMiniController b = PoolUtils.Spawn<BonusMiniController>("BonusMini", mTransform.position, Quaternion.identity);
-        b.SetType(bonusMini);
+        BonusMiniController bonus = PoolUtils.Spawn<BonusMiniController>("BonusMini", mTransform.position, Quaternion.identity);
+        bonus.SetType(bonusMini);
         GameManager.Instance.isDropMini = true;
         GameManager.Instance.ReCheckDropMini();
     }
