@@ -107,7 +107,7 @@ public class Enemy : MonoBehaviour
     private Animator mAnimatior;
     public EnemyFly eFly;
     private Transform hpTransform;
-    private Coroutine ICheckUpdateHP;
+    private Coroutine checkUpdateHPCoroutine;
     private float delayFastAttack = 1;
     private WaitForSeconds waitFastAttack;
     private WaitForSeconds waitStartFastAttack;
@@ -331,7 +331,7 @@ public class Enemy : MonoBehaviour
 	{
         if (boss)
         {
-            ICheckUpdateHP = StartCoroutine(CheckUpdateHP());
+            checkUpdateHPCoroutine = StartCoroutine(CheckUpdateHP());
             if (mMGBossController != null)
             {
                 // Boss bonus rolls start at once and repeat every 10 seconds. OnDisable cancels
@@ -413,9 +413,9 @@ public class Enemy : MonoBehaviour
         }
         if (boss)
         {
-            // ICheckUpdateHP is set only for bosses in OnEnable, so this stop is also guarded by
-            // boss.
-            StopCoroutine(ICheckUpdateHP);
+            // checkUpdateHPCoroutine is set only for bosses in OnEnable, so this stop is also
+            // guarded by boss.
+            StopCoroutine(checkUpdateHPCoroutine);
         }
         if(addedToAliveEnemies)
         {
