@@ -1257,8 +1257,7 @@ public class Enemy : MonoBehaviour
         this.randomTimeShot = 0;
         if(randomTimeShot != 0)
         {
-            float random = UnityEngine.Random.Range(-randomTimeShot, randomTimeShot);
-            this.randomTimeShot = random;
+            this.randomTimeShot = UnityEngine.Random.Range(-randomTimeShot, randomTimeShot);
 		}
 		// This check uses the jitter range, not the rolled value. With timeLoop 1 and range 0.5,
 		// the sum is 1.5 < 2, so timeLoop becomes 1.5.
@@ -1332,9 +1331,8 @@ public class Enemy : MonoBehaviour
             {
                 Debug.LogError("Can kiem tra lai health bi sai: "+health);
             }
-            float tmpHp = health;
 			if(hpTransform != null) {
-				hpTransform.localScale = new Vector3(tmpHp / maxHp, 1, 1);
+				hpTransform.localScale = new Vector3(health / maxHp, 1, 1);
 			}
         }
     }
