@@ -1981,16 +1981,16 @@ public class Enemy : MonoBehaviour
 
     public virtual void CheckDie()
     {
-        BonusController b;
+        BonusController bonus;
         GameContext gameContext = GameContext.Instance;
         // The tutorial's forced drop runs on any check while armed, even when the boss is not
         // dead. It sets isForceDropBonus so that Drop() won't add a normal bonus.
         if(gameContext.isTutorial && boss && dropShipTutorial)
         {
             dropShipTutorial = false;
-            b = Drop(6);
+            bonus = Drop(6);
             isForceDropBonus = true;
-            FindObjectOfType<TutorialManager>().CheckShowTutorialWithItem(b);
+            FindObjectOfType<TutorialManager>().CheckShowTutorialWithItem(bonus);
         }
         if (health <= 0)
         {
@@ -2015,11 +2015,11 @@ public class Enemy : MonoBehaviour
                                 isSpawnRocket = true;
                             }
                         }
-                        b = Drop(isSpawnRocket ? 11 : 10);
+                        bonus = Drop(isSpawnRocket ? 11 : 10);
                         isForceDropBonus = true;
                         if (ItemManager.enemyDeathCount == bonusIndice[0])
                         {
-                            FindObjectOfType<TutorialManager>().CheckShowTutorialWithItem(b);
+                            FindObjectOfType<TutorialManager>().CheckShowTutorialWithItem(bonus);
                         }
                         if (gameContext.nextBonusIndex < bonusIndice.Length)
                         {
@@ -2412,7 +2412,7 @@ public class Enemy : MonoBehaviour
             GameManager.aliveEnemies.Remove(this);
             addedToAliveEnemies = false;
         }
-        PoolUtils.Despawn(this.mTransform, true);
+        PoolUtils.Despawn(mTransform, true);
         if (countedInSpawn)
         {
             countedInSpawn = false;
@@ -2680,7 +2680,7 @@ public class Enemy : MonoBehaviour
             GameManager.aliveEnemies.Remove(this);
             addedToAliveEnemies = false;
         }
-        PoolUtils.Despawn(this.mTransform, true);
+        PoolUtils.Despawn(mTransform, true);
     }
 
     public float currentSpeedMult = 1f;
