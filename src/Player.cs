@@ -193,9 +193,9 @@ public class Player : MonoBehaviour
     private float fadeTime = 2f;
     private float cooldownShield8;
     private WaitForSeconds waitShowShield8;
-    private Coroutine WaitShield8;
+    private Coroutine waitShield8Coroutine;
     private WaitForSeconds waitHideEffWings;
-    private Coroutine WaitEffWings;
+    private Coroutine waitEffWingsCoroutine;
     private float timeDown;
     private float timeTrynowMini = 27f; // thời gian ship tryNow tồn tại nếu ko nhận
     public MiniShipController currentDrone;
@@ -390,7 +390,7 @@ public class Player : MonoBehaviour
     {
         // The pulse only starts once a shield type is chosen and invincibility is active. Until
         // then the progress bar is hidden and the condition is polled every half second.
-        while (PlayerController.Instance.shieldType == 0 || !ItemManager.activeInvi)
+        while (PlayerController.Instance.shieldType == ShieldType.Normal || !ItemManager.activeInvi)
         {
             if (shieldPulse_prog.gameObject.activeSelf)
                 shieldPulse_prog.gameObject.SetActive(false);
@@ -436,7 +436,7 @@ public class Player : MonoBehaviour
             Invoke("DeactiveShield", 5);
             cooldownShield8 = Random.Range(15, 22);
             waitShowShield8 = new WaitForSeconds(cooldownShield8);
-            WaitShield8 = StartCoroutine(ReCheckShieldShip8());
+            waitShield8Coroutine = StartCoroutine(ReCheckShieldShip8());
             checkActive = true;
             safeLife = true;
             shieldPulse_prog.gameObject.SetActive(false);
@@ -1029,12 +1029,12 @@ public class Player : MonoBehaviour
             Debug.LogError("safeZone nullllllllllllllllll");
         }
 
-        if (DeActiveSafe != null)
-            StopCoroutine(DeActiveSafe);
-        DeActiveSafe = StartCoroutine(WaitHideSafe());
+        if (waitHideSafeCoroutine != null)
+            StopCoroutine(waitHideSafeCoroutine);
+        waitHideSafeCoroutine = StartCoroutine(WaitHideSafe());
     }
 
-    Coroutine DeActiveSafe;
+    Coroutine waitHideSafeCoroutine;
     IEnumerator WaitHideSafe()
     {
         yield return new WaitForSeconds(3);
@@ -1048,8 +1048,8 @@ public class Player : MonoBehaviour
 
     public void SpawEffectTakeBonus()
     {
-        GameObject ex = Instantiate(exTakeBonus, mTransform.position, Quaternion.identity);
-        ex.transform.parent = mTransform;
+        GameObject effect = Instantiate(exTakeBonus, mTransform.position, Quaternion.identity);
+        effect.transform.parent = mTransform;
     }
 
     public void SetLevelLaze(bool sp = false)
@@ -1141,8 +1141,8 @@ public class Player : MonoBehaviour
             x = 0.5f + (0.075f * length);
         ship9MainFire.localScale = new Vector3(x, ship9MainFire.localScale.y, ship9MainFire.localScale.z);
 
-        float xy = 0.7f + x;
-        ship9HeadFire.localScale = new Vector3(xy, xy, xy);
+        float headScale = 0.7f + x;
+        ship9HeadFire.localScale = new Vector3(headScale, headScale, headScale);
     }
 
     public void SetLevelLaze10(bool sp = false)
@@ -1159,16 +1159,16 @@ public class Player : MonoBehaviour
         }
         // Level 10 gives a start width of 0.6 + 0.7 = 1.3, used for both ends of both beams.
         // endWidth is computed but not applied.
-        float startWitdh = 0.6f + (0.1f * length * 0.7f);
+        float startWidth = 0.6f + (0.1f * length * 0.7f);
         float endWidth = 0.2f + (0.005f * length);
-        lazeMainLeft10.startWidth = startWitdh;
-        lazeMainLeft10.endWidth = startWitdh;
-        lazeMainRight10.startWidth = startWitdh;
-        lazeMainRight10.endWidth = startWitdh;
-        TwoDLaserPack.LineBasedLaser[] curlbl = playerType[playerCtrl.typeBull].GetComponentsInChildren<TwoDLaserPack.LineBasedLaser>();
+        lazeMainLeft10.startWidth = startWidth;
+        lazeMainLeft10.endWidth = startWidth;
+        lazeMainRight10.startWidth = startWidth;
+        lazeMainRight10.endWidth = startWidth;
+        TwoDLaserPack.LineBasedLaser[] lasers = playerType[playerCtrl.typeBull].GetComponentsInChildren<TwoDLaserPack.LineBasedLaser>();
         if (!sp && !playerCtrl.super)
         {
-            foreach (var lbl in curlbl)
+            foreach (var lbl in lasers)
             {
                 // A length of 0 gives 1/0, which is infinity and is clamped to maxLaserTexScale.
                 lbl.laserTexScale = Mathf.Clamp(1f / length, lbl.minLaserTexScale, lbl.maxLaserTexScale);
@@ -1257,7 +1257,7 @@ public class Player : MonoBehaviour
         {
             if (!goldenWingsEff.activeInHierarchy)
             {
-                WaitEffWings = StartCoroutine(WaitHideEffWings());
+                waitEffWingsCoroutine = StartCoroutine(WaitHideEffWings());
             }
         }
     }
