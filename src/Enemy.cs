@@ -107,7 +107,7 @@ public class Enemy : MonoBehaviour
     private Animator mAnimatior;
     public EnemyFly eFly;
     private Transform hpTransform;
-    private Coroutine ICheckUpdateHP;
+    private Coroutine checkUpdateHPCoroutine;
     private float delayFastAttack = 1;
     private WaitForSeconds waitFastAttack;
     private WaitForSeconds waitStartFastAttack;
@@ -222,7 +222,7 @@ public class Enemy : MonoBehaviour
         // 40 damage hit becomes 50.
         if(burnedDuration > 0)
         {
-            delta *= 1.25f;
+            delta *= Player.TEMP_BURNED_DMGTAKEN_ENEMY;
         }
         health += delta;
         if (bossController != null && delta < 0)
@@ -331,7 +331,7 @@ public class Enemy : MonoBehaviour
 	{
         if (boss)
         {
-            ICheckUpdateHP = StartCoroutine(CheckUpdateHP());
+            checkUpdateHPCoroutine = StartCoroutine(CheckUpdateHP());
             if (mMGBossController != null)
             {
                 // Boss bonus rolls start at once and repeat every 10 seconds. OnDisable cancels
@@ -413,9 +413,9 @@ public class Enemy : MonoBehaviour
         }
         if (boss)
         {
-            // ICheckUpdateHP is set only for bosses in OnEnable, so this stop is also guarded by
-            // boss.
-            StopCoroutine(ICheckUpdateHP);
+            // checkUpdateHPCoroutine is set only for bosses in OnEnable, so this stop is also
+            // guarded by boss.
+            StopCoroutine(checkUpdateHPCoroutine);
         }
         if(addedToAliveEnemies)
         {
@@ -600,7 +600,7 @@ public class Enemy : MonoBehaviour
     IEnumerator WaitSpawnMiniBossThanh()
     {
         randomMini = UnityEngine.Random.Range(1, maxRandomMiniByBoss);
-        yield return new WaitForSeconds((float)randomMini);
+        yield return new WaitForSeconds(randomMini);
         SpawnMiniByBoss();
         StartCoroutine(WaitSpawnMiniBossThanh());
 
@@ -1257,8 +1257,7 @@ public class Enemy : MonoBehaviour
         this.randomTimeShot = 0;
         if(randomTimeShot != 0)
         {
-            float random = UnityEngine.Random.Range(-randomTimeShot, randomTimeShot);
-            this.randomTimeShot = random;
+            this.randomTimeShot = UnityEngine.Random.Range(-randomTimeShot, randomTimeShot);
 		}
 		// This check uses the jitter range, not the rolled value. With timeLoop 1 and range 0.5,
 		// the sum is 1.5 < 2, so timeLoop becomes 1.5.
@@ -1332,9 +1331,8 @@ public class Enemy : MonoBehaviour
             {
                 Debug.LogError("Can kiem tra lai health bi sai: "+health);
             }
-            float tmpHp = health;
 			if(hpTransform != null) {
-				hpTransform.localScale = new Vector3(tmpHp / maxHp, 1, 1);
+				hpTransform.localScale = new Vector3(health / maxHp, 1, 1);
 			}
         }
     }
@@ -1367,7 +1365,7 @@ public class Enemy : MonoBehaviour
         // Fire shield while burned triples laser damage.
         if (Player.Instance.tempState == TemperatureState.burned && Player.Instance.isElementalShieldOn && PlayerController.Instance.shieldType == ShieldType.Fire)
         {
-            dmg *= 3;
+            dmg *= Player.TEMP_BURNED_DMGMULT;
         }
         else if (Player.Instance.tempState == TemperatureState.chilled && Player.Instance.isElementalShieldOn && PlayerController.Instance.shieldType == ShieldType.Ice)
         {
@@ -1557,8 +1555,8 @@ public class Enemy : MonoBehaviour
             Player.Instance.ship10Controller.CheckBallState();
             if (bossMove != null)
             {
-                var b = c.gameObject.GetComponent<BallProtectShip10>();
-                AddHealth(-b.dmg);
+                var ball = c.gameObject.GetComponent<BallProtectShip10>();
+                AddHealth(-ball.dmg);
                 if (!checkTake)
                 {
                     TakeDmg();
@@ -1614,24 +1612,24 @@ public class Enemy : MonoBehaviour
 
     protected virtual void DoCollideWithBullet(Collider2D c)
     {
-        BulletController b = c.gameObject.GetComponent<BulletController>();
+        BulletController bullet = c.gameObject.GetComponent<BulletController>();
         // Bullet type 8 can deal a percentage of max HP instead. For example, 5 percent of 400 is
         // 20, before the card bonus.
         if (PlayerController.Instance.typeBull == 8)
         {
-            if (b.dmgPercentagePerEnemy == 0 && b.dmgPercentagePerBoss == 0)
+            if (bullet.dmgPercentagePerEnemy == 0 && bullet.dmgPercentagePerBoss == 0)
             {
-                if (!boss && b.dmgPerEnemy != 0)
+                if (!boss && bullet.dmgPerEnemy != 0)
                 {
-                    AddHealth(-b.dmgPerEnemy);
+                    AddHealth(-bullet.dmgPerEnemy);
                 }
                 else
                 {
-                    AddHealth(-b.dmg);
+                    AddHealth(-bullet.dmg);
                     if (BossWorld)
                     {
 
-                        ItemManager.totalDameInTurn = b.dmg + ItemManager.totalDameInTurn;
+                        ItemManager.totalDameInTurn = bullet.dmg + ItemManager.totalDameInTurn;
                     }
                 }
             }
@@ -1641,11 +1639,11 @@ public class Enemy : MonoBehaviour
                 if (boss)
                 {
                    
-                    dmgTake = b.dmgPercentagePerBoss * maxHp / 100;
+                    dmgTake = bullet.dmgPercentagePerBoss * maxHp / 100;
                 }
                 else
                 {
-                    dmgTake = b.dmgPercentagePerEnemy * maxHp / 100;
+                    dmgTake = bullet.dmgPercentagePerEnemy * maxHp / 100;
                     
                 }
 
@@ -1664,28 +1662,28 @@ public class Enemy : MonoBehaviour
         {
             if (!boss)
             {
-                AddHealth(-b.dmg);
+                AddHealth(-bullet.dmg);
             }
             else
             {
-                AddHealth(-b.dmg);
+                AddHealth(-bullet.dmg);
 
                 if (BossWorld)
                 {
 
-                    ItemManager.totalDameInTurn = b.dmg + ItemManager.totalDameInTurn;
+                    ItemManager.totalDameInTurn = bullet.dmg + ItemManager.totalDameInTurn;
                 }
             }
         }
 
         else
         {
-            AddHealth(-b.dmg);
+            AddHealth(-bullet.dmg);
 
             if (BossWorld)
             {
 
-                ItemManager.totalDameInTurn = b.dmg + ItemManager.totalDameInTurn;
+                ItemManager.totalDameInTurn = bullet.dmg + ItemManager.totalDameInTurn;
             }
         }
 
@@ -1724,43 +1722,43 @@ public class Enemy : MonoBehaviour
         // Bosses absorb every bullet except type 31 and skill 10 bullets, which pass through.
         if (boss)
         {
-            if (b.GetTypeBullet() != 31 && !b.isSkill10)
+            if (bullet.GetTypeBullet() != 31 && !bullet.isSkill10)
             {
-                b.Destroy();
+                bullet.Destroy();
             }
         }
         else
         {
 
-            if (b.InvisibleBullet)
+            if (bullet.InvisibleBullet)
             {
                 // Invisible bullets keep flying, with their damage reduced by 30 each time they
                 // hit.
-                b.DecreaseDamageAfterHitEnemy(30);
+                bullet.DecreaseDamageAfterHitEnemy(30);
             }
             else
             {
-                if (b.GetTypeBullet() == 101)
+                if (bullet.GetTypeBullet() == 101)
                 {
-                    b.ReduceDmgMini7();
+                    bullet.ReduceDmgMini7();
                     BulletController.SpawnImpact("EffHitBull8Skin1", (mTransform.position), Quaternion.identity, ImpactType.BulletImpact);
                     // Type 101 bullets shrink and survive. Returning here skips ApplyDebuffs for
                     // them.
                     return;
                 }
-                if (b.GetTypeBullet() != 31 && !b.isSkill10)
+                if (bullet.GetTypeBullet() != 31 && !bullet.isSkill10)
                 {
-                    b.Destroy();
+                    bullet.Destroy();
                 }
-                else if (boss && b.GetTypeBullet() != 31 && !b.isSkill10)
+                else if (boss && bullet.GetTypeBullet() != 31 && !bullet.isSkill10)
                 {
-                    b.Destroy();
+                    bullet.Destroy();
                 }
             }
         }
 
 
-        ApplyDebuffs(b.stunDuration, b.tempState);
+        ApplyDebuffs(bullet.stunDuration, bullet.tempState);
 
 
     }
@@ -1780,11 +1778,11 @@ public class Enemy : MonoBehaviour
             {
                 if (tempState == TemperatureState.chilled)
                 {
-                    ApplySlowed(5f, 0.5f);
+                    ApplySlowed(Player.TEMP_CHILLED_DUR_ENEMY, Player.TEMP_CHILLED_SPDMULT_ENEMY);
                 }
                 if (tempState == TemperatureState.burned)
                 {
-                    ApplyBurned(5f, PlayerController.Instance.valueShip[PlayerController.Instance.typeBull] * (DecodeData.Get(GAMESTATE.POWER_UP_SHIP + PlayerController.Instance.typeBull, 0) + 1));
+                    ApplyBurned(Player.TEMP_BURNED_DUR_ENEMY, PlayerController.Instance.valueShip[PlayerController.Instance.typeBull] * (DecodeData.Get(GAMESTATE.POWER_UP_SHIP + PlayerController.Instance.typeBull, 0) + 1));
                 }
             }
         }
@@ -1918,8 +1916,8 @@ public class Enemy : MonoBehaviour
                 {
                     return;
                 }
-                BonusMiniController b = PoolUtils.Spawn<BonusMiniController>("BonusMini", mTransform.position + Vector3.up/2, Quaternion.identity);
-                b.SetType(bonusMini);
+                BonusMiniController bonus = PoolUtils.Spawn<BonusMiniController>("BonusMini", mTransform.position + Vector3.up/2, Quaternion.identity);
+                bonus.SetType(bonusMini);
                 GameManager.Instance.isDropMini = true;
                 GameManager.Instance.ReCheckDropMini();
             }
@@ -1933,12 +1931,12 @@ public class Enemy : MonoBehaviour
         {
             PoolUtils.Spawn("ExplosionSpecial", mTransform.position, Quaternion.identity);
         }
-        ItemLuckyController w = PoolUtils.Spawn<ItemLuckyController>("BonusLucky", mTransform.position + Vector3.up / 2, Quaternion.identity);
+        PoolUtils.Spawn<ItemLuckyController>("BonusLucky", mTransform.position + Vector3.up / 2, Quaternion.identity);
     }
 
     IEnumerator AllowMiniShipByBoss()
     {
-        yield return new WaitForSeconds((float)randomMini);
+        yield return new WaitForSeconds(randomMini);
         isAllowSpawn = true;
     }
 
@@ -1966,8 +1964,8 @@ public class Enemy : MonoBehaviour
         }
 
         bonusMini = UnityEngine.Random.Range(0, ItemManager.countAvaiableMini);
-        BonusMiniController b = PoolUtils.Spawn<BonusMiniController>("BonusMini", mTransform.position, Quaternion.identity);
-        b.SetType(bonusMini);
+        BonusMiniController bonus = PoolUtils.Spawn<BonusMiniController>("BonusMini", mTransform.position, Quaternion.identity);
+        bonus.SetType(bonusMini);
         GameManager.Instance.isDropMini = true;
         GameManager.Instance.ReCheckDropMini();
     }
@@ -1983,16 +1981,16 @@ public class Enemy : MonoBehaviour
 
     public virtual void CheckDie()
     {
-        BonusController b;
+        BonusController bonus;
         GameContext gameContext = GameContext.Instance;
         // The tutorial's forced drop runs on any check while armed, even when the boss is not
         // dead. It sets isForceDropBonus so that Drop() won't add a normal bonus.
         if(gameContext.isTutorial && boss && dropShipTutorial)
         {
             dropShipTutorial = false;
-            b = Drop(6);
+            bonus = Drop(6);
             isForceDropBonus = true;
-            FindObjectOfType<TutorialManager>().CheckShowTutorialWithItem(b);
+            FindObjectOfType<TutorialManager>().CheckShowTutorialWithItem(bonus);
         }
         if (health <= 0)
         {
@@ -2017,11 +2015,11 @@ public class Enemy : MonoBehaviour
                                 isSpawnRocket = true;
                             }
                         }
-                        b = Drop(isSpawnRocket ? 11 : 10);
+                        bonus = Drop(isSpawnRocket ? 11 : 10);
                         isForceDropBonus = true;
                         if (ItemManager.enemyDeathCount == bonusIndice[0])
                         {
-                            FindObjectOfType<TutorialManager>().CheckShowTutorialWithItem(b);
+                            FindObjectOfType<TutorialManager>().CheckShowTutorialWithItem(bonus);
                         }
                         if (gameContext.nextBonusIndex < bonusIndice.Length)
                         {
@@ -2414,7 +2412,7 @@ public class Enemy : MonoBehaviour
             GameManager.aliveEnemies.Remove(this);
             addedToAliveEnemies = false;
         }
-        PoolUtils.Despawn(this.mTransform, true);
+        PoolUtils.Despawn(mTransform, true);
         if (countedInSpawn)
         {
             countedInSpawn = false;
@@ -2682,7 +2680,7 @@ public class Enemy : MonoBehaviour
             GameManager.aliveEnemies.Remove(this);
             addedToAliveEnemies = false;
         }
-        PoolUtils.Despawn(this.mTransform, true);
+        PoolUtils.Despawn(mTransform, true);
     }
 
     public float currentSpeedMult = 1f;
