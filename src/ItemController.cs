@@ -28,8 +28,7 @@ public class ItemController : MonoBehaviour
 	public EventClickButton btnSpaceship6;
 	public EventClickButton btnSpaceship7;
 	/// <summary>
-	/// These constants are not read; the handlers pass the same amounts as literals, so a price
-	/// change must edit both.
+	/// Gold price of each booster and spare ship.
 	/// </summary>
 	private const int goldPower = 1000;
 	private const int goldSuper = 2000;
@@ -74,11 +73,11 @@ public class ItemController : MonoBehaviour
 	}
 	private void HandClickPower()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(1000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldPower))
 		{
 			// The charge comes before the increment, so the gold is taken even if saving the count
 			// fails afterwards.
-			Singleton<GoldInapp>.Instance.UpdateGold(-1000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldPower, SpendGold.ItemInGame);
 			ItemManager.numPower++;
 			Singleton<ItemManager>.Instance.UpdateNumPower(false);
 			this.UpdateTextItem();
@@ -86,9 +85,9 @@ public class ItemController : MonoBehaviour
 	}
 	private void HandClickSuper()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(2000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldSuper))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-2000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldSuper, SpendGold.ItemInGame);
 			ItemManager.numSuper++;
 			Singleton<ItemManager>.Instance.UpdateNumSuper(false);
 			this.UpdateTextItem();
@@ -96,9 +95,9 @@ public class ItemController : MonoBehaviour
 	}
 	private void HandClickHeath()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(5000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldHeath))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-5000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldHeath, SpendGold.ItemInGame);
 			ItemManager.numLife++;
 			Singleton<ItemManager>.Instance.UpdateNumLife(false);
 			this.UpdateTextItem();
@@ -106,9 +105,9 @@ public class ItemController : MonoBehaviour
 	}
 	private void HandClickBoom()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(4000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldBoom))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-4000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldBoom, SpendGold.ItemInGame);
 			ItemManager.numBoom++;
 			Singleton<ItemManager>.Instance.UpdateNumBoom(false);
 			this.UpdateTextItem();
@@ -116,9 +115,9 @@ public class ItemController : MonoBehaviour
 	}
 	private void HandClickShied()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(3000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldShied))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-3000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldShied, SpendGold.ItemInGame);
 			ItemManager.numShield++;
 			Singleton<ItemManager>.Instance.UpdateNumShield(false);
 			this.UpdateTextItem();
@@ -126,9 +125,9 @@ public class ItemController : MonoBehaviour
 	}
 	private void HandClickSpaceship2()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(500))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldSpaceship2))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-500, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship2, SpendGold.ItemInGame);
 			// The count is read and written back at once, so two buys in one frame each add 1.
 			PlayerPrefs.SetInt("NumSpaceship2", PlayerPrefs.GetInt("NumSpaceship2", 0) + 1);
 			this.UpdateTextItem();
@@ -136,45 +135,45 @@ public class ItemController : MonoBehaviour
 	}
 	private void HandClickSpaceship3()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(1000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldSpaceship3))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-1000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship3, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship3", PlayerPrefs.GetInt("NumSpaceship3", 0) + 1);
 			this.UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship4()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(1500))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldSpaceship4))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-1500, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship4, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship4", PlayerPrefs.GetInt("NumSpaceship4", 0) + 1);
 			this.UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship5()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(2000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldSpaceship5))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-2000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship5, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship5", PlayerPrefs.GetInt("NumSpaceship5", 0) + 1);
 			this.UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship6()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(3000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldSpaceship6))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-3000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship6, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship6", PlayerPrefs.GetInt("NumSpaceship6", 0) + 1);
 			this.UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship7()
 	{
-		if (Singleton<GoldInapp>.Instance.CheckGold(4000))
+		if (Singleton<GoldInapp>.Instance.CheckGold(goldSpaceship7))
 		{
-			Singleton<GoldInapp>.Instance.UpdateGold(-4000, SpendGold.ItemInGame);
+			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship7, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship7", PlayerPrefs.GetInt("NumSpaceship7", 0) + 1);
 			this.UpdateTextItem();
 		}
