@@ -43,33 +43,33 @@ public class ItemController : MonoBehaviour
 	private const int goldSpaceship7 = 4000;
 	private void Start()
 	{
-		this.btnPower.OnClickButton += new EventClickButton.ClickButton(this.HandClickPower);
-		this.btnSuper.OnClickButton += new EventClickButton.ClickButton(this.HandClickSuper);
-		this.btnHeath.OnClickButton += new EventClickButton.ClickButton(this.HandClickHeath);
-		this.btnBoom.OnClickButton += new EventClickButton.ClickButton(this.HandClickBoom);
-		this.btnShied.OnClickButton += new EventClickButton.ClickButton(this.HandClickShied);
-		this.btnSpaceship2.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship2);
-		this.btnSpaceship3.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship3);
-		this.btnSpaceship4.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship4);
-		this.btnSpaceship5.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship5);
-		this.btnSpaceship6.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship6);
-		this.btnSpaceship7.OnClickButton += new EventClickButton.ClickButton(this.HandClickSpaceship7);
-		this.UpdateTextItem();
+		btnPower.OnClickButton += HandClickPower;
+		btnSuper.OnClickButton += HandClickSuper;
+		btnHeath.OnClickButton += HandClickHeath;
+		btnBoom.OnClickButton += HandClickBoom;
+		btnShied.OnClickButton += HandClickShied;
+		btnSpaceship2.OnClickButton += HandClickSpaceship2;
+		btnSpaceship3.OnClickButton += HandClickSpaceship3;
+		btnSpaceship4.OnClickButton += HandClickSpaceship4;
+		btnSpaceship5.OnClickButton += HandClickSpaceship5;
+		btnSpaceship6.OnClickButton += HandClickSpaceship6;
+		btnSpaceship7.OnClickButton += HandClickSpaceship7;
+		UpdateTextItem();
 	}
 	private void UpdateTextItem()
 	{
-		this.power.text = "X" + ItemManager.numPower;
-		this.super.text = "X" + ItemManager.numSuper;
-		this.heath.text = "X" + ItemManager.numLife;
-		this.boom.text = "X" + ItemManager.numBoom;
-		this.shied.text = "X" + ItemManager.numShield;
+		power.text = "X" + ItemManager.numPower;
+		super.text = "X" + ItemManager.numSuper;
+		heath.text = "X" + ItemManager.numLife;
+		boom.text = "X" + ItemManager.numBoom;
+		shied.text = "X" + ItemManager.numShield;
 		// Ship counts live only in PlayerPrefs under NumSpaceshipN, defaulting to 0.
-		this.spaceShip2.text = "X" + PlayerPrefs.GetInt("NumSpaceship2", 0);
-		this.spaceShip3.text = "X" + PlayerPrefs.GetInt("NumSpaceship3", 0);
-		this.spaceShip4.text = "X" + PlayerPrefs.GetInt("NumSpaceship4", 0);
-		this.spaceShip5.text = "X" + PlayerPrefs.GetInt("NumSpaceship5", 0);
-		this.spaceShip6.text = "X" + PlayerPrefs.GetInt("NumSpaceship6", 0);
-		this.spaceShip7.text = "X" + PlayerPrefs.GetInt("NumSpaceship7", 0);
+		spaceShip2.text = "X" + PlayerPrefs.GetInt("NumSpaceship2", 0);
+		spaceShip3.text = "X" + PlayerPrefs.GetInt("NumSpaceship3", 0);
+		spaceShip4.text = "X" + PlayerPrefs.GetInt("NumSpaceship4", 0);
+		spaceShip5.text = "X" + PlayerPrefs.GetInt("NumSpaceship5", 0);
+		spaceShip6.text = "X" + PlayerPrefs.GetInt("NumSpaceship6", 0);
+		spaceShip7.text = "X" + PlayerPrefs.GetInt("NumSpaceship7", 0);
 	}
 	private void HandClickPower()
 	{
@@ -80,7 +80,7 @@ public class ItemController : MonoBehaviour
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldPower, SpendGold.ItemInGame);
 			ItemManager.numPower++;
 			Singleton<ItemManager>.Instance.UpdateNumPower(false);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickSuper()
@@ -90,7 +90,7 @@ public class ItemController : MonoBehaviour
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldSuper, SpendGold.ItemInGame);
 			ItemManager.numSuper++;
 			Singleton<ItemManager>.Instance.UpdateNumSuper(false);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickHeath()
@@ -100,7 +100,7 @@ public class ItemController : MonoBehaviour
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldHeath, SpendGold.ItemInGame);
 			ItemManager.numLife++;
 			Singleton<ItemManager>.Instance.UpdateNumLife(false);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickBoom()
@@ -110,7 +110,7 @@ public class ItemController : MonoBehaviour
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldBoom, SpendGold.ItemInGame);
 			ItemManager.numBoom++;
 			Singleton<ItemManager>.Instance.UpdateNumBoom(false);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickShied()
@@ -120,7 +120,7 @@ public class ItemController : MonoBehaviour
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldShied, SpendGold.ItemInGame);
 			ItemManager.numShield++;
 			Singleton<ItemManager>.Instance.UpdateNumShield(false);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship2()
@@ -130,7 +130,7 @@ public class ItemController : MonoBehaviour
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship2, SpendGold.ItemInGame);
 			// The count is read and written back at once, so two buys in one frame each add 1.
 			PlayerPrefs.SetInt("NumSpaceship2", PlayerPrefs.GetInt("NumSpaceship2", 0) + 1);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship3()
@@ -139,7 +139,7 @@ public class ItemController : MonoBehaviour
 		{
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship3, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship3", PlayerPrefs.GetInt("NumSpaceship3", 0) + 1);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship4()
@@ -148,7 +148,7 @@ public class ItemController : MonoBehaviour
 		{
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship4, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship4", PlayerPrefs.GetInt("NumSpaceship4", 0) + 1);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship5()
@@ -157,7 +157,7 @@ public class ItemController : MonoBehaviour
 		{
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship5, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship5", PlayerPrefs.GetInt("NumSpaceship5", 0) + 1);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship6()
@@ -166,7 +166,7 @@ public class ItemController : MonoBehaviour
 		{
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship6, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship6", PlayerPrefs.GetInt("NumSpaceship6", 0) + 1);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 	private void HandClickSpaceship7()
@@ -175,7 +175,7 @@ public class ItemController : MonoBehaviour
 		{
 			Singleton<GoldInapp>.Instance.UpdateGold(-goldSpaceship7, SpendGold.ItemInGame);
 			PlayerPrefs.SetInt("NumSpaceship7", PlayerPrefs.GetInt("NumSpaceship7", 0) + 1);
-			this.UpdateTextItem();
+			UpdateTextItem();
 		}
 	}
 }
