@@ -31,25 +31,25 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
     /// <param name="OnNoAction">If player don't agree buy this item</param>
     public void Show(int item, int gold, System.Action OnYesAction, System.Action OnNoAction = null, int typeBomb = 0, int typeShield = 0)
     {
-        this.YesAction = OnYesAction;
-        this.NoAction = OnNoAction;
+        YesAction = OnYesAction;
+        NoAction = OnNoAction;
         // The bomb and shield sprites, when given, replace the item sprite; shield wins if both
         // are set.
-        this.imgItem.sprite = listSprItem[item];
+        imgItem.sprite = listSprItem[item];
 
         if (typeBomb != 0)
         {
-            this.imgItem.sprite = listSprBomb[typeBomb];
+            imgItem.sprite = listSprBomb[typeBomb];
         }
 
         if(typeShield != 0)
         {
-            this.imgItem.sprite = listSprShield[typeShield];
+            imgItem.sprite = listSprShield[typeShield];
         }
 
         imgItem.SetNativeSize();
 
-        this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_do_you_buy_item);
+        txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_do_you_buy_item);
 
         txtGold.text = gold.ToString("n0");
         // A shortfall popup shown before may have hidden the price or disabled Buy.
@@ -58,23 +58,23 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
         txtBuyNow.SetActive(false);
         btnBuy.interactable = true;
 
-        this.Show();
+        Show();
     }
 
     public void ShowEnough(TypeEnough typeEnough, int valueItem, int crystal, System.Action OnYesAction)
     {
-        this.YesAction = OnYesAction;
-        this.NoAction = null;
+        YesAction = OnYesAction;
+        NoAction = null;
         // listSprEnough must be ordered to match the TypeEnough values.
-        this.imgItem.sprite = listSprEnough[(int)typeEnough];
+        imgItem.sprite = listSprEnough[(int)typeEnough];
         imgItem.SetNativeSize();
 
         if (typeEnough == TypeEnough.CRYSTAL)
         {
-            this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_not_enough_crystal);
+            txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_not_enough_crystal);
             // Crystal, ticket and piece shortfalls show the count with a buy-now label instead of
             // a price.
-            this.txtValueItem.text = "x" + valueItem;
+            txtValueItem.text = "x" + valueItem;
             iconBuy.gameObject.SetActive(false);
             txtGold.gameObject.SetActive(false);
             txtBuyNow.SetActive(true);
@@ -82,8 +82,8 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
         }
         else if (typeEnough == TypeEnough.TICKET)
         {
-            this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_not_enough_drone_ticket_unlock);
-            this.txtValueItem.text = "x" + valueItem;
+            txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_not_enough_drone_ticket_unlock);
+            txtValueItem.text = "x" + valueItem;
             iconBuy.gameObject.SetActive(false);
             txtGold.gameObject.SetActive(false);
             txtBuyNow.SetActive(true);
@@ -91,8 +91,8 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
         }
         else if(typeEnough == TypeEnough.PIECE)
         {
-            this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_not_enough_legend_piece_upgrade);
-            this.txtValueItem.text = "x" + valueItem;
+            txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.txt_not_enough_legend_piece_upgrade);
+            txtValueItem.text = "x" + valueItem;
             iconBuy.gameObject.SetActive(false);
             txtGold.gameObject.SetActive(false);
             txtBuyNow.SetActive(true);
@@ -100,18 +100,18 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
         }
         else
         {
-            this.txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_not_enough_gold);
+            txtContent.text = Localization.LocalizationManager.Instance.GetLocalizedValue(LocalizationKey.msg_not_enough_gold);
             // The gold case shows the missing gold and the crystal price to cover it.
-            this.txtValueItem.text = valueItem.ToString("n0");
+            txtValueItem.text = valueItem.ToString("n0");
             iconBuy.gameObject.SetActive(true);
-            this.iconBuy.sprite = sprCrystal;
+            iconBuy.sprite = sprCrystal;
             txtBuyNow.SetActive(false);
             txtGold.gameObject.SetActive(true);
             txtGold.text = "x" + crystal;
         }
        
 
-        this.Show();
+        Show();
     }
 
     public void CallShowGoldEnough(int goldCost)
@@ -148,9 +148,9 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
         Singleton<SoundManager>.Instance.PlaySoundUI(GAMESTATE.SOUND_CLICK);
         Hide(() =>
         {
-            if (this.NoAction != null)
+            if (NoAction != null)
             {
-                this.NoAction();
+                NoAction();
             }
         });
     }
