@@ -125,8 +125,7 @@ public class UICustomItem : SingletonPopup<UICustomItem>
         // The stored pass count for this level becomes the initial difficulty index, so the popup
         // opens at the highest mode unlocked. It defaults to 1 when nothing is stored, and it is
         // clamped to 2 because txtMode and the cost tiers only cover indices 0..2.
-        var pass = DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + index, 1);
-        index = pass;
+        index = DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + index, 1);
         if (index > 2)
             index = 2;
         // UpdateUI runs before the cost scaling, and the scaling reads the index chosen here.
@@ -139,22 +138,22 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             // 1000*1.3/500 = 2.6, which truncates to 2, giving 1000; 2000 gives 2500; 5000 gives
             // 6500; 4000 gives 5000; 3000 gives 3500. Rounding happens once, on the base value,
             // because Start runs once per popup instance.
-            costBullet = (int)((float)costBullet * 1.3f / 500f) * 500;
-            costSuper = (int)((float)costSuper * 1.3f / 500f) * 500;
-            costHealth = (int)((float)costHealth * 1.3f / 500f) * 500;
-            costBomb = (int)((float)costBomb * 1.3f / 500f) * 500;
-            costShield = (int)((float)costShield * 1.3f / 500f) * 500;
+            costBullet = (int)(costBullet * 1.3f / 500f) * 500;
+            costSuper = (int)(costSuper * 1.3f / 500f) * 500;
+            costHealth = (int)(costHealth * 1.3f / 500f) * 500;
+            costBomb = (int)(costBomb * 1.3f / 500f) * 500;
+            costShield = (int)(costShield * 1.3f / 500f) * 500;
         }
         else if (index == 2)
         {
             // The hard-mode factor is 1.6, truncated to a multiple of 500. For example,
             // 1000*1.6/500 = 3.2, which truncates to 3, giving 1500; 2000 gives 3000; 5000 gives
             // 8000; 4000 gives 6000; 3000 gives 4500.
-            costBullet = (int)((float)costBullet * 1.6f / 500f) * 500;
-            costSuper = (int)((float)costSuper * 1.6f / 500f) * 500;
-            costHealth = (int)((float)costHealth * 1.6f / 500f) * 500;
-            costBomb = (int)((float)costBomb * 1.6f / 500f) * 500;
-            costShield = (int)((float)costShield * 1.6f / 500f) * 500;
+            costBullet = (int)(costBullet * 1.6f / 500f) * 500;
+            costSuper = (int)(costSuper * 1.6f / 500f) * 500;
+            costHealth = (int)(costHealth * 1.6f / 500f) * 500;
+            costBomb = (int)(costBomb * 1.6f / 500f) * 500;
+            costShield = (int)(costShield * 1.6f / 500f) * 500;
         }
         Debug.Log(costBullet);
         Debug.Log(costSuper);
