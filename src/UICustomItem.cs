@@ -513,9 +513,9 @@ public class UICustomItem : SingletonPopup<UICustomItem>
 
     public void PlayCampaign()
     {
-        var curentLevel = GameManager.levelScene;
+        var currentLevel = GameManager.levelScene;
         var currentUserLevel = DecodeData.Get(GAMESTATE.LEVEL, 0);
-        var currentPass = DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + curentLevel, 1);
+        var currentPass = DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + currentLevel, 1);
         // Hard mode requires the level to have been passed twice, and medium requires it to have
         // been passed once. The same pass counter drives the initial index in Start.
         if (index == 2 && currentPass < 2)
@@ -541,7 +541,7 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             DialogItemManager.check = true;
             Hide(delegate
             {
-                GAMESTATE.recordlevelPlay = curentLevel;
+                GAMESTATE.recordlevelPlay = currentLevel;
                 GAMESTATE.scrollLevelFirstTime = false;
                 RecordItemInGame();
                 Singleton<AnalysticManager>.Instance.PlayCampaignType(GameManager.levelScene, GameManager.difficultLevelCampaign);
@@ -628,11 +628,11 @@ public class UICustomItem : SingletonPopup<UICustomItem>
                 return;
             }
 
-            var save = PlayerPrefs.GetInt("SaveLife", 0);
+            var savedLives = PlayerPrefs.GetInt("SaveLife", 0);
             // A saved endless run is offered only if it exists and has lives left. Accepting keeps
             // SaveGameNew at 1 so the run resumes. Declining sets it to 0 and clears relife before
             // loading.
-            if (PlayerPrefs.GetInt("SaveGameNew") == 1 && save > 0)
+            if (PlayerPrefs.GetInt("SaveGameNew") == 1 && savedLives > 0)
             {
                 SingletonPopup<DialogConfirm>.Instance.Show(TSingleton<Localization.LocalizationManager>.Instance.GetLocalizedValue("msg_you_want_continue"),
                     delegate
@@ -1225,16 +1225,16 @@ public class UICustomItem : SingletonPopup<UICustomItem>
         if (currentQuest != 11 && currentQuest != 12)
         {
             Singleton<GoldInapp>.Instance.UpdateGold(WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2, gold);
-            int[] id = { (int)ItemType.TicketShip, (int)ItemType.Gold };
-            int[] num = { WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward1, WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2 };
-            UIRewardAll.instance.ShowItem(id, num, false, false, 0, null, 0);
+            int[] items = { (int)ItemType.TicketShip, (int)ItemType.Gold };
+            int[] amounts = { WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward1, WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2 };
+            UIRewardAll.instance.ShowItem(items, amounts, false, false, 0, null, 0);
         }
         else
         {
             Singleton<GoldInapp>.Instance.UpdateCrystal(WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2, crystal);
-            int[] id = { (int)ItemType.TicketShip, (int)ItemType.Crystal };
-            int[] num = { WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward1, WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2 };
-            UIRewardAll.instance.ShowItem(id, num, false, false, 0, null, 0);
+            int[] items = { (int)ItemType.TicketShip, (int)ItemType.Crystal };
+            int[] amounts = { WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward1, WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2 };
+            UIRewardAll.instance.ShowItem(items, amounts, false, false, 0, null, 0);
         }
     }
 
