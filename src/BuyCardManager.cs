@@ -103,8 +103,8 @@ public class BuyCardManager : MonoBehaviour
             } else {
                 // The shortfall shown is cost minus the current crystals, e.g. cost 50 with 30
                 // crystals shows 20.
-                int num = cost - DecodeData.Get (GAMESTATE.CRYSTAl, 0);
-                UIDialogBuyItem.Instance.ShowEnough (TypeEnough.CRYSTAL, num, 0, () => {
+                int shortfall = cost - DecodeData.Get (GAMESTATE.CRYSTAl, 0);
+                UIDialogBuyItem.Instance.ShowEnough (TypeEnough.CRYSTAL, shortfall, 0, () => {
                     DialogInapp.Instance.Show (3, true);
                 } );
 			}

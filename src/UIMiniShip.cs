@@ -139,9 +139,9 @@ public class UIMiniShip : MonoBehaviour
         {
             // Shortfall is always positive here because this branch runs only when tickets are
             // below the cost.
-            int _numLack = requireUnlock[UIUpgradeShip.instance.currentIndexMini] -
+            int shortfall = requireUnlock[UIUpgradeShip.instance.currentIndexMini] -
                            Singleton<ItemManager>.Instance.GetTicketMiniship();
-            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.TICKET, _numLack, 0,
+            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.TICKET, shortfall, 0,
                 () => { SingletonPopup<DialogInapp>.Instance.Show(2); });
         }
     }
@@ -165,9 +165,9 @@ public class UIMiniShip : MonoBehaviour
         }
         else
         {
-            int _numLack = requireUnlock[UIUpgradeShip.instance.currentIndexMini] -
+            int shortfall = requireUnlock[UIUpgradeShip.instance.currentIndexMini] -
                            Singleton<ItemManager>.Instance.GetPiece();
-            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.PIECE, _numLack, 0,
+            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.PIECE, shortfall, 0,
                 () => { SingletonPopup<DialogInapp>.Instance.Show(1); });
         }
     }
@@ -208,9 +208,9 @@ public class UIMiniShip : MonoBehaviour
         }
         else
         {
-            int _numLack = requireUpgrade[UIUpgradeShip.instance.currentIndexMini] -
+            int shortfall = requireUpgrade[UIUpgradeShip.instance.currentIndexMini] -
                            Singleton<ItemManager>.Instance.GetTicketMiniship();
-            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.TICKET, _numLack, 0,
+            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.TICKET, shortfall, 0,
                 () => { SingletonPopup<DialogInapp>.Instance.Show(2); });
         }
     }
@@ -235,9 +235,9 @@ public class UIMiniShip : MonoBehaviour
         }
         else
         {
-            int _numLack = requireUpgrade[UIUpgradeShip.instance.currentIndexMini] -
+            int shortfall = requireUpgrade[UIUpgradeShip.instance.currentIndexMini] -
                            Singleton<ItemManager>.Instance.GetPiece();
-            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.PIECE, _numLack, 0,
+            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.PIECE, shortfall, 0,
                 () => { SingletonPopup<DialogInapp>.Instance.Show(1); });
         }
     }
@@ -306,8 +306,8 @@ public class UIMiniShip : MonoBehaviour
     /// </summary>
     public void SetIndexPower()
     {
-        int _powerMiniShip = Singleton<ItemManager>.Instance.GetPowerMiniShip(UIUpgradeShip.instance.currentIndexMini + 1);
-        for (int i = 0; i < _powerMiniShip; i++)
+        int power = Singleton<ItemManager>.Instance.GetPowerMiniShip(UIUpgradeShip.instance.currentIndexMini + 1);
+        for (int i = 0; i < power; i++)
         {
             switch (UIUpgradeShip.instance.currentIndexMini)
             {
