@@ -100,8 +100,7 @@ public class UISaveMe : MonoBehaviour
                     }
                     else
                     {
-                        int getSaveMileStone = EndlessLevelGenerator.GetSaveMileStone;
-                        GoldCost = reviveGold.EndlessReviveGold(getSaveMileStone);
+                        GoldCost = reviveGold.EndlessReviveGold(EndlessLevelGenerator.GetSaveMileStone);
                     }
                 }
                 else if (GameManager.Instance.isEvent)
@@ -112,14 +111,14 @@ public class UISaveMe : MonoBehaviour
                 {
                     // A boss campaign passes difficultLevelBoss minus one, so boss difficulty 1
                     // prices like campaign difficulty 0.
-                    int level = (!GameManager.Instance.bossCampaign) ? GameManager.difficultLevelCampaign : (GameManager.difficultLevelBoss - 1);
-                    GoldCost = reviveGold.CampainReviveGold(GameManager.levelScene, level );
+                    int difficulty = (!GameManager.Instance.bossCampaign) ? GameManager.difficultLevelCampaign : (GameManager.difficultLevelBoss - 1);
+                    GoldCost = reviveGold.CampainReviveGold(GameManager.levelScene, difficulty );
                 }
                 txtGold.text = GoldCost.ToString("n0");
-                int number = Random.Range(0, 100);
+                int roll = Random.Range(0, 100);
                 // Only in campaign, and with probability showLogicReviveGold percent, may the gold
                 // button be hidden; every other case shows it.
-                if (number < ItemManager.showLogicReviveGold && GameManager.Instance.isCampaign)
+                if (roll < ItemManager.showLogicReviveGold && GameManager.Instance.isCampaign)
                 {
                     // Without a rewarded video ready the gold button is always shown, so the
                     // player keeps at least one paid option.
@@ -133,14 +132,14 @@ public class UISaveMe : MonoBehaviour
                         // points per wave past 3. Example: wave 7 with 250,000 gold gives offset
                         // 9, so 100 - 4*9 = 64. The check below uses <=, so 65 of the 100 rolls
                         // pass.
-                        int numberReduceGold = 100;
+                        int goldChance = 100;
                         if (SingletonGame<LevelManager>.Instance.GetWave() >= 4)
                         {
-                            numberReduceGold = 100 - (SingletonGame<LevelManager>.Instance.GetWave() - 3) * GetOffsetReduce();
+                            goldChance = 100 - (SingletonGame<LevelManager>.Instance.GetWave() - 3) * GetOffsetReduce();
                         }
 
-                        int numberFinal = Random.Range(0, 100);
-                        if (numberFinal <= numberReduceGold)
+                        int goldRoll = Random.Range(0, 100);
+                        if (goldRoll <= goldChance)
                         {
                             btnRelifeGold.gameObject.SetActive(true);
                         }
@@ -178,10 +177,10 @@ public class UISaveMe : MonoBehaviour
             {
                 btnRelifeCrystal.gameObject.SetActive(true);
                 txtCrystal.text = UIGameplay.instance.GetCrystalRelife().ToString();
-                int number = Random.Range(0, 100);
+                int roll = Random.Range(0, 100);
                 // A video revive on the second death needs all of: the percentage roll, campaign
                 // mode, levelScene 3 or more, and countRelife still zero.
-                if (number < ItemManager.showVideoTurn2Rivive && GameManager.Instance.isCampaign && (GameManager.levelScene >= 3) && UIGameplay.instance.countRelife == 0)
+                if (roll < ItemManager.showVideoTurn2Rivive && GameManager.Instance.isCampaign && (GameManager.levelScene >= 3) && UIGameplay.instance.countRelife == 0)
                 {
                     btnRelifeVideo.gameObject.SetActive(true);
                 }
@@ -195,48 +194,48 @@ public class UISaveMe : MonoBehaviour
     /// </summary>
     private int GetOffsetReduce()
     {
-        int numberReuceOffset = 0;
+        int reduceOffset = 0;
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 100000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 200000)
         {
-            numberReuceOffset = 1;
+            reduceOffset = 1;
         }
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 200000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 300000)
         {
-            numberReuceOffset = 2;
+            reduceOffset = 2;
         }
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 300000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 400000)
         {
-            numberReuceOffset = 3;
+            reduceOffset = 3;
         }
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 400000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 500000)
         {
-            numberReuceOffset = 4;
+            reduceOffset = 4;
         }
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 500000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 1000000)
         {
-            numberReuceOffset = 5;
+            reduceOffset = 5;
         }
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 1000000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 1500000)
         {
-            numberReuceOffset = 6;
+            reduceOffset = 6;
         }
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 1500000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 2000000)
         {
-            numberReuceOffset = 7;
+            reduceOffset = 7;
         }
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 2000000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 2500000)
         {
-            numberReuceOffset = 8;
+            reduceOffset = 8;
         }
         // Only this last band has the else branch; earlier bands are exclusive ranges, so at most
         // one assignment applies.
         if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 2500000 && DecodeData.Get(GAMESTATE.GOLD, 0) < 3000000)
         {
-            numberReuceOffset = 9;
+            reduceOffset = 9;
         }
-        else if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 3000000) numberReuceOffset = 10;
+        else if (DecodeData.Get(GAMESTATE.GOLD, 0) >= 3000000) reduceOffset = 10;
 
-        return numberReuceOffset;
+        return reduceOffset;
     }
 
     private System.Collections.IEnumerator WaitPause()
