@@ -104,7 +104,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                 // Modes 0 and 1 pay coins. Mode 2 pays crystals or chests depending on drone
                 // level, and the mode-2 table values are counts, not coin amounts.
                 if (ItemManager.droneSpecialMode < 2) {
-                    int[] lstItem = { 1, 34 };
+                    int[] lstItem = { (int)TypeRewardAll.GOLD, (int)TypeRewardAll.TICKET_MINISHIP };
                     int[] lstAmount = { valueCoinReward, valueTicketReward };
                     UIRewardAll.instance.ShowItem(lstItem, lstAmount, false, false, 0);
                     imgCoin.sprite = sprGold;
@@ -113,7 +113,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                 } else {
                     switch (ItemManager.levelDroneSpecial) {
                         case 1:
-                            int[] lstItem = { 2, 34 };
+                            int[] lstItem = { (int)TypeRewardAll.CRYSTAL, (int)TypeRewardAll.TICKET_MINISHIP };
                             int[] lstAmount = { valueCoinReward, valueTicketReward };
                             UIRewardAll.instance.ShowItem(lstItem, lstAmount, false, false, 0);
                             imgCoin.sprite = sprCrystal;
@@ -121,7 +121,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                             Singleton<ItemManager>.Instance.SetTicketMiniship(valueTicketReward);
                             break;
                         case 2:
-                            int[] lstItem2 = { 2, 34 };
+                            int[] lstItem2 = { (int)TypeRewardAll.CRYSTAL, (int)TypeRewardAll.TICKET_MINISHIP };
                             int[] lstAmount2 = { valueCoinReward, valueTicketReward };
                             UIRewardAll.instance.ShowItem(lstItem2, lstAmount2, false, false, 0);
                             imgCoin.sprite = sprCrystal;
@@ -129,7 +129,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                             Singleton<ItemManager>.Instance.SetTicketMiniship(valueTicketReward);
                             break;
                         case 3:
-                            int[] lstItem3 = { 24, 34 };
+                            int[] lstItem3 = { (int)TypeRewardAll.NORMAL_CHEST, (int)TypeRewardAll.TICKET_MINISHIP };
                             int[] lstAmount3 = { valueCoinReward, valueTicketReward };
                             UIRewardAll.instance.ShowItem(lstItem3, lstAmount3, false, false, 0);
                             imgCoin.sprite = sprNormal;
@@ -137,7 +137,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                             Singleton<ItemManager>.Instance.SetTicketMiniship(valueTicketReward);
                             break;
                         case 4:
-                            int[] lstItem4 = { 2, 34 };
+                            int[] lstItem4 = { (int)TypeRewardAll.CRYSTAL, (int)TypeRewardAll.TICKET_MINISHIP };
                             int[] lstAmount4 = { valueCoinReward, valueTicketReward };
                             UIRewardAll.instance.ShowItem(lstItem4, lstAmount4, false, false, 0);
                             imgCoin.sprite = sprCrystal;
@@ -145,7 +145,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                             Singleton<ItemManager>.Instance.SetTicketMiniship(valueTicketReward);
                             break;
                         case 5:
-                            int[] lstItem5 = { 2, 34 };
+                            int[] lstItem5 = { (int)TypeRewardAll.CRYSTAL, (int)TypeRewardAll.TICKET_MINISHIP };
                             int[] lstAmount5 = { valueCoinReward, valueTicketReward };
                             UIRewardAll.instance.ShowItem(lstItem5, lstAmount5, false, false, 0);
                             imgCoin.sprite = sprCrystal;
@@ -153,7 +153,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                             Singleton<ItemManager>.Instance.SetTicketMiniship(valueTicketReward);
                             break;
                         case 6:
-                            int[] lstItem6 = { 24, 34 };
+                            int[] lstItem6 = { (int)TypeRewardAll.NORMAL_CHEST, (int)TypeRewardAll.TICKET_MINISHIP };
                             int[] lstAmount6 = { valueCoinReward, valueTicketReward };
                             UIRewardAll.instance.ShowItem(lstItem6, lstAmount6, false, false, 0);
                             imgCoin.sprite = sprNormal;
@@ -161,7 +161,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                             Singleton<ItemManager>.Instance.SetTicketMiniship(valueTicketReward);
                             break;
                         case 7:
-                            int[] lstItem7 = { 25, 34 };
+                            int[] lstItem7 = { (int)TypeRewardAll.EPIC_CHEST, (int)TypeRewardAll.TICKET_MINISHIP };
                             int[] lstAmount7 = { valueCoinReward, valueTicketReward };
                             UIRewardAll.instance.ShowItem(lstItem7, lstAmount7, false, false, 0);
                             imgCoin.sprite = sprEpic;
@@ -169,7 +169,7 @@ public class UIEndDroneSpecial : MonoBehaviour {
                             Singleton<ItemManager>.Instance.SetTicketMiniship(valueTicketReward);
                             break;
                         case 8:
-                            int[] lstItem8 = { 25, 34 };
+                            int[] lstItem8 = { (int)TypeRewardAll.EPIC_CHEST, (int)TypeRewardAll.TICKET_MINISHIP };
                             int[] lstAmount8 = { valueCoinReward, valueTicketReward };
                             UIRewardAll.instance.ShowItem(lstItem8, lstAmount8, false, false, 0);
                             imgCoin.sprite = sprEpic;
