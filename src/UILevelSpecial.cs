@@ -9,9 +9,9 @@ using Localization;
 public class UILevelSpecial : SingletonPopup<UILevelSpecial>
 {
     string[] rewardList = new string[] { "2,000", "3,000", "4,000", "x1", "x1", "x2", "x2", "x1", "x3", "x2"};
-    string[] rewardList2 = new string[] { "150", "210", "270", "330", "390", "450", "510", "540", "570", "600" };
+    string[] rewardListPassed = new string[] { "150", "210", "270", "330", "390", "450", "510", "540", "570", "600" };
     string[] rewardListSkin = new string[] { "3,000", "4,000", "x1", "x1", "x2", "x2", "x1", "x3", "x2", "x3" };
-    string[] rewardListSkin2 = new string[] { "220", "310", "400", "490", "580", "670", "760", "810", "850", "900" };
+    string[] rewardListSkinPassed = new string[] { "220", "310", "400", "490", "580", "670", "760", "810", "850", "900" };
 
     [Header("List Animator ")]
     public List<Animator> animatorItem = new List<Animator>();
@@ -349,7 +349,7 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
 
     /// <summary>
     /// An unpassed level shows its first-clear reward, and a passed level always shows gold from
-    /// rewardList2.
+    /// rewardListPassed.
     /// </summary>
     void CheckRewardLevel(int level)
     {
@@ -402,7 +402,7 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         }
         else
         {
-            txtItem.text = rewardList2[level - 1];
+            txtItem.text = rewardListPassed[level - 1];
         }
     }
 
@@ -460,7 +460,7 @@ public class UILevelSpecial : SingletonPopup<UILevelSpecial>
         }
         else
         {
-            txtItemSkin.text = rewardListSkin2[level - 1];
+            txtItemSkin.text = rewardListSkinPassed[level - 1];
         }
     }
 
