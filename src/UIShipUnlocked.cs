@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System;
 using Localization;
 
 /// <summary>
@@ -11,7 +10,6 @@ public class UIShipUnlocked : TordeFen.SingletonPopup<UIShipUnlocked>
     public GameObject[] shipObj;
     public string[] strName;
     public Text txtName;
-    private static Action cna;
 
     /// <summary>
     /// Ship is 1-based and indexes strName and shipObj at ship minus 1, so 0 or a value above the
