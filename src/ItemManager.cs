@@ -354,9 +354,9 @@ public class ItemManager : MonoBehaviour
     /// <summary>
     /// When the current weekly quest cycle ends; UpdateTimeWeekyQuest sets it.
     /// </summary>
-    public static System.DateTime timeRemainQuest;
+    public static DateTime timeRemainQuest;
 
-    public void WriteTimestamp(string key, System.DateTime time)
+    public void WriteTimestamp(string key, DateTime time)
     {
         PlayerPrefs.SetString(key, time.ToBinary().ToString());
     }
@@ -393,7 +393,7 @@ public class ItemManager : MonoBehaviour
     /// </summary>
     public bool CheckShowPopupInapp()
     {
-        System.DateTime now = Singleton<TimeFromToGoogle>.Instance.Now();
+        DateTime now = Singleton<TimeFromToGoogle>.Instance.Now();
         if (ReadTimestamp("TimeShowPopupInapp", now) > now)
             return false;
         WriteTimestamp("TimeShowPopupInapp", now.AddSeconds(600));
@@ -439,7 +439,7 @@ public class ItemManager : MonoBehaviour
     /// </summary>
     public void UpdateTimeWeekyQuest()
     {
-        System.DateTime now = Singleton<TimeFromToGoogle>.Instance.Now();
+        DateTime now = Singleton<TimeFromToGoogle>.Instance.Now();
         timeRemainQuest = ReadTimestamp("TimeWeekyQuest", now).AddDays(7);
     }
 
@@ -549,6 +549,6 @@ public class ItemManager : MonoBehaviour
     /// </summary>
     public bool CheckSpamInter()
     {
-        return Time.realtimeSinceStartup - timeSpamInter >= TSingleton<FBRemoteConfigManager>.Instance.GetIntValue(FB_Prirobex.RemoteConfigKey.offset_time_spam_inter);
+        return Time.realtimeSinceStartup - timeSpamInter >= TSingleton<FBRemoteConfigManager>.Instance.GetIntValue(RemoteConfigKey.offset_time_spam_inter);
     }
 }
