@@ -1,5 +1,6 @@
 using TordeFen;
 using Localization;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
@@ -14,21 +15,21 @@ public class UIMiniShip : MonoBehaviour
     public static UIMiniShip instance;
 
     [Header("MiniShip1")]
-    public System.Collections.Generic.List<Image> imgIndexShip1;
+    public List<Image> imgIndexShip1;
     [Header("MiniShip2")]
-    public System.Collections.Generic.List<Image> imgIndexShip2;
+    public List<Image> imgIndexShip2;
     [Header("MiniShip3")]
-    public System.Collections.Generic.List<Image> imgIndexShip3;
+    public List<Image> imgIndexShip3;
     [Header("MiniShip4")]
-    public System.Collections.Generic.List<Image> imgIndexShip4;
+    public List<Image> imgIndexShip4;
     [Header("MiniShip5")]
-    public System.Collections.Generic.List<Image> imgIndexShip5;
+    public List<Image> imgIndexShip5;
     [Header("MiniShip6")]
-    public System.Collections.Generic.List<Image> imgIndexShip6;
+    public List<Image> imgIndexShip6;
     [Header("MiniShip7")]
-    public System.Collections.Generic.List<Image> imgIndexShip7;
+    public List<Image> imgIndexShip7;
     [Header("MiniShip8")]
-    public System.Collections.Generic.List<Image> imgIndexShip8;
+    public List<Image> imgIndexShip8;
 
     public GameObject[] unlockShip;
     
