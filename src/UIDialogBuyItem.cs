@@ -21,15 +21,15 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
     public List<Sprite> listSprBomb;
     public List<Sprite> listSprShield;
     public List<Sprite> listSprEnough;
-    System.Action YesAction;
-    System.Action NoAction;
+    Action YesAction;
+    Action NoAction;
     /// <summary>
     /// Show 
     /// </summary>
     /// <param name="gold">The required Gold to buy Item</param>
     /// <param name="OnYesAction">If player agree to buy this item</param>
     /// <param name="OnNoAction">If player don't agree buy this item</param>
-    public void Show(int item, int gold, System.Action OnYesAction, System.Action OnNoAction = null, int typeBomb = 0, int typeShield = 0)
+    public void Show(int item, int gold, Action OnYesAction, Action OnNoAction = null, int typeBomb = 0, int typeShield = 0)
     {
         YesAction = OnYesAction;
         NoAction = OnNoAction;
@@ -61,7 +61,7 @@ public class UIDialogBuyItem : SingletonPopup<UIDialogBuyItem>
         Show();
     }
 
-    public void ShowEnough(TypeEnough typeEnough, int valueItem, int crystal, System.Action OnYesAction)
+    public void ShowEnough(TypeEnough typeEnough, int valueItem, int crystal, Action OnYesAction)
     {
         YesAction = OnYesAction;
         NoAction = null;
