@@ -237,10 +237,10 @@ public class UICustomItem : SingletonPopup<UICustomItem>
 
     }
 
-    private bool CheckHasItem(RecommentItem _recommentItem)
+    private bool CheckHasItem(RecommentItem item)
     {
         bool isActive = false;
-        switch (_recommentItem)
+        switch (item)
         {
             case RecommentItem.ItemBullet:
                 isActive = ItemManager.numPower > 0;
