@@ -125,8 +125,7 @@ public class UICustomItem : SingletonPopup<UICustomItem>
         // The stored pass count for this level becomes the initial difficulty index, so the popup
         // opens at the highest mode unlocked. It defaults to 1 when nothing is stored, and it is
         // clamped to 2 because txtMode and the cost tiers only cover indices 0..2.
-        var pass = DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + index, 1);
-        index = pass;
+        index = DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + index, 1);
         if (index > 2)
             index = 2;
         // UpdateUI runs before the cost scaling, and the scaling reads the index chosen here.
@@ -139,22 +138,22 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             // 1000*1.3/500 = 2.6, which truncates to 2, giving 1000; 2000 gives 2500; 5000 gives
             // 6500; 4000 gives 5000; 3000 gives 3500. Rounding happens once, on the base value,
             // because Start runs once per popup instance.
-            costBullet = (int)((float)costBullet * 1.3f / 500f) * 500;
-            costSuper = (int)((float)costSuper * 1.3f / 500f) * 500;
-            costHealth = (int)((float)costHealth * 1.3f / 500f) * 500;
-            costBomb = (int)((float)costBomb * 1.3f / 500f) * 500;
-            costShield = (int)((float)costShield * 1.3f / 500f) * 500;
+            costBullet = (int)(costBullet * 1.3f / 500f) * 500;
+            costSuper = (int)(costSuper * 1.3f / 500f) * 500;
+            costHealth = (int)(costHealth * 1.3f / 500f) * 500;
+            costBomb = (int)(costBomb * 1.3f / 500f) * 500;
+            costShield = (int)(costShield * 1.3f / 500f) * 500;
         }
         else if (index == 2)
         {
             // The hard-mode factor is 1.6, truncated to a multiple of 500. For example,
             // 1000*1.6/500 = 3.2, which truncates to 3, giving 1500; 2000 gives 3000; 5000 gives
             // 8000; 4000 gives 6000; 3000 gives 4500.
-            costBullet = (int)((float)costBullet * 1.6f / 500f) * 500;
-            costSuper = (int)((float)costSuper * 1.6f / 500f) * 500;
-            costHealth = (int)((float)costHealth * 1.6f / 500f) * 500;
-            costBomb = (int)((float)costBomb * 1.6f / 500f) * 500;
-            costShield = (int)((float)costShield * 1.6f / 500f) * 500;
+            costBullet = (int)(costBullet * 1.6f / 500f) * 500;
+            costSuper = (int)(costSuper * 1.6f / 500f) * 500;
+            costHealth = (int)(costHealth * 1.6f / 500f) * 500;
+            costBomb = (int)(costBomb * 1.6f / 500f) * 500;
+            costShield = (int)(costShield * 1.6f / 500f) * 500;
         }
         Debug.Log(costBullet);
         Debug.Log(costSuper);
@@ -238,10 +237,10 @@ public class UICustomItem : SingletonPopup<UICustomItem>
 
     }
 
-    private bool CheckHasItem(RecommentItem _recommentItem)
+    private bool CheckHasItem(RecommentItem item)
     {
         bool isActive = false;
-        switch (_recommentItem)
+        switch (item)
         {
             case RecommentItem.ItemBullet:
                 isActive = ItemManager.numPower > 0;
@@ -514,9 +513,9 @@ public class UICustomItem : SingletonPopup<UICustomItem>
 
     public void PlayCampaign()
     {
-        var curentLevel = GameManager.levelScene;
+        var currentLevel = GameManager.levelScene;
         var currentUserLevel = DecodeData.Get(GAMESTATE.LEVEL, 0);
-        var currentPass = DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + curentLevel, 1);
+        var currentPass = DecodeData.Get(GAMESTATE.PASS_CAMPAIGN + currentLevel, 1);
         // Hard mode requires the level to have been passed twice, and medium requires it to have
         // been passed once. The same pass counter drives the initial index in Start.
         if (index == 2 && currentPass < 2)
@@ -542,7 +541,7 @@ public class UICustomItem : SingletonPopup<UICustomItem>
             DialogItemManager.check = true;
             Hide(delegate
             {
-                GAMESTATE.recordlevelPlay = curentLevel;
+                GAMESTATE.recordlevelPlay = currentLevel;
                 GAMESTATE.scrollLevelFirstTime = false;
                 RecordItemInGame();
                 Singleton<AnalysticManager>.Instance.PlayCampaignType(GameManager.levelScene, GameManager.difficultLevelCampaign);
@@ -629,11 +628,11 @@ public class UICustomItem : SingletonPopup<UICustomItem>
                 return;
             }
 
-            var save = PlayerPrefs.GetInt("SaveLife", 0);
+            var savedLives = PlayerPrefs.GetInt("SaveLife", 0);
             // A saved endless run is offered only if it exists and has lives left. Accepting keeps
             // SaveGameNew at 1 so the run resumes. Declining sets it to 0 and clears relife before
             // loading.
-            if (PlayerPrefs.GetInt("SaveGameNew") == 1 && save > 0)
+            if (PlayerPrefs.GetInt("SaveGameNew") == 1 && savedLives > 0)
             {
                 SingletonPopup<DialogConfirm>.Instance.Show(TSingleton<Localization.LocalizationManager>.Instance.GetLocalizedValue("msg_you_want_continue"),
                     delegate
@@ -1226,16 +1225,16 @@ public class UICustomItem : SingletonPopup<UICustomItem>
         if (currentQuest != 11 && currentQuest != 12)
         {
             Singleton<GoldInapp>.Instance.UpdateGold(WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2, gold);
-            int[] id = { (int)ItemType.TicketShip, (int)ItemType.Gold };
-            int[] num = { WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward1, WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2 };
-            UIRewardAll.instance.ShowItem(id, num, false, false, 0, null, 0);
+            int[] items = { (int)ItemType.TicketShip, (int)ItemType.Gold };
+            int[] amounts = { WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward1, WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2 };
+            UIRewardAll.instance.ShowItem(items, amounts, false, false, 0, null, 0);
         }
         else
         {
             Singleton<GoldInapp>.Instance.UpdateCrystal(WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2, crystal);
-            int[] id = { (int)ItemType.TicketShip, (int)ItemType.Crystal };
-            int[] num = { WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward1, WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2 };
-            UIRewardAll.instance.ShowItem(id, num, false, false, 0, null, 0);
+            int[] items = { (int)ItemType.TicketShip, (int)ItemType.Crystal };
+            int[] amounts = { WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward1, WeekyQuestManager.instance.listWeekyQuest[currentQuest - 1].reward2 };
+            UIRewardAll.instance.ShowItem(items, amounts, false, false, 0, null, 0);
         }
     }
 

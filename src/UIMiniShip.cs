@@ -1,5 +1,6 @@
 using TordeFen;
 using Localization;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
@@ -14,21 +15,21 @@ public class UIMiniShip : MonoBehaviour
     public static UIMiniShip instance;
 
     [Header("MiniShip1")]
-    public System.Collections.Generic.List<Image> imgIndexShip1;
+    public List<Image> imgIndexShip1;
     [Header("MiniShip2")]
-    public System.Collections.Generic.List<Image> imgIndexShip2;
+    public List<Image> imgIndexShip2;
     [Header("MiniShip3")]
-    public System.Collections.Generic.List<Image> imgIndexShip3;
+    public List<Image> imgIndexShip3;
     [Header("MiniShip4")]
-    public System.Collections.Generic.List<Image> imgIndexShip4;
+    public List<Image> imgIndexShip4;
     [Header("MiniShip5")]
-    public System.Collections.Generic.List<Image> imgIndexShip5;
+    public List<Image> imgIndexShip5;
     [Header("MiniShip6")]
-    public System.Collections.Generic.List<Image> imgIndexShip6;
+    public List<Image> imgIndexShip6;
     [Header("MiniShip7")]
-    public System.Collections.Generic.List<Image> imgIndexShip7;
+    public List<Image> imgIndexShip7;
     [Header("MiniShip8")]
-    public System.Collections.Generic.List<Image> imgIndexShip8;
+    public List<Image> imgIndexShip8;
 
     public GameObject[] unlockShip;
     
@@ -139,9 +140,9 @@ public class UIMiniShip : MonoBehaviour
         {
             // Shortfall is always positive here because this branch runs only when tickets are
             // below the cost.
-            int _numLack = requireUnlock[UIUpgradeShip.instance.currentIndexMini] -
+            int shortfall = requireUnlock[UIUpgradeShip.instance.currentIndexMini] -
                            Singleton<ItemManager>.Instance.GetTicketMiniship();
-            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.TICKET, _numLack, 0,
+            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.TICKET, shortfall, 0,
                 () => { SingletonPopup<DialogInapp>.Instance.Show(2); });
         }
     }
@@ -165,9 +166,9 @@ public class UIMiniShip : MonoBehaviour
         }
         else
         {
-            int _numLack = requireUnlock[UIUpgradeShip.instance.currentIndexMini] -
+            int shortfall = requireUnlock[UIUpgradeShip.instance.currentIndexMini] -
                            Singleton<ItemManager>.Instance.GetPiece();
-            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.PIECE, _numLack, 0,
+            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.PIECE, shortfall, 0,
                 () => { SingletonPopup<DialogInapp>.Instance.Show(1); });
         }
     }
@@ -208,9 +209,9 @@ public class UIMiniShip : MonoBehaviour
         }
         else
         {
-            int _numLack = requireUpgrade[UIUpgradeShip.instance.currentIndexMini] -
+            int shortfall = requireUpgrade[UIUpgradeShip.instance.currentIndexMini] -
                            Singleton<ItemManager>.Instance.GetTicketMiniship();
-            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.TICKET, _numLack, 0,
+            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.TICKET, shortfall, 0,
                 () => { SingletonPopup<DialogInapp>.Instance.Show(2); });
         }
     }
@@ -235,9 +236,9 @@ public class UIMiniShip : MonoBehaviour
         }
         else
         {
-            int _numLack = requireUpgrade[UIUpgradeShip.instance.currentIndexMini] -
+            int shortfall = requireUpgrade[UIUpgradeShip.instance.currentIndexMini] -
                            Singleton<ItemManager>.Instance.GetPiece();
-            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.PIECE, _numLack, 0,
+            SingletonPopup<UIDialogBuyItem>.Instance.ShowEnough(TypeEnough.PIECE, shortfall, 0,
                 () => { SingletonPopup<DialogInapp>.Instance.Show(1); });
         }
     }
@@ -306,8 +307,8 @@ public class UIMiniShip : MonoBehaviour
     /// </summary>
     public void SetIndexPower()
     {
-        int _powerMiniShip = Singleton<ItemManager>.Instance.GetPowerMiniShip(UIUpgradeShip.instance.currentIndexMini + 1);
-        for (int i = 0; i < _powerMiniShip; i++)
+        int power = Singleton<ItemManager>.Instance.GetPowerMiniShip(UIUpgradeShip.instance.currentIndexMini + 1);
+        for (int i = 0; i < power; i++)
         {
             switch (UIUpgradeShip.instance.currentIndexMini)
             {
